@@ -1,0 +1,19 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Loops the material colour through half-strength red, green and yellow forever. Accessing
+/// .material gives each door its own copy.
+/// </summary>
+public class ColorDoor : MonoBehaviour {
+	Material mat;
+	void Start ()
+	{
+		mat = GetComponent<Renderer>().material;
+		Sequence seq = DOTween.Sequence();
+		seq.Append(mat.DOColor(Color.red * 0.5f,0.3f));
+		seq.Append(mat.DOColor(Color.green * 0.5f,0.3f));
+		seq.Append(mat.DOColor(Color.yellow * 0.5f,0.3f));
+		seq.SetLoops(-1).SetEase(Ease.Linear);
+	}
+}
