@@ -83,7 +83,7 @@ public class Garage : ZallalinComponent {
 		buyCarButton._button.onClick.AddListener (BuyCarClick);
 
 		DOVirtual.DelayedCall (2.0f, delegate() {
-			if (DailyBonusControl.TodayIsFirstEnterGame ()) {
+			if (DailyBonusCtrl.TodayIsFirstEnterGame ()) {
 				FindObjectOfType<TopBarW> ().OnDailyClick ();
 			}
 		});
@@ -95,7 +95,7 @@ public class Garage : ZallalinComponent {
 
 	[ContextMenu("ShowGarageTip1")]
 	public void ShowGarageTip1(){
-		if (milaTor.Widget.WidgetManager.Instance.nowStackSize == 0) {
+		if (GameWindowInterface.nowWindow == GameWindow.None) {
 			GameObject g = (GameObject) Instantiate(Resources.Load("Garege_Tip1") );
 			PlayerPrefs.SetInt("ShowGarageTip1" , PlayerPrefs.GetInt("ShowGarageTip1",0 ) + 1);
 		}
@@ -112,14 +112,14 @@ public class Garage : ZallalinComponent {
 		GDEItemData paintData = cars [nowCar].paint_list [i];
 		// Cell view slots 3 and 2 are the two that can sit at the centre after a drag; only a
 		// centred cell matching the snapped item is applied.
-		CarItemsView item = paintScroller.activeCellViews [3] as CarItemsView;
-		if (item._data.Key == paintData.Key) {
-			item.type = CarItemsView.ItemType.paint;
+		ItemBuyButton item = paintScroller.activeCellViews [3] as ItemBuyButton;
+		if (item.data.Key == paintData.Key) {
+			item.type = ItemBuyButton.ItemType.paint;
 			item.OnClick ();
 		} else {
-			CarItemsView item2 = paintScroller.activeCellViews [2] as CarItemsView;
-			if(item2._data.Key == paintData.Key){
-				item2.type = CarItemsView.ItemType.paint;
+			ItemBuyButton item2 = paintScroller.activeCellViews [2] as ItemBuyButton;
+			if(item2.data.Key == paintData.Key){
+				item2.type = ItemBuyButton.ItemType.paint;
 				item2.OnClick ();
 			}
 		}
@@ -128,14 +128,14 @@ public class Garage : ZallalinComponent {
 
 	public void WheelDragEnd(int i){
 		GDEItemData paintData = cars [nowCar].wheel_list [i];
-		CarItemsView item = wheelScroller.activeCellViews [3] as CarItemsView;
-		if (item._data.Key == paintData.Key) {
-			item.type = CarItemsView.ItemType.wheel;
+		ItemBuyButton item = wheelScroller.activeCellViews [3] as ItemBuyButton;
+		if (item.data.Key == paintData.Key) {
+			item.type = ItemBuyButton.ItemType.wheel;
 			item.OnClick ();
 		} else {
-			CarItemsView item2 = wheelScroller.activeCellViews [2] as CarItemsView;
-			if(item2._data.Key == paintData.Key){
-				item2.type = CarItemsView.ItemType.wheel;
+			ItemBuyButton item2 = wheelScroller.activeCellViews [2] as ItemBuyButton;
+			if(item2.data.Key == paintData.Key){
+				item2.type = ItemBuyButton.ItemType.wheel;
 				item2.OnClick ();
 			}
 		}
@@ -212,25 +212,25 @@ public class Garage : ZallalinComponent {
 	}
 
 	private void ChangeColor(NotificationCenter.Notification note){
-		if (GetNowCar ().nowpaint != ((CarItemsView)note.sender)._data) {
+		if (GetNowCar ().nowpaint != ((ItemBuyButton)note.sender).data) {
 			MasterAudio.PlaySound("Paint");
 			// Only unlocked items become the fallback, so a preview never becomes the saved
 			// choice.
-			if(((CarItemsView)note.sender)._data.isunlcok){
-				GetNowCar().temppaint = ((CarItemsView)note.sender)._data;
+			if(((ItemBuyButton)note.sender).data.isunlcok){
+				GetNowCar().temppaint = ((ItemBuyButton)note.sender).data;
 			}
-			GetNowCar ().nowpaint = ((CarItemsView)note.sender)._data;
+			GetNowCar ().nowpaint = ((ItemBuyButton)note.sender).data;
 			NotificationCenter.DefaultCenter.PostNotification (this,"FreashPartyBusSurface");
 		}
 	}
 
 	private void ChangeWheel(NotificationCenter.Notification note){
-		if (GetNowCar ().nowwheel != ((CarItemsView)note.sender)._data) {
+		if (GetNowCar ().nowwheel != ((ItemBuyButton)note.sender).data) {
 			MasterAudio.PlaySound("WheelUpdate");
-			if(((CarItemsView)note.sender)._data.isunlcok){
-				GetNowCar().tempwheel = ((CarItemsView)note.sender)._data;
+			if(((ItemBuyButton)note.sender).data.isunlcok){
+				GetNowCar().tempwheel = ((ItemBuyButton)note.sender).data;
 			}
-			GetNowCar ().nowwheel = ((CarItemsView)note.sender)._data;
+			GetNowCar ().nowwheel = ((ItemBuyButton)note.sender).data;
 			NotificationCenter.DefaultCenter.PostNotification (this,"FreashPartyBusSurface");
 		}
 	}
@@ -354,7 +354,7 @@ public class Garage : ZallalinComponent {
 	}
 
 	private void GoShop(){
-		milaTor.Widget.WidgetManager.Instance.Push(milaTor.Widget.WidgetName.ShopPanle, true, false, false, false);
+		GameWindowInterface.OpenWindow(GameWindow.Shop);
 	}
 
 	public void PaintClick(){

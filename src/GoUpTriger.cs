@@ -31,11 +31,11 @@ public class GoUpTriger : MonoBehaviour {
 	void DoUnRide(){
 		Hashtable message = new Hashtable ();
 		message.Add ("RideCar",this);
-		car.GetComponent<VehicleController> ().isCanUse = false;
+		car.GetComponent<RCCCarControllerV2> ().canControl = false;
 		NotificationCenter.DefaultCenter.PostNotification (this,"UnRideCar",message);
 	}
 	void DoRide(){
-		car.GetComponent<VehicleController> ().isCanUse = true;
+		car.GetComponent<RCCCarControllerV2> ().canControl = true;
 		Hashtable message = new Hashtable ();
 		message.Add ("RideCar",this);
 		NotificationCenter.DefaultCenter.PostNotification (this,"RideCar",message);

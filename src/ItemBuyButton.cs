@@ -1,11 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
+using EnhancedUI.EnhancedScroller;
 
 /// <summary>
 /// Shop button for one paint, tyre or side-rail item. It shows the locked or unlocked state and
 /// either applies the item or offers to sell it.
 /// </summary>
-public class ItemBuyButton : MonoBehaviour {
+public class ItemBuyButton : EnhancedScrollerCellView {
 
 	public Image paintColor;
 	public Image button;

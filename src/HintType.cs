@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Which icon an EffectHint shows beside its text; Null shows none.
+/// </summary>
+public enum HintType
+{
+	Coins,
+	Treasure,
+	Oil,
+	Detector,
+	Null
+}
