@@ -127,6 +127,8 @@ public class CarParkGameRule : MonoBehaviour
         // Read before instantiating, because the level prefab name and the sea check both depend
         // on this index.
         nowLevelIndex = Main.Sington().GetUserData().nowlevel;
+        level = nowLevelIndex;
+        CheckShowSea();
         if (!EditorLevel)
         {
             if(GameConfiguration.GetGameMode() == GameMode.Treasure_hunt)
@@ -165,6 +167,7 @@ public class CarParkGameRule : MonoBehaviour
             TreasureManage.single.MoveToRandomPosition(userCar.transform);
             if(TeachingSystem.FirstTeach())
             {
+                TeachingSystem.single.StartTeach();
                 DOVirtual.DelayedCall(1, () => { 
                     Vector3 pos = CarParkGameRule.single.userCar.transform.position + CarParkGameRule.single.userCar.transform.forward * 15;
                     StartCoroutine(TreasureManage.single.CreateOneTreasure(TreasureManage.single.generateCount,pos));
@@ -175,10 +178,14 @@ public class CarParkGameRule : MonoBehaviour
         }
         else
         {
-            // Outside treasure mode the bus stays inactive after spawning. Some other code has to
-            // activate it before play can start.
+            // Outside treasure mode the bus waits on the start point, inactive, until the start
+            // camera animation ends.
             userCar.gameObject.SetActive(false);
             UITween.SetTweenShow("HideTime");
+            car.transform.position = carStartPoint.transform.position;
+            car.transform.rotation = carStartPoint.transform.rotation;
+            CheckPointManage.single.SetRecordPosition(carStartPoint.transform);
+            cameraCol.StartAnimation(() => { car.SetActive(true); }, car.transform);
         }
 
         followCamera.target = car.transform;
@@ -190,6 +197,10 @@ public class CarParkGameRule : MonoBehaviour
         // Counted once at start. BusPeopleGoInOver decrements this, and finalPoint opens when it
         // reaches zero, so adding mission points at runtime would not be counted.
         missionCount = GameObject.FindGameObjectsWithTag("MissionPoint").Length;
+        if (levelInstance && levelInstance.GetComponentInChildren<FinishScript>(true))
+        {
+            finalPoint = levelInstance.GetComponentInChildren<FinishScript>(true).gameObject;
+        }
         OverrideLanvozaCamera[] cameras = car.GetComponents<OverrideLanvozaCamera>();
         for(int i = 0; i < cameras.Length; i++)
         {
@@ -468,6 +479,11 @@ public class CarParkGameRule : MonoBehaviour
         GameOverTrigger();
     }
 
+    void PlayMusic()
+    {
+        MasterAudio.PlaySound("Slime_Flow_Loop");
+    }
+
     void PlayInterstisialAdmob()
     {
         ShowAD();
@@ -545,9 +561,9 @@ public class CarParkGameRule : MonoBehaviour
         Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok = true;
         uiCtrl.SetWinInfo(bbbb, (int)(time * Main.Sington().GetNowLevelData(level).exmoney), "x" + bbb3 + "    x" + Main.Sington().GetNowLevelData(level).money, "x" + (int)time + "    x" + Main.Sington().GetNowLevelData(level).exmoney,(CheckPointManage.single.nowCheckPointIndex+1)*GameConfiguration.CheckPointRewardMoney,"x"+(CheckPointManage.single.nowCheckPointIndex+1)+"    x"+GameConfiguration.CheckPointRewardMoney);
 
-        // The checkpoint bonus shown in SetWinInfo is not added here. Money credited is the star
-        // bonus plus time multiplied by exmoney.
-        Main.Sington().GetUserData().money += bbbb + (int)(time * Main.Sington().GetNowLevelData(level).exmoney);
+        // Money credited is the total shown: the star bonus, time multiplied by exmoney and the
+        // checkpoint bonus.
+        Main.Sington().GetUserData().money += bbbb + (int)(time * Main.Sington().GetNowLevelData(level).exmoney) + (CheckPointManage.single.nowCheckPointIndex+1)*GameConfiguration.CheckPointRewardMoney;
         DOVirtual.DelayedCall(delayStart, () =>
         {
             UITween.ShowTween("winOver");
@@ -678,10 +694,12 @@ public class CarParkGameRule : MonoBehaviour
 
     public void ChangeBackCameraAngle45()
     {
+        followCamera.pitchOffset = 45;
     }
 
     public void ChangeBackCameraAngle0()
     {
+        followCamera.pitchOffset = 0;
     }
 
     public void ShowPause()
@@ -737,11 +755,11 @@ public class CarParkGameRule : MonoBehaviour
 
     public void OnNextLevel()
     {
-        // Without a next level this starts loading Cover, then still increments nowlevel and
-        // requests Garage.
+        // Without a next level the game goes back to Cover.
         if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1) == null)
         {
             Loading.LoadScene("Cover", "Loading");
+            return;
         }
         Main.Sington().GetUserData().nowlevel++;
         Loading.LoadScene("Garage", "Loading");

@@ -187,11 +187,10 @@ public class CarParkUICtrl : MonoBehaviour
     {
         int min = (int)(gameRule.time / 60);
         float sec = gameRule.time - min * 60;
-        // Under two minutes the seconds keep their fraction and are rounded by "00", so 59.6 shows
-        // as "60".
+        // Seconds are cut to whole ones, so 59.6 shows as "59".
         if (min < 2)
         {
-            gameTimeText.text = min.ToString("00") + ":" + sec.ToString("00");
+            gameTimeText.text = min.ToString("00") + ":" + ((int)sec).ToString("00");
         }
         else
         {

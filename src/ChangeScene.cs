@@ -1,39 +1,26 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-/// <summary>
-/// Loads a scene after a wait, counted on unscaled time. While one change is waiting, further
-/// requests are ignored, so a double tap loads once.
-/// </summary>
+/// <summary>Loads a scene after a wait of unscaled time; while one change waits, others are ignored, so a double tap loads once.</summary>
 public class ChangeScene : MonoBehaviour
 {
-	public string sceneName;
-	public float waitTime;
-
-	private float startTime;
+	private string sceneName;
+	private float loadTime;
 	private static ChangeScene pending;
 
 	public static void StartChange(string scene, float seconds)
 	{
-		if (pending != null)
+		if (pending == null)
 		{
-			return;
+			pending = new GameObject("ChangeScene").AddComponent<ChangeScene>();
+			pending.sceneName = scene;
+			pending.loadTime = Time.unscaledTime + seconds;
 		}
-		GameObject g = new GameObject("ChangeScene");
-		ChangeScene change = g.AddComponent<ChangeScene>();
-		change.sceneName = scene;
-		change.waitTime = seconds;
-		pending = change;
-	}
-
-	void Awake()
-	{
-		startTime = Time.unscaledTime;
 	}
 
 	void Update()
 	{
-		if (Time.unscaledTime - startTime >= waitTime)
+		if (Time.unscaledTime >= loadTime)
 		{
 			enabled = false;
 			SceneManager.LoadScene(sceneName);

@@ -1,9 +1,4 @@
-using UnityEngine;
-
-/// <summary>
-/// One flipbook effect of an EffectHint: the frames load from Resources as path + 0 .. num-1 and
-/// each frame stays speed seconds.
-/// </summary>
+/// <summary>A flipbook of an EffectHint: frames path + 0 .. num-1 from Resources, speed seconds each.</summary>
 [System.Serializable]
 public class EffectInfo
 {

@@ -1,14 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// The final parking point, opened after the last bus stop. When the player's bus reaches it,
-/// it posts "ParkComplete" (the bus is parked) and completeDelay seconds later "MissionComplete";
-/// once only.
+/// The final parking point, opened after the last bus stop. The player's bus reaching it posts
+/// "ParkComplete" (parked), then 1.5 s later "MissionComplete"; once only.
 /// </summary>
 public class FinishScript : MonoBehaviour
 {
-    public float completeDelay = 1.5f;
-
     bool isArrived;
 
     void OnTriggerEnter(Collider coll)
@@ -17,7 +14,7 @@ public class FinishScript : MonoBehaviour
         {
             isArrived = true;
             NotificationCenter.DefaultCenter.PostNotification(this, "ParkComplete");
-            Invoke("PostMissionComplete", completeDelay);
+            Invoke("PostMissionComplete", 1.5f);
         }
     }
 

@@ -1,8 +1,4 @@
-using UnityEngine;
-
-/// <summary>
-/// The two ways to play: the level list (Normal) and the free-roaming treasure hunt.
-/// </summary>
+/// <summary>The level list (Normal) or the free-roaming treasure hunt.</summary>
 public enum GameMode
 {
 	Normal,

@@ -1,8 +1,4 @@
-using UnityEngine;
-
-/// <summary>
-/// Which icon an EffectHint shows beside its text; Null shows none.
-/// </summary>
+/// <summary>The icon an EffectHint shows beside its text; Null shows none.</summary>
 public enum HintType
 {
 	Coins,

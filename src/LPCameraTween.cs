@@ -2,9 +2,8 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// A start or end camera animation: Play moves this camera from startPoint to endPoint over
-/// duration seconds (eased in and out), calling onStart at once and onEnd when it arrives. Without
-/// points the camera keeps its place and the animation is a timed shot.
+/// A start or end camera shot: Play calls onStart, moves this camera from startPoint to endPoint
+/// (eased in and out) over duration seconds and calls onEnd; without points it holds its place.
 /// </summary>
 public class LPCameraTween : MonoBehaviour
 {
@@ -13,14 +12,12 @@ public class LPCameraTween : MonoBehaviour
     public float duration = 3;
 
     Action endAction;
-    float elapsed;
-    bool isPlaying;
+    float elapsed = -1;
 
     public void Play(Action onEnd, Action onStart)
     {
         endAction = onEnd;
         elapsed = 0;
-        isPlaying = true;
         Place(0);
         if (onStart != null)
         {
@@ -30,32 +27,26 @@ public class LPCameraTween : MonoBehaviour
 
     void Update()
     {
-        if (!isPlaying)
+        if (elapsed < 0)
         {
             return;
         }
         elapsed += Time.deltaTime;
-        float t = duration > 0 ? Mathf.Clamp01(elapsed / duration) : 1;
+        float t = Mathf.Clamp01(elapsed / duration);
         Place(Mathf.SmoothStep(0, 1, t));
         if (t >= 1)
         {
-            isPlaying = false;
-            Action action = endAction;
-            endAction = null;
-            if (action != null)
-            {
-                action();
-            }
+            elapsed = -1;
+            endAction();
         }
     }
 
     void Place(float t)
     {
-        if (startPoint == null || endPoint == null)
+        if (startPoint != null && endPoint != null)
         {
-            return;
+            transform.position = Vector3.Lerp(startPoint.position, endPoint.position, t);
+            transform.rotation = Quaternion.Slerp(startPoint.rotation, endPoint.rotation, t);
         }
-        transform.position = Vector3.Lerp(startPoint.position, endPoint.position, t);
-        transform.rotation = Quaternion.Slerp(startPoint.rotation, endPoint.rotation, t);
     }
 }

@@ -1,17 +1,13 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-/// <summary>
-/// LoadScene remembers the scene to go to and opens the loading scene; the Loading component in
-/// that scene then loads the remembered scene after waitTime seconds of unscaled time.
-/// </summary>
+/// <summary>LoadScene opens the loading scene, whose Loading component then loads the target after waitTime of unscaled time.</summary>
 public class Loading : MonoBehaviour
 {
 	public float waitTime = 0.5f;
 
 	private static string targetScene;
-	private float startTime;
-	private bool isLoading;
+	private float loadTime;
 
 	public static void LoadScene(string target, string loadingScene)
 	{
@@ -21,18 +17,15 @@ public class Loading : MonoBehaviour
 
 	void Start()
 	{
-		startTime = Time.unscaledTime;
-		isLoading = !string.IsNullOrEmpty(targetScene);
+		loadTime = Time.unscaledTime + waitTime;
 	}
 
 	void Update()
 	{
-		if (isLoading && Time.unscaledTime - startTime >= waitTime)
+		if (Time.unscaledTime >= loadTime)
 		{
-			isLoading = false;
-			string scene = targetScene;
-			targetScene = null;
-			SceneManager.LoadScene(scene);
+			enabled = false;
+			SceneManager.LoadScene(targetScene);
 		}
 	}
 }

@@ -1,9 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Marks a map piece of a level. The end piece is named "End..." and has a "CarParkPos" child
-/// where the bus is put for the closing shot (CarCameraControl.MoveCarToCenter).
-/// </summary>
+/// <summary>A map piece of a level; the end piece is named "End..." and has a "CarParkPos" child.</summary>
 public class Map : MonoBehaviour
 {
 }

@@ -1,27 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// A bus stop (its GameObject is tagged "MissionPoint", which CarParkGameRule counts). When the
-/// player's bus enters its trigger, the bus stops taking input, the waiting people hail it and walk
-/// along walkPoints to its door; each one who gets past the last point has boarded. When all have
-/// boarded (or boardingTime has run out) the stop posts "BusPeopleGoInOver", which gives control
-/// back to the bus.
+/// A bus stop (tagged "MissionPoint", which CarParkGameRule counts). When the player's bus enters
+/// it, the bus stops taking input and the people under the stop walk along walkPoints to its door;
+/// once all are past the last point they have boarded, and the stop posts "BusPeopleGoInOver",
+/// which gives control back.
 /// </summary>
 public class MissionNode : MonoBehaviour
 {
-    // The people waiting here (none set: those under this object).
-    public DancePeople[] people;
-    // The path to the bus door, the last point at the door.
     public Transform[] walkPoints;
-    // Longest wait for the people to board; those still walking then board at once.
-    public float boardingTime = 15;
-
-    [HideInInspector]
     public bool isStarted;
-    [HideInInspector]
     public bool isComplete;
 
-    float startTime;
+    DancePeople[] people;
 
     void Start()
     {
@@ -38,43 +29,22 @@ public class MissionNode : MonoBehaviour
 
     public virtual void MissionInit()
     {
-        if (people == null || people.Length == 0)
-        {
-            people = GetComponentsInChildren<DancePeople>();
-        }
-        isStarted = false;
-        isComplete = false;
+        people = GetComponentsInChildren<DancePeople>();
     }
 
     public virtual void MissionStart()
     {
         isStarted = true;
-        startTime = Time.time;
         CarParkGameRule.single.userCar.canControl = false;
         GetExData();
-        for (int i = 0; i < people.Length; i++)
+        foreach (DancePeople p in people)
         {
-            DancePeople p = people[i];
-            if (p == null || !p.gameObject.activeSelf)
-            {
-                continue;
-            }
             p.isWait = false;
-            if (CanSay(p, p.TaxiAudio_boy, p.TaxiAudio_girl))
-            {
-                p.PlayTaxiAudio();
-            }
-            // Without a path they are at the door already.
-            if (walkPoints != null && walkPoints.Length > 0)
-            {
-                p.WalkToTarget(walkPoints);
-            }
+            p.WalkToTarget(walkPoints);
         }
     }
 
-    /// <summary>
-    /// Hook for a stop that needs data of its own when it starts; a plain stop has none.
-    /// </summary>
+    /// <summary>For a stop with data of its own; a plain stop has none.</summary>
     public virtual void GetExData()
     {
     }
@@ -92,23 +62,11 @@ public class MissionNode : MonoBehaviour
         {
             return;
         }
-        bool timeUp = Time.time - startTime >= boardingTime;
         bool allIn = true;
-        for (int i = 0; i < people.Length; i++)
+        foreach (DancePeople p in people)
         {
-            DancePeople p = people[i];
-            if (p == null || !p.gameObject.activeSelf)
+            if (p.nowPoint >= walkPoints.Length)
             {
-                continue;
-            }
-            // Past the last point means at the door: the person gets on.
-            if (timeUp || walkPoints == null || p.nowPoint >= walkPoints.Length)
-            {
-                if (CanSay(p, p.helloAudio_boy, p.helloAudio_girl))
-                {
-                    p.PlayHelloAudio();
-                }
-                p.walkToTarget = false;
                 p.gameObject.SetActive(false);
             }
             else
@@ -120,11 +78,5 @@ public class MissionNode : MonoBehaviour
         {
             MissionComplete();
         }
-    }
-
-    static bool CanSay(DancePeople p, AudioClip[] boy, AudioClip[] girl)
-    {
-        AudioClip[] clips = p.isBoy ? boy : girl;
-        return p.audiosource != null && clips != null && clips.Length > 0;
     }
 }

@@ -1,66 +1,32 @@
 using UnityEngine;
 using EnhancedUI.EnhancedScroller;
-using GameDataEditor;
 
-/// <summary>
-/// Fills the garage paint scroller with one ItemBuyButton cell per paint of the current car.
-/// </summary>
+/// <summary>Fills the garage paint scroller with one ItemBuyButton cell per paint of the current car.</summary>
 public class PaintItemControl : MonoBehaviour, IEnhancedScrollerDelegate
 {
-	public Garage garage;
-	public EnhancedScroller scroller;
-	/// <summary>A cell prefab carrying an ItemBuyButton.</summary>
-	public EnhancedScrollerCellView cellPrefab;
-	public float cellSize = 150;
+	public ItemBuyButton cellPrefab;
 
-	// The car whose list the scroller holds; -1 before the first load.
-	private int loadedCar = -1;
+	private Garage garage;
 
 	void Awake()
 	{
-		if (garage == null)
-		{
-			garage = FindObjectOfType<Garage>();
-		}
-		if (scroller == null)
-		{
-			scroller = garage.paintScroller;
-		}
-		scroller.Delegate = this;
+		garage = FindObjectOfType<Garage>();
+		garage.paintScroller.Delegate = this;
 	}
 
-	/// <summary>
-	/// With reload (the car changed) the list is loaded again and scrolled to the car's paint;
-	/// otherwise the cells in view reread their items, e.g. after one was bought. A list that
-	/// belongs to another car is always loaded again.
-	/// </summary>
-	public void FreshView(bool reload)
+	/// <summary>Loads the current car's list again, jumping to the car's paint when told.</summary>
+	public void FreshView(bool jump)
 	{
-		if (reload || loadedCar != garage.nowCar)
+		garage.paintScroller.ReloadData();
+		if (jump)
 		{
-			loadedCar = garage.nowCar;
-			scroller.ReloadData();
-			if (reload)
-			{
-				JumpTo(garage.GetNowPaintNumber());
-			}
-		}
-		else
-		{
-			for (int i = 0; i < scroller.activeCellViews.Count; i++)
-			{
-				ItemBuyButton item = scroller.activeCellViews[i].GetComponent<ItemBuyButton>();
-				if (item != null && item.data != null)
-				{
-					item.LoadData(item.data);
-				}
-			}
+			JumpTo(garage.GetNowPaintNumber());
 		}
 	}
 
 	public void JumpTo(int index)
 	{
-		scroller.JumpToDataIndex(index);
+		garage.paintScroller.JumpToDataIndex(index);
 	}
 
 	public int GetNumberOfCells(EnhancedScroller scroller)
@@ -68,19 +34,13 @@ public class PaintItemControl : MonoBehaviour, IEnhancedScrollerDelegate
 		return garage.GetNowCar().paint_list.Count;
 	}
 
-	public float GetCellViewSize(EnhancedScroller scroller, int dataIndex)
-	{
-		return cellSize;
-	}
-
 	public EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex)
 	{
-		EnhancedScrollerCellView cellView = scroller.GetCellView(cellPrefab);
-		GDEItemData data = garage.GetNowCar().paint_list[dataIndex];
-		cellView.name = data.Key;
-		ItemBuyButton item = cellView.GetComponent<ItemBuyButton>();
+		ItemBuyButton item = (ItemBuyButton)scroller.GetCellView(cellPrefab);
 		item.type = ItemBuyButton.ItemType.paint;
-		item.LoadData(data);
-		return cellView;
+		// Named after its item, so the host can find it.
+		item.name = garage.GetNowCar().paint_list[dataIndex].Key;
+		item.LoadData(garage.GetNowCar().paint_list[dataIndex]);
+		return item;
 	}
 }

@@ -3,14 +3,14 @@ using UnityEngine.UI;
 using System;
 
 /// <summary>
-/// Counts the number in a Text from the value it shows now to a new value. Runs on unscaled time
-/// unless told otherwise, so counters keep moving while the game is paused.
+/// Counts the number in a Text (after its prefix) from the one it shows to a new one, on unscaled
+/// time unless told otherwise, then calls back.
 /// </summary>
 public class TextChangeAnimation : MonoBehaviour
 {
 	public Text text;
 
-	private string prefix = string.Empty;
+	private string prefix = "";
 	private int fromNum;
 	private int toNum;
 	private float duration;
@@ -19,62 +19,27 @@ public class TextChangeAnimation : MonoBehaviour
 	private bool isChanging;
 	private Action endAction;
 
-	void Awake()
-	{
-		if (text == null)
-		{
-			text = GetComponent<Text>();
-		}
-	}
-
-	/// <summary>
-	/// Counts to num over time seconds, then calls onEnd. With useTimeScale the count follows the
-	/// game's time scale and stops while it is paused.
-	/// </summary>
 	public void ChangeNum(int num, Action onEnd = null, bool useTimeScale = false, float time = 1f)
 	{
 		if (text == null)
 		{
 			text = GetComponent<Text>();
 		}
-		fromNum = GetShownNum();
+		string shown = text.text;
+		int.TryParse(shown.StartsWith(prefix) ? shown.Substring(prefix.Length) : shown, out fromNum);
 		toNum = num;
 		duration = time;
 		elapsed = 0;
 		this.useTimeScale = useTimeScale;
 		endAction = onEnd;
 		isChanging = true;
-		if (duration <= 0)
-		{
-			Finish();
-		}
 	}
 
-	/// <summary>
-	/// As ChangeNum(num, onEnd), with the prefix written before the number, e.g. "+" gives "+250".
-	/// </summary>
+	/// <summary>As ChangeNum(num, onEnd), the number written after prefix, e.g. "+250".</summary>
 	public void ChangeNum(string prefix, int num, Action onEnd)
 	{
-		this.prefix = prefix ?? string.Empty;
+		this.prefix = prefix;
 		ChangeNum(num, onEnd);
-	}
-
-	/// <summary>
-	/// The number the text shows after the prefix; 0 when it shows none.
-	/// </summary>
-	int GetShownNum()
-	{
-		string s = text.text ?? string.Empty;
-		if (prefix.Length > 0 && s.StartsWith(prefix))
-		{
-			s = s.Substring(prefix.Length);
-		}
-		int n;
-		if (int.TryParse(s.Trim(), out n))
-		{
-			return n;
-		}
-		return 0;
 	}
 
 	void Update()
@@ -84,25 +49,15 @@ public class TextChangeAnimation : MonoBehaviour
 			return;
 		}
 		elapsed += useTimeScale ? Time.deltaTime : Time.unscaledDeltaTime;
-		if (elapsed >= duration)
+		float t = Mathf.Clamp01(elapsed / duration);
+		text.text = prefix + (fromNum + Mathf.RoundToInt((toNum - fromNum) * t));
+		if (t >= 1)
 		{
-			Finish();
-			return;
-		}
-		float t = elapsed / duration;
-		int now = fromNum + Mathf.RoundToInt((toNum - fromNum) * t);
-		text.text = prefix + now;
-	}
-
-	void Finish()
-	{
-		isChanging = false;
-		text.text = prefix + toNum;
-		Action onEnd = endAction;
-		endAction = null;
-		if (onEnd != null)
-		{
-			onEnd();
+			isChanging = false;
+			if (endAction != null)
+			{
+				endAction();
+			}
 		}
 	}
 }

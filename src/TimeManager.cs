@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The game's time scale. Pauses, slow motion and result screens all go through scale.
-/// </summary>
+/// <summary>The game's time scale: pauses, slow motion and result screens all go through it.</summary>
 public static class TimeManager
 {
 	public static float scale

@@ -305,7 +305,7 @@ public class TreasureManage : ZallalinComponent
         }
         // Progress from the starting range towards the max, used for ripple size and colour; e.g.
         // init 70, now 100, max 150 gives 30/50 = 0.6.
-        float percent = (nowDetectorDistance - initDistance) / (DetectorMaxDistance - nowDetectorDistance);
+        float percent = (nowDetectorDistance - initDistance) / (DetectorMaxDistance - initDistance);
         GetComponent<SphereCollider>().radius = range;
         detect.Size = new Vector3(range,range,range);
         Color getcolor = detect.ChangeColor(percent, detectorColor);

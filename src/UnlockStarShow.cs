@@ -23,9 +23,8 @@ public class UnlockStarShow : MonoBehaviour
         }
         else
         {
-            // Uses a strict greater-than, so having exactly NeedUnlockStar stars still shows the
-            // "until you get" hint.
-            if (GameConfiguration.GetNowUnLockStar() > GameConfiguration.NeedUnlockStar)
+            // Exactly NeedUnlockStar stars unlock, as in Cover and ShowWinButton.
+            if (GameConfiguration.GetNowUnLockStar() >= GameConfiguration.NeedUnlockStar)
             {
                 this.gameObject.GetComponentInChildren<UITween>().Show();
                 ShowHintInfo.text = "New mode has been unlocked.";
@@ -39,7 +38,7 @@ public class UnlockStarShow : MonoBehaviour
     }
     public void ShowHint()
     {
-        if (GameConfiguration.GetNowUnLockStar() > GameConfiguration.NeedUnlockStar)
+        if (GameConfiguration.GetNowUnLockStar() >= GameConfiguration.NeedUnlockStar)
         {
             FreeModHit.ShowHit("New mode has been unlocked.", 2);
         }

@@ -1,17 +1,12 @@
 using UnityEngine;
 
-/// <summary>
-/// The offer to unlock a paint, tyre or side rail by cash or a rewarded ad (see
-/// InfoWindowsCtrl.AddWatchADInfo). Leaving the paint or wheel page closes it.
-/// </summary>
+/// <summary>The offer to unlock an item by cash or a rewarded ad (InfoWindowsCtrl.AddWatchADInfo).</summary>
 public static class WatchAdToUnlockItem
 {
-	/// <summary>
-	/// Closes every open unlock offer without calling anything back.
-	/// </summary>
+	/// <summary>Closes every open unlock offer without calling anything back.</summary>
 	public static void CloseInfo()
 	{
-		foreach (InfoWindowsCtrl w in InfoWindowsCtrl.OpenWindows)
+		foreach (InfoWindowsCtrl w in Object.FindObjectsOfType<InfoWindowsCtrl>())
 		{
 			if (w.isWatchAdInfo)
 			{

@@ -1,66 +1,32 @@
 using UnityEngine;
 using EnhancedUI.EnhancedScroller;
-using GameDataEditor;
 
-/// <summary>
-/// Fills the garage wheel (tyre) scroller with one ItemBuyButton cell per wheel of the current car.
-/// </summary>
+/// <summary>Fills the garage wheel scroller with one ItemBuyButton cell per wheel of the current car.</summary>
 public class WheelItemControl : MonoBehaviour, IEnhancedScrollerDelegate
 {
-	public Garage garage;
-	public EnhancedScroller scroller;
-	/// <summary>A cell prefab carrying an ItemBuyButton.</summary>
-	public EnhancedScrollerCellView cellPrefab;
-	public float cellSize = 150;
+	public ItemBuyButton cellPrefab;
 
-	// The car whose list the scroller holds; -1 before the first load.
-	private int loadedCar = -1;
+	private Garage garage;
 
 	void Awake()
 	{
-		if (garage == null)
-		{
-			garage = FindObjectOfType<Garage>();
-		}
-		if (scroller == null)
-		{
-			scroller = garage.wheelScroller;
-		}
-		scroller.Delegate = this;
+		garage = FindObjectOfType<Garage>();
+		garage.wheelScroller.Delegate = this;
 	}
 
-	/// <summary>
-	/// With reload (the car changed) the list is loaded again and scrolled to the car's wheel;
-	/// otherwise the cells in view reread their items, e.g. after one was bought. A list that
-	/// belongs to another car is always loaded again.
-	/// </summary>
-	public void FreshView(bool reload)
+	/// <summary>Loads the current car's list again, jumping to the car's wheel when told.</summary>
+	public void FreshView(bool jump)
 	{
-		if (reload || loadedCar != garage.nowCar)
+		garage.wheelScroller.ReloadData();
+		if (jump)
 		{
-			loadedCar = garage.nowCar;
-			scroller.ReloadData();
-			if (reload)
-			{
-				JumpTo(garage.GetNowWheelNumber());
-			}
-		}
-		else
-		{
-			for (int i = 0; i < scroller.activeCellViews.Count; i++)
-			{
-				ItemBuyButton item = scroller.activeCellViews[i].GetComponent<ItemBuyButton>();
-				if (item != null && item.data != null)
-				{
-					item.LoadData(item.data);
-				}
-			}
+			JumpTo(garage.GetNowWheelNumber());
 		}
 	}
 
 	public void JumpTo(int index)
 	{
-		scroller.JumpToDataIndex(index);
+		garage.wheelScroller.JumpToDataIndex(index);
 	}
 
 	public int GetNumberOfCells(EnhancedScroller scroller)
@@ -68,19 +34,13 @@ public class WheelItemControl : MonoBehaviour, IEnhancedScrollerDelegate
 		return garage.GetNowCar().wheel_list.Count;
 	}
 
-	public float GetCellViewSize(EnhancedScroller scroller, int dataIndex)
-	{
-		return cellSize;
-	}
-
 	public EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex)
 	{
-		EnhancedScrollerCellView cellView = scroller.GetCellView(cellPrefab);
-		GDEItemData data = garage.GetNowCar().wheel_list[dataIndex];
-		cellView.name = data.Key;
-		ItemBuyButton item = cellView.GetComponent<ItemBuyButton>();
+		ItemBuyButton item = (ItemBuyButton)scroller.GetCellView(cellPrefab);
 		item.type = ItemBuyButton.ItemType.wheel;
-		item.LoadData(data);
-		return cellView;
+		// Named after its item, so the host can find it.
+		item.name = garage.GetNowCar().wheel_list[dataIndex].Key;
+		item.LoadData(garage.GetNowCar().wheel_list[dataIndex]);
+		return item;
 	}
 }

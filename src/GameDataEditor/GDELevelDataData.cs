@@ -1,12 +1,11 @@
 namespace GameDataEditor
 {
-    using System;
     using System.Collections.Generic;
 
     /// <summary>
-    /// Holds one level's record: whether it is open, the best stars won, the time given, the
-    /// seconds left needed for one, two and three stars (g1st &lt; g2st &lt; g3st), the pay per new
-    /// star and the pay per second left. Saved under the level key ("level3_nowStars").
+    /// One level: whether it is open, the best stars won (both saved under the level key, e.g.
+    /// "level3_nowStars"), the time given, the seconds left for one, two and three stars, the pay per
+    /// new star and the pay per second left.
     /// </summary>
     public class GDELevelDataData : IGDEData
     {
@@ -44,7 +43,7 @@ namespace GameDataEditor
                 if(_isunlcok != value)
                 {
                     _isunlcok = value;
-                                                                        GDEDataManager.SetBool(_key + "_" + isunlcokKey, _isunlcok);
+                    GDEDataManager.SetBool(_key + "_" + isunlcokKey, _isunlcok);
                 }
             }
         }
@@ -56,104 +55,41 @@ namespace GameDataEditor
                 if(_nowStars != value)
                 {
                     _nowStars = value;
-                                                                        GDEDataManager.SetInt(_key + "_" + nowStarsKey, _nowStars);
+                    GDEDataManager.SetInt(_key + "_" + nowStarsKey, _nowStars);
                 }
             }
         }
         public float Time
         {
             get { return _Time; }
-            set
-            {
-                if(_Time != value)
-                {
-                    _Time = value;
-                                                                        GDEDataManager.SetFloat(_key + "_" + TimeKey, _Time);
-                }
-            }
         }
         public float g1st
         {
             get { return _g1st; }
-            set
-            {
-                if(_g1st != value)
-                {
-                    _g1st = value;
-                                                                        GDEDataManager.SetFloat(_key + "_" + g1stKey, _g1st);
-                }
-            }
         }
         public float g2st
         {
             get { return _g2st; }
-            set
-            {
-                if(_g2st != value)
-                {
-                    _g2st = value;
-                                                                        GDEDataManager.SetFloat(_key + "_" + g2stKey, _g2st);
-                }
-            }
         }
         public float g3st
         {
             get { return _g3st; }
-            set
-            {
-                if(_g3st != value)
-                {
-                    _g3st = value;
-                                                                        GDEDataManager.SetFloat(_key + "_" + g3stKey, _g3st);
-                }
-            }
         }
         public int money
         {
             get { return _money; }
-            set
-            {
-                if(_money != value)
-                {
-                    _money = value;
-                                                                        GDEDataManager.SetInt(_key + "_" + moneyKey, _money);
-                }
-            }
         }
         public int exmoney
         {
             get { return _exmoney; }
-            set
-            {
-                if(_exmoney != value)
-                {
-                    _exmoney = value;
-                                                                        GDEDataManager.SetInt(_key + "_" + exmoneyKey, _exmoney);
-                }
-            }
         }
         #endregion
 
         #region GDE Data Methods
 
-        public GDELevelDataData()
-        {
-            _key = string.Empty;
-        }
-
-        public GDELevelDataData(string key)
-        {
-            _key = key;
-        }
-
         public override void LoadFromDict(string dataKey, Dictionary<string,object> dict)
         {
             _key = dataKey;
-            if(dict == null)
-            {
-                LoadFromSavedData(dataKey);
-                return;
-            }
             dict.TryGetBool(isunlcokKey, out _isunlcok);
             dict.TryGetInt(nowStarsKey, out _nowStars);
             dict.TryGetFloat(TimeKey, out _Time);
@@ -170,12 +106,6 @@ namespace GameDataEditor
             _key = dataKey;
             _isunlcok = GDEDataManager.GetBool( _key + "_" + isunlcokKey, _isunlcok );
             _nowStars = GDEDataManager.GetInt( _key + "_" + nowStarsKey, _nowStars );
-            _Time = GDEDataManager.GetFloat( _key + "_" + TimeKey, _Time );
-            _g1st = GDEDataManager.GetFloat( _key + "_" + g1stKey, _g1st );
-            _g2st = GDEDataManager.GetFloat( _key + "_" + g2stKey, _g2st );
-            _g3st = GDEDataManager.GetFloat( _key + "_" + g3stKey, _g3st );
-            _money = GDEDataManager.GetInt( _key + "_" + moneyKey, _money );
-            _exmoney = GDEDataManager.GetInt( _key + "_" + exmoneyKey, _exmoney );
         }
 
         #endregion

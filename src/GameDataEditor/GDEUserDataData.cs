@@ -1,12 +1,8 @@
 namespace GameDataEditor
 {
-    using System;
     using System.Collections.Generic;
 
-    /// <summary>
-    /// Holds the player's record: cash, the chosen car's key and the level being played. Saved
-    /// under "UserData_" plus the field key.
-    /// </summary>
+    /// <summary>The player: cash, the chosen car's key and the level being played, saved as "UserData_" plus the field key.</summary>
     public class GDEUserDataData : IGDEData
     {
         #region Keys
@@ -33,7 +29,7 @@ namespace GameDataEditor
                 if(_money != value)
                 {
                     _money = value;
-                                                                        GDEDataManager.SetInt(_key + "_" + moneyKey, _money);
+                    GDEDataManager.SetInt(_key + "_" + moneyKey, _money);
                 }
             }
         }
@@ -45,7 +41,7 @@ namespace GameDataEditor
                 if(_nowcar != value)
                 {
                     _nowcar = value;
-                                                                        GDEDataManager.SetString(_key + "_" + nowcarKey, _nowcar);
+                    GDEDataManager.SetString(_key + "_" + nowcarKey, _nowcar);
                 }
             }
         }
@@ -57,7 +53,7 @@ namespace GameDataEditor
                 if(_nowlevel != value)
                 {
                     _nowlevel = value;
-                                                                        GDEDataManager.SetInt(_key + "_" + nowlevelKey, _nowlevel);
+                    GDEDataManager.SetInt(_key + "_" + nowlevelKey, _nowlevel);
                 }
             }
         }
@@ -65,24 +61,9 @@ namespace GameDataEditor
 
         #region GDE Data Methods
 
-        public GDEUserDataData()
-        {
-            _key = string.Empty;
-        }
-
-        public GDEUserDataData(string key)
-        {
-            _key = key;
-        }
-
         public override void LoadFromDict(string dataKey, Dictionary<string,object> dict)
         {
             _key = dataKey;
-            if(dict == null)
-            {
-                LoadFromSavedData(dataKey);
-                return;
-            }
             dict.TryGetInt(moneyKey, out _money);
             dict.TryGetString(nowcarKey, out _nowcar);
             dict.TryGetInt(nowlevelKey, out _nowlevel);

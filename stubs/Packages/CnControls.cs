@@ -10,17 +10,17 @@ namespace CnControls
 
         static CnInputManager()
         {
-            Engine.Resetting += () => axes.Clear();
+            Engine.Resetting += axes.Clear;
         }
 
-        /// <summary>The axis value the host set, or 0.</summary>
         public static float GetAxis(string axisName)
         {
             float value;
-            return axisName != null && axes.TryGetValue(axisName, out value) ? value : 0f;
+            axes.TryGetValue(axisName, out value);
+            return value;
         }
 
-        /// <summary>For the host: what GetAxis answers for that axis until set again or Engine.Reset.</summary>
+        /// <summary>For the host: what GetAxis answers until set again or Engine.Reset (unset: 0).</summary>
         public static void SetAxis(string axisName, float value)
         {
             axes[axisName] = value;
@@ -30,7 +30,7 @@ namespace CnControls
     /// <summary>The on-screen direction pad.</summary>
     public class DpadAxis : MonoBehaviour
     {
-        /// <summary>Lets go of the touch with that pointer id; no touch is ever held here.</summary>
+        /// <summary>Lets go of a touch; none is ever held here.</summary>
         public void TryRelease(int pointerId)
         {
         }

@@ -1,5 +1,5 @@
-// Working replacement for DOTween (DG.Tweening), written from the game's calls: tweens interpolate
-// over time on the engine stand-in's frames (Engine.Ticked), with sequences, loops and eases.
+// Working replacement for DOTween (DG.Tweening), written from the game's calls: tweens advance on
+// the engine stand-in's frames (Engine.Ticked), with sequences, loops and eases.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,10 +12,8 @@ namespace DG.Tweening
     public enum Ease
     {
         Linear,
-        InQuad,
         OutQuad,
-        InOutSine,
-        OutBack
+        InOutSine
     }
 
     public enum LoopType
@@ -25,207 +23,126 @@ namespace DG.Tweening
     }
 
     /// <summary>
-    /// A timeline of one cycle (duration) played loops times. A tween plays from the frame after it
-    /// is made, and is killed when it completes.
+    /// One cycle of duration seconds played loops times (-1: forever). It plays from the frame after
+    /// it is made and is killed when complete.
     /// </summary>
     public abstract class Tween
     {
         internal object target;
         internal float duration;
         internal int loops = 1;
-        internal LoopType loopType = LoopType.Restart;
+        internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
         internal bool ignoreTimeScale;
         internal TweenCallback onComplete;
-        internal Sequence parent;
-
-        internal double elapsed;
-        internal int lastLoop;
-        internal bool playing = true;
-        internal bool complete;
+        internal bool inSequence;
         internal bool killed;
-        internal int startFrame;
+        internal float elapsed;
+        internal int startFrame = Time.frameCount;
 
-        /// <summary>Time of all loops; infinite loops count once inside a sequence.</summary>
         internal float FullDuration
-        {
-            get { return loops < 0 ? float.PositiveInfinity : duration * loops; }
-        }
-
-        internal float NestedDuration
         {
             get { return duration * Math.Max(loops, 1); }
         }
 
         public void Restart()
         {
-            if (killed || parent != null)
+            if (!killed && !inSequence)
             {
-                return;
+                elapsed = 0;
+                startFrame = Time.frameCount;
+                Goto(0);
             }
-            elapsed = 0;
-            lastLoop = 0;
-            complete = false;
-            playing = true;
-            startFrame = Time.frameCount;
-            SafeGoto(0f);
         }
 
-        /// <summary>Stops the tween where it is, without its OnComplete. A tween inside a sequence goes with the sequence.</summary>
         public void Kill()
         {
-            if (killed || parent != null)
+            if (!inSequence)
             {
-                return;
+                killed = true;
+                DOTween.active.Remove(this);
             }
-            killed = true;
-            playing = false;
-            DOTween.Remove(this);
         }
 
-        public bool IsPlaying()
-        {
-            return !killed && playing && !complete;
-        }
-
-        internal bool TargetGone()
-        {
-            UnityEngine.Object o = target as UnityEngine.Object;
-            return target is UnityEngine.Object && o == null;
-        }
-
-        /// <summary>Advances a top-level tween by dt seconds.</summary>
         internal void Advance(float dt)
         {
-            if (!IsPlaying())
-            {
-                return;
-            }
-            if (TargetGone())
+            if (target is UnityEngine.Object && (UnityEngine.Object)target == null)
             {
                 Kill();
                 return;
             }
             elapsed += dt;
-            float full = FullDuration;
-            // The tolerance keeps float frame times (e.g. 30 frames of 1f/30) from missing the end by a frame.
-            if (elapsed >= full - TimeTolerance)
+            // The tolerance keeps 30 frames of 1f/30 from missing the end of 1 s by a frame.
+            if (loops >= 0 && elapsed >= FullDuration - 1e-5f)
             {
-                elapsed = full;
-                if (!SafeGoto(full))
+                Goto(FullDuration);
+                Kill();
+                if (onComplete != null)
                 {
-                    return;
-                }
-                complete = true;
-                playing = false;
-                DOTween.Invoke(onComplete);
-                // The callback may have restarted it.
-                if (complete)
-                {
-                    Kill();
+                    onComplete();
                 }
             }
             else
             {
-                SafeGoto((float)elapsed);
-            }
-        }
-
-        private const double TimeTolerance = 1e-5;
-
-        /// <summary>Goto that logs and kills the tween when applying a value throws.</summary>
-        internal bool SafeGoto(float time)
-        {
-            try
-            {
-                Goto(time);
-                return true;
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-                killed = true;
-                playing = false;
-                DOTween.Remove(this);
-                return false;
+                Goto(elapsed);
             }
         }
 
         /// <summary>Puts the tween at a time between 0 and its full duration.</summary>
         internal void Goto(float time)
         {
-            if (duration <= 0f)
+            float t = 1;
+            if (duration > 0)
             {
-                Apply(1f, 0f);
-                return;
+                int loop = (int)(time / duration + 1e-5f);
+                if (loops >= 0 && loop >= loops)
+                {
+                    loop = loops - 1;
+                }
+                t = Mathf.Clamp01(time / duration - loop);
+                if (loopType == LoopType.Yoyo && loop % 2 == 1)
+                {
+                    t = 1 - t;
+                }
             }
-            int loop = (int)Math.Floor((time + TimeTolerance) / duration);
-            float local = Math.Max(time - loop * duration, 0f);
-            if (loops >= 0 && loop >= loops)
+            if (ease == Ease.OutQuad)
             {
-                loop = loops - 1;
-                local = duration;
+                t = t * (2 - t);
             }
-            if (loop > lastLoop)
+            else if (ease == Ease.InOutSine)
             {
-                // Finish the cycle that was playing before starting the next (a sequence's callbacks).
-                bool wasBack = loopType == LoopType.Yoyo && lastLoop % 2 == 1;
-                Apply(wasBack ? 0f : 1f, wasBack ? 0f : duration);
+                t = 0.5f * (1 - (float)Math.Cos(Math.PI * t));
             }
-            lastLoop = loop;
-            if (loopType == LoopType.Yoyo && loop % 2 == 1)
-            {
-                local = duration - local;
-            }
-            float eased = Easing.Evaluate(ease, local / duration);
-            Apply(eased, eased * duration);
+            Apply(t);
         }
 
-        /// <summary>Applies the eased fraction of a cycle (and the matching cycle time).</summary>
-        internal abstract void Apply(float fraction, float cycleTime);
+        internal abstract void Apply(float fraction);
     }
 
-    /// <summary>A tween of one value of its target.</summary>
-    public abstract class Tweener : Tween
+    internal sealed class ValueTween<T> : Tween
     {
-    }
+        internal Func<T> get;
+        internal Action<T> set;
+        internal Func<T, T, float, T> lerp;
+        internal T to;
+        private T from;
+        private bool started;
 
-    internal sealed class ValueTweener<T> : Tweener
-    {
-        private readonly Func<T> getter;
-        private readonly Action<T> setter;
-        private readonly Func<T, T, float, T> lerp;
-        private readonly T endValue;
-        private T startValue;
-        private bool captured;
-
-        internal ValueTweener(object target, Func<T> getter, Action<T> setter, T endValue, float duration,
-            Func<T, T, float, T> lerp)
-        {
-            this.target = target;
-            this.getter = getter;
-            this.setter = setter;
-            this.endValue = endValue;
-            this.duration = duration;
-            this.lerp = lerp;
-        }
-
-        internal override void Apply(float fraction, float cycleTime)
+        internal override void Apply(float fraction)
         {
             // The start value is read when the tween first plays, as DOTween does.
-            if (!captured)
+            if (!started)
             {
-                startValue = getter();
-                captured = true;
+                from = get();
+                started = true;
             }
-            setter(lerp(startValue, endValue, fraction));
+            set(lerp(from, to, fraction));
         }
     }
 
-    /// <summary>A tween with no value: only its time and callbacks (DOVirtual.DelayedCall).</summary>
-    internal sealed class EmptyTween : Tween
+    internal sealed class Delay : Tween
     {
-        internal override void Apply(float fraction, float cycleTime)
+        internal override void Apply(float fraction)
         {
         }
     }
@@ -233,8 +150,6 @@ namespace DG.Tweening
     public sealed class Sequence : Tween
     {
         private readonly List<Tween> children = new List<Tween>();
-        private readonly List<float> starts = new List<float>();
-        private readonly List<float> reached = new List<float>();
 
         internal Sequence()
         {
@@ -243,89 +158,30 @@ namespace DG.Tweening
 
         public Sequence Append(Tween t)
         {
-            if (t == null || t.killed || t.parent != null || t == this)
-            {
-                return this;
-            }
-            DOTween.Remove(t);
-            t.parent = this;
-            starts.Add(duration);
-            reached.Add(-1f);
+            DOTween.active.Remove(t);
+            t.inSequence = true;
             children.Add(t);
-            duration += t.NestedDuration;
+            duration += t.FullDuration;
             return this;
         }
 
-        internal bool HasTarget(object o)
+        internal bool Has(object o)
         {
-            for (int i = 0; i < children.Count; i++)
-            {
-                Tween c = children[i];
-                if (c.target == o || (c is Sequence && ((Sequence)c).HasTarget(o)))
-                {
-                    return true;
-                }
-            }
-            return false;
+            return children.Exists(c => c.target == o);
         }
 
-        internal override void Apply(float fraction, float cycleTime)
+        /// <summary>Each child begun by then goes to its own time, in order, so the latest sets a value they share.</summary>
+        internal override void Apply(float fraction)
         {
-            bool forward = true;
-            for (int i = 0; i < children.Count; i++)
+            float time = fraction * duration;
+            foreach (Tween c in children)
             {
-                if (reached[i] >= 0f && cycleTime < starts[i] + reached[i])
+                if (time < 0)
                 {
-                    forward = false;
                     break;
                 }
-            }
-            if (forward)
-            {
-                for (int i = 0; i < children.Count; i++)
-                {
-                    MoveChild(i, cycleTime);
-                }
-            }
-            else
-            {
-                // Going back (a new loop): rewind the later children first, so the earliest wins.
-                for (int i = children.Count - 1; i >= 0; i--)
-                {
-                    MoveChild(i, cycleTime);
-                }
-            }
-        }
-
-        private void MoveChild(int i, float cycleTime)
-        {
-            Tween c = children[i];
-            float local = cycleTime - starts[i];
-            if (local < 0f)
-            {
-                if (reached[i] < 0f)
-                {
-                    return;
-                }
-                local = 0f;
-            }
-            float full = c.NestedDuration;
-            if (local > full)
-            {
-                local = full;
-            }
-            // A child already where it should be is left alone, so it can't undo an earlier child
-            // animating the same value.
-            if (local == reached[i] || c.TargetGone())
-            {
-                return;
-            }
-            float before = reached[i];
-            reached[i] = local;
-            c.Goto(local);
-            if (local >= full && before < full)
-            {
-                DOTween.Invoke(c.onComplete);
+                c.Goto(Math.Min(time, c.FullDuration));
+                time -= c.FullDuration;
             }
         }
     }
@@ -334,51 +190,37 @@ namespace DG.Tweening
     {
         public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween
         {
-            if (t != null && t.parent == null)
-            {
-                t.loops = loops == 0 ? 1 : loops;
-                t.loopType = loopType;
-            }
+            t.loops = loops;
+            t.loopType = loopType;
             return t;
         }
 
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
-            if (t != null)
-            {
-                t.ease = ease;
-            }
+            t.ease = ease;
             return t;
         }
 
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null)
-            {
-                t.onComplete = action;
-            }
-            return t;
-        }
-
-        /// <summary>True: the tween runs on unscaled time (not slowed or stopped by Time.timeScale).</summary>
+        /// <summary>True: the tween runs on unscaled time.</summary>
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
         {
-            if (t != null)
-            {
-                t.ignoreTimeScale = isIndependentUpdate;
-            }
+            t.ignoreTimeScale = isIndependentUpdate;
             return t;
         }
     }
 
     public static class DOTween
     {
-        private static readonly List<Tween> active = new List<Tween>();
+        internal static readonly List<Tween> active = new List<Tween>();
 
         static DOTween()
         {
             Engine.Ticked += Tick;
-            Engine.Resetting += KillAll;
+            Engine.Resetting += () =>
+            {
+                active.ForEach(t => t.killed = true);
+                active.Clear();
+            };
         }
 
         public static Sequence Sequence()
@@ -386,95 +228,37 @@ namespace DG.Tweening
             return Add(new Sequence());
         }
 
-        /// <summary>Whether a playing tween (or a playing sequence holding one) animates the target.</summary>
-        public static bool IsTweening(object targetOrId)
+        /// <summary>Whether a playing tween, or a sequence holding one, animates the target.</summary>
+        public static bool IsTweening(object target)
         {
-            for (int i = 0; i < active.Count; i++)
-            {
-                Tween t = active[i];
-                if (!t.IsPlaying())
-                {
-                    continue;
-                }
-                if (t.target == targetOrId || (t is Sequence && ((Sequence)t).HasTarget(targetOrId)))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        /// <summary>Kills the tweens of the target and returns how many.</summary>
-        public static int Kill(object targetOrId)
-        {
-            int n = 0;
-            foreach (Tween t in active.ToArray())
-            {
-                if (targetOrId != null && t.target == targetOrId)
-                {
-                    t.Kill();
-                    n++;
-                }
-            }
-            return n;
+            return active.Exists(t => t.target == target || (t is Sequence s && s.Has(target)));
         }
 
         internal static T Add<T>(T t) where T : Tween
         {
-            t.startFrame = Time.frameCount;
             active.Add(t);
             return t;
         }
 
-        internal static void Remove(Tween t)
-        {
-            active.Remove(t);
-        }
-
-        internal static void Invoke(TweenCallback callback)
-        {
-            if (callback == null)
-            {
-                return;
-            }
-            try
-            {
-                callback();
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-            }
-        }
-
         private static void Tick()
         {
-            if (active.Count == 0)
+            foreach (Tween t in active.ToArray())
             {
-                return;
-            }
-            int frame = Time.frameCount;
-            Tween[] now = active.ToArray();
-            for (int i = 0; i < now.Length; i++)
-            {
-                Tween t = now[i];
-                // A tween made (or restarted) during this frame starts counting on the next one.
-                if (t.killed || t.startFrame == frame)
+                // A tween made (or restarted) this frame starts counting on the next one.
+                if (t.killed || t.startFrame == Time.frameCount)
                 {
                     continue;
                 }
-                t.Advance(t.ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime);
+                try
+                {
+                    t.Advance(t.ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime);
+                }
+                catch (Exception e)
+                {
+                    t.Kill();
+                    Debug.LogException(e);
+                }
             }
-        }
-
-        private static void KillAll()
-        {
-            foreach (Tween t in active)
-            {
-                t.killed = true;
-                t.playing = false;
-            }
-            active.Clear();
         }
     }
 
@@ -483,115 +267,35 @@ namespace DG.Tweening
         /// <summary>Calls back after delay seconds, of unscaled time unless ignoreTimeScale is false.</summary>
         public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
         {
-            EmptyTween t = new EmptyTween();
-            t.duration = Math.Max(delay, 0f);
-            t.ease = Ease.Linear;
-            t.onComplete = callback;
-            t.ignoreTimeScale = ignoreTimeScale;
-            return DOTween.Add(t);
+            return DOTween.Add(new Delay { duration = delay, ease = Ease.Linear, onComplete = callback, ignoreTimeScale = ignoreTimeScale });
         }
     }
 
-    internal static class Easing
-    {
-        internal static float Evaluate(Ease ease, float t)
-        {
-            if (t <= 0f)
-            {
-                return 0f;
-            }
-            if (t >= 1f)
-            {
-                return 1f;
-            }
-            switch (ease)
-            {
-                case Ease.InQuad:
-                    return t * t;
-                case Ease.OutQuad:
-                    return -t * (t - 2f);
-                case Ease.InOutSine:
-                    return -0.5f * ((float)Math.Cos(Math.PI * t) - 1f);
-                case Ease.OutBack:
-                    const float s = 1.70158f;
-                    t -= 1f;
-                    return t * t * ((s + 1f) * t + s) + 1f;
-                default:
-                    return t;
-            }
-        }
-
-        internal static float Float(float a, float b, float t)
-        {
-            return a + (b - a) * t;
-        }
-
-        internal static Vector2 Vector2(Vector2 a, Vector2 b, float t)
-        {
-            return new Vector2(Float(a.x, b.x, t), Float(a.y, b.y, t));
-        }
-
-        internal static Vector3 Vector3(Vector3 a, Vector3 b, float t)
-        {
-            return new Vector3(Float(a.x, b.x, t), Float(a.y, b.y, t), Float(a.z, b.z, t));
-        }
-
-        internal static Color Color(Color a, Color b, float t)
-        {
-            return new Color(Float(a.r, b.r, t), Float(a.g, b.g, t), Float(a.b, b.b, t), Float(a.a, b.a, t));
-        }
-    }
-
-    /// <summary>The shortcut tweens: DOColor, DOScale, DOMove, DOLocalMove, DOFade, DOAnchorPos.</summary>
     public static class ShortcutExtensions
     {
-        public static Tweener DOColor(this Material target, Color endValue, float duration)
+        public static Tween DOColor(this Material target, Color endValue, float duration)
         {
-            return DOTween.Add(new ValueTweener<Color>(target, () => target.color, v => target.color = v,
-                endValue, duration, Easing.Color));
+            return Make(target, () => target.color, v => target.color = v, endValue, duration, Color.Lerp);
         }
 
-        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
+        public static Tween DOColor(this Graphic target, Color endValue, float duration)
         {
-            return DOTween.Add(new ValueTweener<Vector3>(target, () => target.localScale, v => target.localScale = v,
-                endValue, duration, Easing.Vector3));
+            return Make(target, () => target.color, v => target.color = v, endValue, duration, Color.Lerp);
         }
 
-        public static Tweener DOScale(this Transform target, float endValue, float duration)
+        public static Tween DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
+            return Make(target, () => target.localScale, v => target.localScale = v, endValue, duration, Vector3.Lerp);
         }
 
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
+        public static Tween DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTween.Add(new ValueTweener<Vector3>(target, () => target.position, v => target.position = v,
-                endValue, duration, Easing.Vector3));
+            return Make(target, () => target.localPosition, v => target.localPosition = v, endValue, duration, Vector3.Lerp);
         }
 
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
+        private static Tween Make<T>(object target, Func<T> get, Action<T> set, T to, float duration, Func<T, T, float, T> lerp)
         {
-            return DOTween.Add(new ValueTweener<Vector3>(target, () => target.localPosition,
-                v => target.localPosition = v, endValue, duration, Easing.Vector3));
-        }
-
-        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration)
-        {
-            return DOTween.Add(new ValueTweener<Vector2>(target, () => target.anchoredPosition,
-                v => target.anchoredPosition = v, endValue, duration, Easing.Vector2));
-        }
-
-        public static Tweener DOColor(this Graphic target, Color endValue, float duration)
-        {
-            return DOTween.Add(new ValueTweener<Color>(target, () => target.color, v => target.color = v,
-                endValue, duration, Easing.Color));
-        }
-
-        /// <summary>Tweens only the alpha of the graphic's colour.</summary>
-        public static Tweener DOFade(this Graphic target, float endValue, float duration)
-        {
-            return DOTween.Add(new ValueTweener<float>(target, () => target.color.a,
-                v => { Color c = target.color; c.a = v; target.color = c; },
-                endValue, duration, Easing.Float));
+            return DOTween.Add(new ValueTween<T> { target = target, get = get, set = set, to = to, duration = duration, lerp = lerp });
         }
     }
 }

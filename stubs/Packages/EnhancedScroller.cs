@@ -11,37 +11,19 @@ namespace EnhancedUI.EnhancedScroller
     {
         int GetNumberOfCells(EnhancedScroller scroller);
 
-        float GetCellViewSize(EnhancedScroller scroller, int dataIndex);
-
         EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex);
     }
 
     public class EnhancedScrollerCellView : MonoBehaviour
     {
-        /// <summary>Cells with the same identifier are reused for one another by GetCellView.</summary>
-        public string cellIdentifier;
-
-        [NonSerialized]
-        public int dataIndex;
-
-        [NonSerialized]
-        public int cellIndex;
-
-        /// <summary>Called by the scroller's RefreshActive: redraw from the cell's data.</summary>
-        public virtual void RefreshCellView()
-        {
-        }
     }
 
     public class EnhancedScroller : MonoBehaviour
     {
-        /// <summary>
-        /// Raised with the index of the cell the list snaps to when the player ends a drag. There is no
-        /// dragging here: the host raises it (scroller.DragEndEvent(i)).
-        /// </summary>
+        /// <summary>Raised with the index of the cell the list snaps to when a drag ends: here the host raises it.</summary>
         public Action<int> DragEndEvent;
 
-        /// <summary>The live cells, in data order (activeCellViews[i].dataIndex == i).</summary>
+        /// <summary>The live cells, in data order.</summary>
         [NonSerialized]
         public List<EnhancedScrollerCellView> activeCellViews = new List<EnhancedScrollerCellView>();
 
@@ -54,72 +36,41 @@ namespace EnhancedUI.EnhancedScroller
         {
             foreach (EnhancedScrollerCellView cell in activeCellViews)
             {
-                if (cell != null)
-                {
-                    cell.gameObject.SetActive(false);
-                    recycled.Add(cell);
-                }
+                cell.gameObject.SetActive(false);
+                recycled.Add(cell);
             }
             activeCellViews.Clear();
-            if (Delegate == null)
-            {
-                return;
-            }
             int count = Delegate.GetNumberOfCells(this);
             for (int i = 0; i < count; i++)
             {
-                EnhancedScrollerCellView cell = Delegate.GetCellView(this, i, i);
-                if (cell == null)
-                {
-                    continue;
-                }
-                cell.dataIndex = i;
-                cell.cellIndex = i;
-                recycled.Remove(cell);
-                if (!cell.gameObject.activeSelf)
-                {
-                    cell.gameObject.SetActive(true);
-                }
-                activeCellViews.Add(cell);
+                activeCellViews.Add(Delegate.GetCellView(this, i, i));
             }
         }
 
-        /// <summary>Calls RefreshCellView on each live cell.</summary>
+        /// <summary>Redraws the live cells; the game's cells have no redraw of their own.</summary>
         public void RefreshActive()
         {
-            foreach (EnhancedScrollerCellView cell in activeCellViews.ToArray())
-            {
-                if (cell != null)
-                {
-                    cell.RefreshCellView();
-                }
-            }
         }
 
-        /// <summary>Scrolls to the cell of that data index; with every cell live, nothing else changes.</summary>
+        /// <summary>Scrolls to that cell; with every cell live, nothing changes.</summary>
         public void JumpToDataIndex(int dataIndex)
         {
         }
 
-        /// <summary>
-        /// A cell view for the data source's GetCellView: a recycled one with the prefab's
-        /// cellIdentifier, else a new copy of the prefab under the scroller.
-        /// </summary>
+        /// <summary>A cell for the data source's GetCellView: a recycled one, else a new copy of the prefab under the scroller.</summary>
         public EnhancedScrollerCellView GetCellView(EnhancedScrollerCellView cellPrefab)
         {
-            for (int i = 0; i < recycled.Count; i++)
+            GameObject go;
+            if (recycled.Count > 0)
             {
-                EnhancedScrollerCellView old = recycled[i];
-                if (old != null && old.cellIdentifier == cellPrefab.cellIdentifier && old.GetType() == cellPrefab.GetType())
-                {
-                    recycled.RemoveAt(i);
-                    old.gameObject.SetActive(true);
-                    return old;
-                }
+                go = recycled[0].gameObject;
+                recycled.RemoveAt(0);
             }
-            recycled.RemoveAll(c => c == null);
-            GameObject go = (GameObject)Instantiate(cellPrefab.gameObject);
-            go.transform.SetParent(transform, false);
+            else
+            {
+                go = (GameObject)Instantiate(cellPrefab.gameObject);
+                go.transform.SetParent(transform, false);
+            }
             go.SetActive(true);
             return (EnhancedScrollerCellView)go.GetComponent(cellPrefab.GetType());
         }

@@ -2,13 +2,12 @@
 // default data is a JSON text asset read with System.Text.Json, and saved values live in PlayerPrefs.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Text.Json;
 using UnityEngine;
 
 namespace GameDataEditor
 {
-    /// <summary>Base of the generated data classes (GDECarData and the others).</summary>
+    /// <summary>Base of the data classes (GDECarData and the others).</summary>
     public abstract class IGDEData
     {
         protected string _key;
@@ -25,62 +24,18 @@ namespace GameDataEditor
     }
 
     /// <summary>
-    /// The default data: DataDictionary maps each entry's key to its fields (field name to value;
-    /// "_gdeSchema" names the entry's schema). Saved values are kept in PlayerPrefs under the key
-    /// given, which callers make as "entryKey_field".
+    /// DataDictionary maps each entry's key to its fields ("_gdeSchema" names its schema). Saved
+    /// values are kept in PlayerPrefs under the key given, which callers make as "entryKey_field".
     /// </summary>
     public static class GDEDataManager
     {
-        private const string SchemaField = "_gdeSchema";
-
-        private static Dictionary<string, object> dataDictionary = new Dictionary<string, object>();
-        private static List<string> entryKeys = new List<string>();
-
-        public static Dictionary<string, object> DataDictionary
-        {
-            get { return dataDictionary; }
-        }
+        public static Dictionary<string, object> DataDictionary { get; private set; }
 
         /// <summary>Loads the default data from the Resources text asset of that name.</summary>
         public static bool Init(string dataFilePath)
         {
-            TextAsset asset = Resources.Load(dataFilePath) as TextAsset;
-            if (asset == null)
-            {
-                Debug.LogError("[GDEDataManager] no data file " + dataFilePath);
-                return false;
-            }
-            return InitFromText(asset.text);
-        }
-
-        private static bool InitFromText(string json)
-        {
-            Dictionary<string, object> data = new Dictionary<string, object>();
-            List<string> keys = new List<string>();
-            try
-            {
-                JsonDocumentOptions options = new JsonDocumentOptions();
-                options.AllowTrailingCommas = true;
-                options.CommentHandling = JsonCommentHandling.Skip;
-                using (JsonDocument doc = JsonDocument.Parse(json, options))
-                {
-                    foreach (JsonProperty entry in doc.RootElement.EnumerateObject())
-                    {
-                        if (!data.ContainsKey(entry.Name))
-                        {
-                            keys.Add(entry.Name);
-                        }
-                        data[entry.Name] = Convert(entry.Value);
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                Debug.LogError("[GDEDataManager] data file unreadable: " + e.Message);
-                return false;
-            }
-            dataDictionary = data;
-            entryKeys = keys;
+            TextAsset asset = (TextAsset)Resources.Load(dataFilePath);
+            DataDictionary = (Dictionary<string, object>)Convert(JsonDocument.Parse(asset.text).RootElement);
             return true;
         }
 
@@ -104,59 +59,40 @@ namespace GameDataEditor
                     return list;
                 case JsonValueKind.Number:
                     int i;
-                    if (e.TryGetInt32(out i))
-                    {
-                        return i;
-                    }
-                    double d = e.GetDouble();
-                    if (d == Math.Floor(d) && d >= int.MinValue && d <= int.MaxValue)
-                    {
-                        return (int)d;
-                    }
-                    return (float)d;
-                case JsonValueKind.True:
-                    return true;
-                case JsonValueKind.False:
-                    return false;
+                    return e.TryGetInt32(out i) ? i : (object)e.GetSingle();
                 case JsonValueKind.String:
                     return e.GetString();
                 default:
-                    return null;
+                    return e.GetBoolean();
             }
         }
 
-        /// <summary>The keys of the entries of that schema, in the data file's order.</summary>
+        /// <summary>The keys of the entries of that schema, in the data file's order (nothing is ever removed, so the dictionary keeps it).</summary>
         public static bool GetAllDataKeysBySchema(string schema, out List<string> dataKeys)
         {
             dataKeys = new List<string>();
-            foreach (string key in entryKeys)
+            foreach (KeyValuePair<string, object> entry in DataDictionary)
             {
-                Dictionary<string, object> entry = dataDictionary[key] as Dictionary<string, object>;
-                string entrySchema;
-                if (entry != null && entry.TryGetString(SchemaField, out entrySchema) && entrySchema == schema)
+                string s;
+                if (((Dictionary<string, object>)entry.Value).TryGetString("_gdeSchema", out s) && s == schema)
                 {
-                    dataKeys.Add(key);
+                    dataKeys.Add(entry.Key);
                 }
             }
             return dataKeys.Count > 0;
         }
 
-        /// <summary>The default fields of one entry.</summary>
         public static bool Get(string key, out Dictionary<string, object> data)
         {
             object value;
-            if (key != null && dataDictionary.TryGetValue(key, out value))
-            {
-                data = value as Dictionary<string, object>;
-                return data != null;
-            }
-            data = null;
-            return false;
+            DataDictionary.TryGetValue(key, out value);
+            data = value as Dictionary<string, object>;
+            return data != null;
         }
 
         public static bool GetBool(string key, bool defaultVal)
         {
-            return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetInt(key) != 0 : defaultVal;
+            return GetInt(key, defaultVal ? 1 : 0) != 0;
         }
 
         public static void SetBool(string key, bool val)
@@ -166,7 +102,7 @@ namespace GameDataEditor
 
         public static int GetInt(string key, int defaultVal)
         {
-            return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetInt(key) : defaultVal;
+            return PlayerPrefs.GetInt(key, defaultVal);
         }
 
         public static void SetInt(string key, int val)
@@ -176,7 +112,7 @@ namespace GameDataEditor
 
         public static float GetFloat(string key, float defaultVal)
         {
-            return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetFloat(key) : defaultVal;
+            return PlayerPrefs.GetFloat(key, defaultVal);
         }
 
         public static void SetFloat(string key, float val)
@@ -186,58 +122,22 @@ namespace GameDataEditor
 
         public static string GetString(string key, string defaultVal)
         {
-            return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key) : defaultVal;
+            return PlayerPrefs.GetString(key, defaultVal);
         }
 
         public static void SetString(string key, string val)
         {
-            PlayerPrefs.SetString(key, val ?? string.Empty);
-        }
-
-        /// <summary>A colour saved as the text "r,g,b,a".</summary>
-        public static Color GetColor(string key, Color defaultVal)
-        {
-            if (!PlayerPrefs.HasKey(key))
-            {
-                return defaultVal;
-            }
-            string[] parts = PlayerPrefs.GetString(key).Split(',');
-            float[] c = new float[4];
-            if (parts.Length != 4)
-            {
-                return defaultVal;
-            }
-            for (int i = 0; i < 4; i++)
-            {
-                if (!float.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out c[i]))
-                {
-                    return defaultVal;
-                }
-            }
-            return new Color(c[0], c[1], c[2], c[3]);
-        }
-
-        public static void SetColor(string key, Color val)
-        {
-            PlayerPrefs.SetString(key, string.Join(",", new string[]
-            {
-                val.r.ToString("R", CultureInfo.InvariantCulture), val.g.ToString("R", CultureInfo.InvariantCulture),
-                val.b.ToString("R", CultureInfo.InvariantCulture), val.a.ToString("R", CultureInfo.InvariantCulture)
-            }));
+            PlayerPrefs.SetString(key, val);
         }
 
         /// <summary>The entry whose key is saved under key, or defaultVal when none is saved.</summary>
         public static T GetCustom<T>(string key, T defaultVal) where T : IGDEData, new()
         {
-            if (!PlayerPrefs.HasKey(key))
-            {
-                return defaultVal;
-            }
             T value;
-            return dataDictionary.TryGetCustom(PlayerPrefs.GetString(key), out value) ? value : defaultVal;
+            return DataDictionary.TryGetCustom(PlayerPrefs.GetString(key, null), out value) ? value : defaultVal;
         }
 
-        /// <summary>Saves the entry's key (a null item removes the saved value).</summary>
+        /// <summary>Saves the entry's key (null forgets it).</summary>
         public static void SetCustom<T>(string key, T val) where T : IGDEData
         {
             if (val == null)
@@ -248,27 +148,20 @@ namespace GameDataEditor
             PlayerPrefs.SetString(key, val.Key);
         }
 
-        /// <summary>The entries whose keys are saved under key, or defaultVal when none are saved.</summary>
+        /// <summary>The entries whose keys are saved under key (a JSON array), or defaultVal when none are saved.</summary>
         public static List<T> GetCustomList<T>(string key, List<T> defaultVal) where T : IGDEData, new()
         {
-            if (!PlayerPrefs.HasKey(key))
-            {
-                return defaultVal;
-            }
+            return PlayerPrefs.HasKey(key) ? Entries<T>(JsonSerializer.Deserialize<string[]>(PlayerPrefs.GetString(key))) : defaultVal;
+        }
+
+        /// <summary>The entries of those keys (missing ones left out).</summary>
+        internal static List<T> Entries<T>(IEnumerable<object> keys) where T : IGDEData, new()
+        {
             List<T> list = new List<T>();
-            string[] keys;
-            try
-            {
-                keys = JsonSerializer.Deserialize<string[]>(PlayerPrefs.GetString(key));
-            }
-            catch (JsonException)
-            {
-                return defaultVal;
-            }
-            foreach (string k in keys ?? new string[0])
+            foreach (object k in keys)
             {
                 T item;
-                if (dataDictionary.TryGetCustom(k, out item))
+                if (DataDictionary.TryGetCustom((string)k, out item))
                 {
                     list.Add(item);
                 }
@@ -276,20 +169,9 @@ namespace GameDataEditor
             return list;
         }
 
-        /// <summary>Saves the entries' keys, as a JSON array (a null list removes the saved value).</summary>
         public static void SetCustomList<T>(string key, List<T> val) where T : IGDEData
         {
-            if (val == null)
-            {
-                PlayerPrefs.DeleteKey(key);
-                return;
-            }
-            List<string> keys = new List<string>();
-            foreach (T item in val)
-            {
-                keys.Add(item == null ? null : item.Key);
-            }
-            PlayerPrefs.SetString(key, JsonSerializer.Serialize(keys));
+            PlayerPrefs.SetString(key, JsonSerializer.Serialize(val.ConvertAll(item => item.Key)));
         }
 
         /// <summary>Forgets the saved value of one field, so it reads its default again.</summary>
@@ -299,108 +181,65 @@ namespace GameDataEditor
         }
     }
 
-    /// <summary>Reading typed values out of a data dictionary; each answers false (and the type's default) when the value is missing.</summary>
+    /// <summary>Typed values of a data dictionary; each answers false (and the type's default) when the value is missing.</summary>
     public static class DictionaryExtensions
     {
         public static bool TryGetBool(this Dictionary<string, object> dict, string key, out bool result)
         {
-            object value;
-            if (TryGet(dict, key, out value) && value is bool)
-            {
-                result = (bool)value;
-                return true;
-            }
-            result = false;
-            return false;
+            return TryGet(dict, key, out result);
         }
 
         public static bool TryGetInt(this Dictionary<string, object> dict, string key, out int result)
         {
-            object value;
-            double d;
-            if (TryGet(dict, key, out value) && TryNumber(value, out d))
-            {
-                result = (int)Math.Round(d);
-                return true;
-            }
-            result = 0;
-            return false;
+            float f;
+            bool ok = dict.TryGetFloat(key, out f);
+            result = (int)Math.Round(f);
+            return ok;
         }
 
+        /// <summary>Reads any number.</summary>
         public static bool TryGetFloat(this Dictionary<string, object> dict, string key, out float result)
         {
             object value;
-            double d;
-            if (TryGet(dict, key, out value) && TryNumber(value, out d))
-            {
-                result = (float)d;
-                return true;
-            }
-            result = 0f;
-            return false;
+            bool ok = dict.TryGetValue(key, out value) && (value is int || value is float);
+            result = ok ? System.Convert.ToSingle(value) : 0;
+            return ok;
         }
 
         public static bool TryGetString(this Dictionary<string, object> dict, string key, out string result)
         {
-            object value;
-            if (TryGet(dict, key, out value) && value is string)
-            {
-                result = (string)value;
-                return true;
-            }
-            result = null;
-            return false;
+            return TryGet(dict, key, out result);
         }
 
-        /// <summary>A colour written as {"r":1,"g":0.5,"b":0,"a":1}; a missing a is 1.</summary>
+        /// <summary>A colour written as {"r":1,"g":0.5,"b":0,"a":1}.</summary>
         public static bool TryGetColor(this Dictionary<string, object> dict, string key, out Color result)
         {
-            object value;
             Dictionary<string, object> c;
-            if (TryGet(dict, key, out value) && (c = value as Dictionary<string, object>) != null)
+            bool ok = TryGet(dict, key, out c);
+            float r = 0, g = 0, b = 0, a = 0;
+            if (ok)
             {
-                float r, g, b, a;
                 c.TryGetFloat("r", out r);
                 c.TryGetFloat("g", out g);
                 c.TryGetFloat("b", out b);
-                if (!c.TryGetFloat("a", out a))
-                {
-                    a = 1f;
-                }
-                result = new Color(r, g, b, a);
-                return true;
+                c.TryGetFloat("a", out a);
             }
-            result = new Color(0f, 0f, 0f, 0f);
-            return false;
+            result = new Color(r, g, b, a);
+            return ok;
         }
 
-        /// <summary>
-        /// A new T loaded from the entry under key. On DataDictionary key is an entry key; on an
-        /// entry's fields key may also be a field holding an entry key. Missing: null and false.
-        /// </summary>
+        /// <summary>A new T loaded from the entry under key (of DataDictionary); missing: null and false.</summary>
         public static bool TryGetCustom<T>(this Dictionary<string, object> dict, string key, out T result)
             where T : IGDEData, new()
         {
+            Dictionary<string, object> entry;
             result = null;
-            object value;
-            if (!TryGet(dict, key, out value))
+            if (key == null || !TryGet(dict, key, out entry))
             {
                 return false;
             }
-            Dictionary<string, object> entry = value as Dictionary<string, object>;
-            string entryKey = key;
-            if (entry == null && value is string && dict != GDEDataManager.DataDictionary)
-            {
-                entryKey = (string)value;
-                GDEDataManager.Get(entryKey, out entry);
-            }
-            if (entry == null)
-            {
-                return false;
-            }
-            T item = new T();
-            item.LoadFromDict(entryKey, entry);
-            result = item;
+            result = new T();
+            result.LoadFromDict(key, entry);
             return true;
         }
 
@@ -408,40 +247,18 @@ namespace GameDataEditor
         public static bool TryGetCustomList<T>(this Dictionary<string, object> dict, string key, out List<T> result)
             where T : IGDEData, new()
         {
-            object value;
             List<object> keys;
-            if (!TryGet(dict, key, out value) || (keys = value as List<object>) == null)
-            {
-                result = null;
-                return false;
-            }
-            result = new List<T>();
-            foreach (object k in keys)
-            {
-                T item;
-                if (GDEDataManager.DataDictionary.TryGetCustom(k as string, out item))
-                {
-                    result.Add(item);
-                }
-            }
-            return true;
+            bool ok = TryGet(dict, key, out keys);
+            result = ok ? GDEDataManager.Entries<T>(keys) : null;
+            return ok;
         }
 
-        private static bool TryGet(Dictionary<string, object> dict, string key, out object value)
+        private static bool TryGet<V>(Dictionary<string, object> dict, string key, out V result)
         {
-            value = null;
-            return dict != null && key != null && dict.TryGetValue(key, out value) && value != null;
-        }
-
-        private static bool TryNumber(object value, out double d)
-        {
-            if (value is int || value is float || value is double || value is long)
-            {
-                d = System.Convert.ToDouble(value, CultureInfo.InvariantCulture);
-                return true;
-            }
-            d = 0;
-            return false;
+            object value;
+            bool ok = dict.TryGetValue(key, out value) && value is V;
+            result = ok ? (V)value : default(V);
+            return ok;
         }
     }
 }

@@ -1,9 +1,7 @@
 // Working replacement for NotificationCenter (a community Unity script), written from the game's
 // calls: observers get a posted notification by SendMessage to their method of the same name.
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 public class NotificationCenter
@@ -13,19 +11,6 @@ public class NotificationCenter
         public Component sender;
         public string name;
         public Hashtable data;
-
-        public Notification(Component aSender, string aName)
-        {
-            sender = aSender;
-            name = aName;
-        }
-
-        public Notification(Component aSender, string aName, Hashtable aData)
-        {
-            sender = aSender;
-            name = aName;
-            data = aData;
-        }
     }
 
     private static NotificationCenter defaultCenter;
@@ -49,18 +34,12 @@ public class NotificationCenter
         }
     }
 
-    /// <summary>Adds the observer for that name (once; adding it again does nothing).</summary>
     public void AddObserver(Component observer, string name)
     {
-        if (observer == null || string.IsNullOrEmpty(name))
-        {
-            return;
-        }
         List<Component> list;
         if (!observers.TryGetValue(name, out list))
         {
-            list = new List<Component>();
-            observers[name] = list;
+            list = observers[name] = new List<Component>();
         }
         if (!list.Contains(observer))
         {
@@ -68,73 +47,25 @@ public class NotificationCenter
         }
     }
 
-    public void PostNotification(Component aSender, string aName)
-    {
-        PostNotification(new Notification(aSender, aName));
-    }
-
-    public void PostNotification(Component aSender, string aName, Hashtable aData)
-    {
-        PostNotification(new Notification(aSender, aName, aData));
-    }
-
     /// <summary>
-    /// Sends the notification to each observer of its name, in the order they were added. Destroyed
-    /// observers are dropped; one with no method of that name logs an error and the rest still get it;
-    /// one on an inactive object gets nothing (as SendMessage does).
+    /// Sends the notification to each observer of its name, in the order they were added: destroyed
+    /// ones and those on inactive objects are skipped; one with no such method logs an error
+    /// (SendMessage's) and the rest still get it.
     /// </summary>
-    public void PostNotification(Notification aNotification)
+    public void PostNotification(Component aSender, string aName, Hashtable aData = null)
     {
         List<Component> list;
-        if (aNotification == null || aNotification.name == null || !observers.TryGetValue(aNotification.name, out list))
+        if (!observers.TryGetValue(aName, out list))
         {
             return;
         }
-        string name = aNotification.name;
+        Notification note = new Notification { sender = aSender, name = aName, data = aData };
         foreach (Component observer in list.ToArray())
         {
-            if (observer == null)
+            if (observer != null && observer.gameObject.activeInHierarchy)
             {
-                continue;
-            }
-            if (!HasReceiver(observer, name))
-            {
-                Debug.LogError("[NotificationCenter] " + observer.name + " observes " + name + " but has no method " + name);
-                continue;
-            }
-            try
-            {
-                observer.SendMessage(name, aNotification, SendMessageOptions.DontRequireReceiver);
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
+                observer.SendMessage(aName, note);
             }
         }
-        list.RemoveAll(o => o == null);
-    }
-
-    /// <summary>Whether a MonoBehaviour of the observer's GameObject has that method, with no parameter or one that takes the Notification.</summary>
-    private static bool HasReceiver(Component observer, string name)
-    {
-        foreach (MonoBehaviour b in observer.GetComponents<MonoBehaviour>())
-        {
-            for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (m.Name != name)
-                    {
-                        continue;
-                    }
-                    ParameterInfo[] ps = m.GetParameters();
-                    if (ps.Length == 0 || (ps.Length == 1 && ps[0].ParameterType.IsAssignableFrom(typeof(Notification))))
-                    {
-                        return true;
-                    }
-                }
-            }
-        }
-        return false;
     }
 }

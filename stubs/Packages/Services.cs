@@ -20,10 +20,8 @@ public class ZallalinSDK
 {
     private static ZallalinSDK instance;
 
-    /// <summary>Test switch: BillItem pays (calls the buyer's BuySucceeded). Off again after Engine.Reset.</summary>
+    /// <summary>Test switches (off again after Engine.Reset): BillItem pays; a rewarded ad is ready until one is watched.</summary>
     public bool TestBillingPays;
-
-    /// <summary>Test switch: a rewarded ad is ready (until one is watched). Off again after Engine.Reset.</summary>
     public bool TestAdReady;
 
     static ZallalinSDK()
@@ -50,34 +48,27 @@ public class ZallalinSDK
         Debug.Log("[ZallalinSDK] ShowInterstisialAdmob " + placement);
     }
 
-    /// <summary>Asks to buy the item; only with TestBillingPays does it pay and call buyer.BuySucceeded.</summary>
     public void BillItem(ZallalinComponent buyer, string itemKey)
     {
         Debug.Log("[ZallalinSDK] BillItem " + itemKey + (TestBillingPays ? ": paid" : ": not paid"));
-        if (TestBillingPays && buyer != null)
+        if (TestBillingPays)
         {
             buyer.BuySucceeded();
         }
     }
 
-    /// <summary>Answers TestAdReady (polled every frame by the ad buttons, so not logged).</summary>
+    /// <summary>Polled every frame by the ad buttons, so not logged.</summary>
     public bool IsRewardUnityVideoAdReady()
     {
         return TestAdReady;
     }
 
-    /// <summary>A ready ad is watched at once: it is used up and the watcher's OnUnityVideoAdCompleted is called.</summary>
     public void WatchRewardUnityVideoAd(ZallalinComponent watcher)
     {
-        if (!TestAdReady)
+        Debug.Log("[ZallalinSDK] WatchRewardUnityVideoAd: " + (TestAdReady ? "watched" : "no ad ready"));
+        if (TestAdReady)
         {
-            Debug.Log("[ZallalinSDK] WatchRewardUnityVideoAd: no ad ready");
-            return;
-        }
-        TestAdReady = false;
-        Debug.Log("[ZallalinSDK] WatchRewardUnityVideoAd: watched");
-        if (watcher != null)
-        {
+            TestAdReady = false;
             watcher.OnUnityVideoAdCompleted();
         }
     }
@@ -115,50 +106,33 @@ public class GoogleAnalyticsV4
 
 namespace ZenmerexGames.Rateme
 {
-    /// <summary>The rate-me prompt after a level: none is shown here; the callback goes on at once.</summary>
+    /// <summary>The rate-me prompt after a level: none is shown; the callback goes on at once.</summary>
     public class RatemeLevelHandler
     {
-        private static readonly RatemeLevelHandler instance = new RatemeLevelHandler();
-
-        public static RatemeLevelHandler Instance
-        {
-            get { return instance; }
-        }
+        public static readonly RatemeLevelHandler Instance = new RatemeLevelHandler();
 
         public void CompleteLevel(string level, Action callback)
         {
             Debug.Log("[RatemeLevelHandler] CompleteLevel " + level);
-            if (callback != null)
-            {
-                callback();
-            }
+            callback();
         }
     }
 }
 
 namespace WelbeVel.Common
 {
-    /// <summary>One shared instance of T per type.</summary>
     public class Singleton<T> where T : new()
     {
-        private static T instance;
+        private static readonly T instance = new T();
 
         public static T GetInstance()
         {
-            if (instance == null)
-            {
-                instance = new T();
-            }
             return instance;
         }
     }
 
-    /// <summary>The publisher's more-games list and store page.</summary>
     public class MoreGamesManager
     {
-        /// <summary>A placeholder: the real page's address is not known here.</summary>
-        private const string PublisherPage = "publisher-page-placeholder";
-
         public void Show()
         {
             Debug.Log("[MoreGamesManager] Show");
@@ -166,7 +140,7 @@ namespace WelbeVel.Common
 
         public void GoToPublisherPage()
         {
-            Debug.Log("[MoreGamesManager] GoToPublisherPage " + PublisherPage);
+            Debug.Log("[MoreGamesManager] GoToPublisherPage");
         }
     }
 }

@@ -1,8 +1,7 @@
-// Stand-in for Vectrosity (line drawing): nothing of it is used; the game's `using Vectrosity;`
-// needs only the namespace to exist.
+// Stand-in for Vectrosity (line drawing): nothing of it is used; `using Vectrosity;` needs the namespace.
 namespace Vectrosity
 {
-    internal static class VectrosityPlaceholder
+    internal static class Placeholder
     {
     }
 }

@@ -7,39 +7,28 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Clones a GameObject tree (or a lone object). New components are made with their constructors,
-    /// so field initialisers run; then the serialised fields are copied: public and [SerializeField]
-    /// fields of serialisable types, [Serializable] classes, arrays and lists deep; the engine's own
-    /// components copy all their fields but [NonSerialized] ones. References into the original tree
-    /// point at the clone's matching objects; references outside stay.
-    /// </summary>
+    // Clones a GameObject tree. New components are made with their constructors, so field
+    // initialisers run; then the serialised fields are copied: public and [SerializeField] fields of
+    // serialisable types, [Serializable] classes, arrays and lists deep; the engine's own types copy
+    // all their fields but [NonSerialized] ones. References into the original tree point at the
+    // clone's matching objects; references outside stay.
     internal static class Cloner
     {
         private const BindingFlags FieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        private const int MaxDepth = 10;
 
-        internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
+        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
         {
             if (original == null)
             {
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            GameObject srcRoot = original as GameObject;
-            if ((object)srcRoot == null && original is Component)
-            {
-                srcRoot = ((Component)original).m_GameObject;
-            }
-            if ((object)srcRoot == null)
-            {
-                return CloneLoneObject(original, map);
-            }
+            GameObject srcRoot = original as GameObject ?? ((Component)original).m_GameObject;
             Engine.BeginDefer();
             try
             {
                 GameObject clone = CloneTree(srcRoot, map);
-                clone.SetNameInternal(srcRoot.GetNameInternal() + "(Clone)");
+                clone.m_Name += "(Clone)";
                 foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(map))
                 {
                     if (pair.Key is Component)
@@ -48,7 +37,9 @@ namespace UnityEngine
                     }
                 }
                 RegisterTree(clone);
-                Place(clone.m_Transform, srcRoot.m_Transform, parent, worldPositionStays, position, rotation);
+                Transform ct = clone.m_Transform;
+                ct.m_LocalPosition = position ?? srcRoot.m_Transform.WorldPosition;
+                ct.m_LocalRotation = rotation ?? srcRoot.m_Transform.WorldRotation;
             }
             finally
             {
@@ -57,37 +48,9 @@ namespace UnityEngine
             return map[original];
         }
 
-        private static void Place(Transform ct, Transform st, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
-        {
-            ct.m_LocalScale = st.m_LocalScale;
-            if (position.HasValue)
-            {
-                if ((object)parent != null)
-                {
-                    ct.SetParent(parent, false);
-                }
-                ct.position = position.Value;
-                ct.rotation = rotation.Value;
-                return;
-            }
-            if ((object)parent != null && !worldPositionStays)
-            {
-                ct.m_LocalPosition = st.m_LocalPosition;
-                ct.m_LocalRotation = st.m_LocalRotation;
-                ct.SetParent(parent, false);
-                return;
-            }
-            ct.m_LocalPosition = st.WorldPosition;
-            ct.m_LocalRotation = st.WorldRotation;
-            if ((object)parent != null)
-            {
-                ct.SetParent(parent, true);
-            }
-        }
-
         private static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
-            GameObject go = new GameObject(src.GetNameInternal());
+            GameObject go = new GameObject(src.m_Name);
             go.m_ActiveSelf = src.m_ActiveSelf;
             go.m_Tag = src.m_Tag;
             go.layer = src.layer;
@@ -114,10 +77,6 @@ namespace UnityEngine
             }
             foreach (Transform child in src.m_Transform.m_Children)
             {
-                if (child.m_GameObject.m_Destroyed)
-                {
-                    continue;
-                }
                 GameObject cc = CloneTree(child.m_GameObject, map);
                 cc.m_Transform.m_Parent = go.m_Transform;
                 go.m_Transform.m_Children.Add(cc.m_Transform);
@@ -137,15 +96,6 @@ namespace UnityEngine
             }
         }
 
-        private static Object CloneLoneObject(Object original, Dictionary<Object, Object> map)
-        {
-            Object copy = (Object)CreateInstance(original.GetType());
-            map[original] = copy;
-            CopyFields(original, copy, original.GetType(), typeof(Object), map, 0);
-            copy.SetNameInternal(original.GetNameInternal() + "(Clone)");
-            return copy;
-        }
-
         private static void CopyComponent(Component src, Component dst, Dictionary<Object, Object> map)
         {
             Type stop = src is Transform ? typeof(Transform)
@@ -159,10 +109,10 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Copies the fields declared from type down to (not including) stop.</summary>
+        // Copies the fields declared from type down to (not including) stop.
         private static void CopyFields(object src, object dst, Type type, Type stop, Dictionary<Object, Object> map, int depth)
         {
-            for (Type t = type; t != null && t != stop && t != typeof(object); t = t.BaseType)
+            for (Type t = type; t != stop && t != typeof(object); t = t.BaseType)
             {
                 bool engine = IsEngineType(t);
                 foreach (FieldInfo f in t.GetFields(FieldFlags))
@@ -177,7 +127,7 @@ namespace UnityEngine
 
         private static bool ShouldCopy(FieldInfo f, bool engine)
         {
-            if (f.IsStatic || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false))
+            if (f.IsDefined(typeof(NonSerializedAttribute), false))
             {
                 return false;
             }
@@ -185,57 +135,37 @@ namespace UnityEngine
             {
                 return true;
             }
-            if (f.IsInitOnly)
-            {
-                return false;
-            }
-            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))
-            {
-                return false;
-            }
-            return IsSerializableType(f.FieldType);
+            return !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSerializableType(f.FieldType);
         }
 
-        /// <summary>The engine's own types (namespace UnityEngine...) serialise their whole state.</summary>
         private static bool IsEngineType(Type t)
         {
             string ns = t.Namespace;
-            return t.Assembly == typeof(Object).Assembly && ns != null && (ns == "UnityEngine" || ns.StartsWith("UnityEngine.", StringComparison.Ordinal));
+            return t.Assembly == typeof(Object).Assembly && ns != null && ns.StartsWith("UnityEngine", StringComparison.Ordinal);
         }
 
-        /// <summary>What Unity would serialise in a script's field.</summary>
+        // What Unity would serialise in a script's field.
         private static bool IsSerializableType(Type t)
         {
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t))
             {
                 return true;
             }
-            if (t.IsArray)
+            if (t.IsArray || IsList(t))
             {
-                return t.GetArrayRank() == 1 && IsSerializableElement(t.GetElementType());
+                Type e = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+                return (!t.IsArray || t.GetArrayRank() == 1) && !e.IsArray && !IsList(e) && IsSerializableType(e);
             }
-            if (IsList(t))
-            {
-                return IsSerializableElement(t.GetGenericArguments()[0]);
-            }
-            if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract || t.IsPointer)
+            if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract)
             {
                 return false;
             }
-            if (IsEngineType(t))
-            {
-                return true;
-            }
-            if (t.Assembly == typeof(object).Assembly)
-            {
-                return false;
-            }
-            return t.IsDefined(typeof(SerializableAttribute), false);
+            return IsEngineType(t) || IsSerializableClass(t);
         }
 
-        private static bool IsSerializableElement(Type e)
+        private static bool IsSerializableClass(Type t)
         {
-            return !e.IsArray && !IsList(e) && IsSerializableType(e);
+            return t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         private static bool IsList(Type t)
@@ -243,14 +173,11 @@ namespace UnityEngine
             return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
         }
 
+        // Depth is capped at 10: deeper values are shared, not copied.
         private static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
         {
-            if (v == null)
-            {
-                return null;
-            }
-            Type t = v.GetType();
-            if (t.IsPrimitive || t.IsEnum || v is string || v is decimal || v is Type || v is MemberInfo)
+            Type t = v?.GetType();
+            if (v == null || t.IsPrimitive || t.IsEnum || v is string || v is decimal || v is Type || v is MemberInfo)
             {
                 return v;
             }
@@ -260,22 +187,17 @@ namespace UnityEngine
                 Object mapped;
                 return map.TryGetValue(o, out mapped) ? mapped : o;
             }
-            Delegate d = v as Delegate;
-            if ((object)d != null)
+            if (v is Delegate)
             {
-                return RemapDelegate(d, map);
+                return RemapDelegate((Delegate)v, map);
             }
-            if (depth > MaxDepth)
+            if (depth > 10)
             {
                 return v;
             }
-            if (t.IsArray)
+            if (t.IsArray && t.GetArrayRank() == 1)
             {
                 Array a = (Array)v;
-                if (a.Rank != 1)
-                {
-                    return a.Clone();
-                }
                 Array na = Array.CreateInstance(t.GetElementType(), a.Length);
                 for (int i = 0; i < a.Length; i++)
                 {
@@ -301,31 +223,27 @@ namespace UnityEngine
                 }
                 return nd;
             }
-            bool deep = IsEngineType(t) || (t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false));
-            if (!deep)
+            if (!IsEngineType(t) && !IsSerializableClass(t))
             {
                 return v;
             }
-            object copy = t.IsValueType ? s_MemberwiseClone.Invoke(v, null) : CreateInstance(t);
+            // A boxed struct here is already a private copy, so its fields are copied in place.
+            object copy = t.IsValueType ? v : CreateInstance(t);
             CopyFields(v, copy, t, typeof(object), map, depth);
             return copy;
         }
 
-        private static readonly MethodInfo s_MemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-
-        /// <summary>Listeners whose target is in the original tree are bound to the clone's object.</summary>
+        // Listeners whose target is in the original tree are bound to the clone's object.
         private static Delegate RemapDelegate(Delegate d, Dictionary<Object, Object> map)
         {
             Delegate result = null;
             foreach (Delegate part in d.GetInvocationList())
             {
-                Delegate np = part;
                 Object target = part.Target as Object;
                 Object mapped;
-                if ((object)target != null && map.TryGetValue(target, out mapped))
-                {
-                    np = Delegate.CreateDelegate(part.GetType(), mapped, part.Method, false) ?? part;
-                }
+                Delegate np = (object)target != null && map.TryGetValue(target, out mapped)
+                    ? Delegate.CreateDelegate(part.GetType(), mapped, part.Method, false) ?? part
+                    : part;
                 result = Delegate.Combine(result, np);
             }
             return result;

@@ -1,24 +1,14 @@
 // Stand-in for the Unity engine (UnityEngine.Component, Behaviour): no rendering, physics or sound.
-using System;
-
 namespace UnityEngine
 {
-    /// <summary>Something attached to a GameObject; forwards the object's lookups.</summary>
     public class Component : Object
     {
         internal GameObject m_GameObject;
 
-        internal override string GetNameInternal()
+        internal override string NameInternal
         {
-            return (object)m_GameObject == null ? "" : m_GameObject.GetNameInternal();
-        }
-
-        internal override void SetNameInternal(string value)
-        {
-            if ((object)m_GameObject != null)
-            {
-                m_GameObject.SetNameInternal(value);
-            }
+            get { return m_GameObject?.NameInternal ?? ""; }
+            set { m_GameObject.NameInternal = value; }
         }
 
         public GameObject gameObject
@@ -28,7 +18,7 @@ namespace UnityEngine
 
         public Transform transform
         {
-            get { CheckAlive(); return m_GameObject.transform; }
+            get { return gameObject.transform; }
         }
 
         public string tag
@@ -37,19 +27,9 @@ namespace UnityEngine
             set { gameObject.tag = value; }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return gameObject.CompareTag(tag);
-        }
-
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
         }
 
         public T[] GetComponents<T>()
@@ -57,78 +37,22 @@ namespace UnityEngine
             return gameObject.GetComponents<T>();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return gameObject.GetComponents(type);
-        }
-
         public T GetComponentInChildren<T>()
         {
-            return gameObject.GetComponentInChildren<T>(false);
+            return gameObject.GetComponentInChildren<T>();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return gameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return gameObject.GetComponentInChildren(type, false);
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return gameObject.GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return gameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return gameObject.GetComponentsInChildren(type, false);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return gameObject.GetComponentInParent<T>();
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return gameObject.GetComponentsInParent<T>(false);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            return gameObject.GetComponentsInParent<T>(includeInactive);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            gameObject.SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, object value)
         {
-            gameObject.SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            gameObject.SendMessage(methodName, null, options);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            gameObject.SendMessage(methodName, value, options);
+            gameObject.SendMessage(methodName, value);
         }
     }
 
-    /// <summary>A component that can be enabled and disabled.</summary>
     public class Behaviour : Component
     {
         internal bool m_Enabled = true;
@@ -139,12 +63,11 @@ namespace UnityEngine
             set
             {
                 CheckAlive();
-                if (m_Enabled == value)
+                if (m_Enabled != value)
                 {
-                    return;
+                    m_Enabled = value;
+                    Engine.SyncBehaviour(this as MonoBehaviour);
                 }
-                m_Enabled = value;
-                Engine.EnabledChanged(this);
             }
         }
 

@@ -1,14 +1,10 @@
-// Stand-in for the Unity engine (UnityEngine.Coroutine, YieldInstruction, WaitForSeconds): stepped once a frame.
+// Stand-in for the Unity engine (UnityEngine.Coroutine, WaitForSeconds): stepped once a frame.
 using System.Collections;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
-    /// <summary>Waits the given seconds of game (scaled) time.</summary>
-    public sealed class WaitForSeconds : YieldInstruction
+    // Waits the given seconds of game (scaled) time.
+    public sealed class WaitForSeconds
     {
         internal readonly float m_Seconds;
 
@@ -18,12 +14,11 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A running coroutine; yield it to wait until it ends.</summary>
-    public sealed class Coroutine : YieldInstruction
+    // A running coroutine; yield it to wait until it ends.
+    public sealed class Coroutine
     {
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
-        internal string m_MethodName;
         internal bool m_Done;
         internal int m_LastStepFrame;
         internal double m_WaitUntil = double.NegativeInfinity;

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.Debug): the console is standard output.
 using System;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -8,43 +7,25 @@ namespace UnityEngine
     {
         public static void Log(object message)
         {
-            Console.WriteLine(Text(message));
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Log(string.Format(format, args));
+            Console.WriteLine(message ?? "Null");
         }
 
         public static void LogWarning(object message)
         {
-            Console.WriteLine("Warning: " + Text(message));
+            Log("Warning: " + (message ?? "Null"));
         }
 
         public static void LogError(object message)
         {
-            Console.WriteLine("Error: " + Text(message));
+            Log("Error: " + (message ?? "Null"));
         }
 
-        /// <summary>Prints "Error: Type: message (at Class.Method)", as the console shows a script's throw.</summary>
+        // Prints "Error: Type: message (at Class.Method)", as the console shows a script's throw.
         public static void LogException(Exception exception)
         {
-            while (exception is TargetInvocationException && exception.InnerException != null)
-            {
-                exception = exception.InnerException;
-            }
-            string where = "";
-            MethodBase site = exception.TargetSite;
-            if (site != null && site.DeclaringType != null)
-            {
-                where = " (at " + site.DeclaringType.FullName + "." + site.Name + ")";
-            }
+            string where = exception.TargetSite?.DeclaringType == null ? ""
+                : " (at " + exception.TargetSite.DeclaringType.FullName + "." + exception.TargetSite.Name + ")";
             LogError(exception.GetType().Name + ": " + exception.Message + where);
-        }
-
-        private static string Text(object message)
-        {
-            return message == null ? "Null" : message.ToString();
         }
     }
 }

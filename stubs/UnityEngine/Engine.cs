@@ -3,14 +3,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Runs what the Unity player would: frames, lifecycle calls, invokes, coroutines, destroys and
-    /// scene loads. The host registers scenes and prefabs, presses keys and buttons, and steps frames.
-    /// </summary>
+    // Runs what the Unity player would: frames, lifecycle calls, invokes, coroutines, destroys and
+    // scene loads. The host registers scenes and prefabs, presses keys and buttons, and steps frames.
     public static class Engine
     {
         private const double Epsilon = 1e-5;
@@ -27,110 +26,85 @@ namespace UnityEngine
         private static readonly Dictionary<string, Func<GameObject>> s_Prefabs = new Dictionary<string, Func<GameObject>>();
         private static readonly Dictionary<string, Object> s_Assets = new Dictionary<string, Object>();
         private static string s_PendingScene;
-        private static bool s_InFrame;
-        private static long s_InvokeSeq;
 
-        /// <summary>Set by Application.Quit.</summary>
+        // Set by Application.Quit.
         public static bool QuitRequested { get; set; }
 
-        /// <summary>Raised by Reset before anything is cleared, so packages drop their own state.</summary>
+        // Raised by Reset before anything is cleared, so packages drop their own state.
         public static event Action Resetting;
 
-        /// <summary>Raised once a frame after coroutines and invokes, before LateUpdate.</summary>
+        // Raised once a frame after coroutines and invokes, before LateUpdate.
         public static event Action Ticked;
 
-        // ---- host hooks ----
-
-        /// <summary>SceneManager.LoadScene / Application.LoadLevel of that name runs the builder.</summary>
+        // SceneManager.LoadScene of that name runs the builder.
         public static void RegisterScene(string name, Action build)
         {
             s_Scenes[name] = build;
         }
 
-        /// <summary>Resources.Load(path) builds the prefab once, as an asset (out of the scene).</summary>
+        // Resources.Load(path) builds the prefab once, as an asset (out of the scene).
         public static void RegisterPrefab(string path, Func<GameObject> build)
         {
             s_Prefabs[path] = build;
         }
 
-        /// <summary>Input.GetKeyDown(key) is true during the next frame.</summary>
+        // Input.GetKeyDown(key) is true during the next frame.
         public static void PressKey(KeyCode key)
         {
             Input.s_Pending.Add(key);
         }
 
-        /// <summary>GUILayout.Button(label) answers true in the next frame's OnGUI.</summary>
+        // GUILayout.Button(label) answers true in the next frame's OnGUI.
         public static void PressButton(string label)
         {
             GUILayout.s_Pending.Add(label);
         }
 
-        /// <summary>Input.GetAxis(name) answers this value until changed.</summary>
         public static void SetAxis(string name, float value)
         {
             Input.s_Axes[name] = value;
         }
 
-        /// <summary>Runs one frame of the given unscaled length.</summary>
+        // Runs one frame of the given unscaled length.
         public static void Frame(float seconds = 1f / 30)
         {
-            if (s_InFrame)
+            Time.Advance(seconds);
+            Input.Latch();
+            RunStarts();
+            if (Time.timeScale > 0f)
             {
-                throw new InvalidOperationException("Engine.Frame called from inside a frame.");
+                Time.s_InFixedUpdate = true;
+                CallAll("FixedUpdate");
+                Time.s_InFixedUpdate = false;
             }
-            s_InFrame = true;
-            try
+            CallAll("Update");
+            RunInvokes();
+            RunCoroutines();
+            Raise(Ticked);
+            CallAll("LateUpdate");
+            GUILayout.s_Pressed = GUILayout.s_Pending;
+            GUILayout.s_Pending = new HashSet<string>();
+            CallAll("OnGUI");
+            GUILayout.s_Pressed.Clear();
+            ProcessDestroys();
+            if (s_PendingScene != null)
             {
-                Time.Advance(seconds);
-                Input.Latch();
-                RunStarts();
-                if (Time.timeScale > 0f)
-                {
-                    Time.s_InFixedUpdate = true;
-                    try
-                    {
-                        CallAll("FixedUpdate");
-                    }
-                    finally
-                    {
-                        Time.s_InFixedUpdate = false;
-                    }
-                }
-                CallAll("Update");
-                RunInvokes();
-                RunCoroutines();
-                Raise(Ticked);
-                CallAll("LateUpdate");
-                GUILayout.BeginFrame();
-                CallAll("OnGUI");
-                GUILayout.EndFrame();
-                ProcessDestroys();
-                if (s_PendingScene != null)
-                {
-                    LoadSceneNow();
-                }
-            }
-            finally
-            {
-                s_InFrame = false;
+                LoadSceneNow();
             }
         }
 
-        /// <summary>Runs frames of 1/30 s until that much unscaled time has passed.</summary>
+        // Runs frames of 1/30 s until that much unscaled time has passed.
         public static void Run(float seconds)
         {
-            int frames = (int)Math.Ceiling(seconds * 30.0 - 1e-4);
-            for (int i = 0; i < frames; i++)
+            for (int i = (int)Math.Ceiling(seconds * 30.0 - 1e-4); i > 0; i--)
             {
-                Frame(1f / 30);
+                Frame();
             }
         }
 
-        /// <summary>
-        /// Sends OnTriggerEnter(other's collider) and OnCollisionEnter(a Collision from other) to
-        /// target's scripts. relativeVelocity defaults to zero, the contact normal to the direction
-        /// from other to target.
-        /// </summary>
+        // Sends OnTriggerEnter(other's collider) and OnCollisionEnter(a Collision from other) to
+        // target's scripts. relativeVelocity defaults to zero, the contact normal to the direction
+        // from other to target.
         public static void Touch(GameObject target, GameObject other, Vector3? relativeVelocity = null, Vector3? normal = null)
         {
             if (target == null || other == null)
@@ -140,10 +114,6 @@ namespace UnityEngine
             Collider collider = ColliderOf(other);
             SendPhysics(target, "OnTriggerEnter", collider);
             Vector3 n = normal ?? (target.m_Transform.WorldPosition - other.m_Transform.WorldPosition).normalized;
-            if (n.sqrMagnitude < 0.5f)
-            {
-                n = Vector3.up;
-            }
             Collision collision = new Collision();
             collision.gameObject = other;
             collision.collider = collider;
@@ -151,21 +121,20 @@ namespace UnityEngine
             collision.relativeVelocity = relativeVelocity ?? Vector3.zero;
             ContactPoint contact = new ContactPoint();
             contact.point = other.m_Transform.WorldPosition;
-            contact.normal = n;
+            contact.normal = n.sqrMagnitude < 0.5f ? Vector3.up : n;
             contact.thisCollider = target.GetComponent<Collider>();
             contact.otherCollider = collider;
             collision.contacts = new[] { contact };
             SendPhysics(target, "OnCollisionEnter", collision);
         }
 
-        /// <summary>Sends OnTriggerExit(other's collider) to target's scripts.</summary>
+        // Sends OnTriggerExit(other's collider) to target's scripts.
         public static void Leave(GameObject target, GameObject other)
         {
-            if (target == null || other == null)
+            if (target != null && other != null)
             {
-                return;
+                SendPhysics(target, "OnTriggerExit", ColliderOf(other));
             }
-            SendPhysics(target, "OnTriggerExit", ColliderOf(other));
         }
 
         private static Collider ColliderOf(GameObject other)
@@ -173,69 +142,51 @@ namespace UnityEngine
             return other.GetComponent<Collider>() ?? other.AddComponent<BoxCollider>();
         }
 
-        /// <summary>Physics messages reach disabled scripts too, but only on active objects.</summary>
+        // Physics messages reach disabled scripts too, but only on active objects.
         private static void SendPhysics(GameObject target, string message, object arg)
         {
-            if (!target.IsLive)
+            if (target.IsLive)
             {
-                return;
-            }
-            foreach (Component c in target.m_Components.ToArray())
-            {
-                MonoBehaviour mb = c as MonoBehaviour;
-                if ((object)mb == null || mb.m_Destroyed)
+                foreach (MonoBehaviour mb in target.ComponentsOf<MonoBehaviour>())
                 {
-                    continue;
-                }
-                MethodInfo m = Messages.FindForValue(mb.GetType(), message, arg);
-                if (m != null)
-                {
-                    object result = Messages.Invoke(mb, m, arg);
-                    if (result is IEnumerator routine && mb.m_GameObject.IsLive)
-                    {
-                        StartCoroutine(mb, routine, null);
-                    }
+                    StartIfRoutine(mb, Messages.Find(mb.GetType(), message, arg, true), arg);
                 }
             }
         }
 
-        /// <summary>
-        /// For tests: destroys every object (kept ones too), clears PlayerPrefs, input, invokes,
-        /// coroutines, the pending scene and cached assets; time back to 0.
-        /// </summary>
+        // Calls the message; one that returns an IEnumerator runs as a coroutine.
+        private static void StartIfRoutine(MonoBehaviour mb, MethodInfo m, object arg)
+        {
+            if (m != null && !mb.m_Destroyed && Messages.Invoke(mb, m, arg) is IEnumerator routine && mb.m_GameObject.IsLive)
+            {
+                StartCoroutine(mb, routine);
+            }
+        }
+
+        // For tests: destroys every object (kept ones too), clears PlayerPrefs, input, invokes,
+        // coroutines, the pending scene and cached assets; time back to 0.
         public static void Reset()
         {
             Raise(Resetting);
-            for (int round = 0; round < 3 && s_Objects.Count > 0; round++)
+            for (int round = 0; round < 3; round++)
             {
                 foreach (GameObject go in s_Objects.ToArray())
                 {
-                    if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null)
+                    if ((object)go.m_Transform.m_Parent == null)
                     {
                         DestroyNow(go);
                     }
                 }
-                foreach (GameObject go in s_Objects.ToArray())
-                {
-                    DestroyNow(go);
-                }
             }
-            foreach (GameObject go in s_Objects.ToArray())
-            {
-                MarkDestroyed(go);
-            }
+            MarkDestroyed(new List<GameObject>(s_Objects));
             foreach (Object asset in s_Assets.Values)
             {
                 if (asset is GameObject)
                 {
-                    MarkDestroyed((GameObject)asset);
+                    MarkDestroyed(Tree((GameObject)asset, new List<GameObject>()));
                 }
-                else if ((object)asset != null)
-                {
-                    asset.m_Destroyed = true;
-                }
+                asset.m_Destroyed = true;
             }
-            s_Objects.Clear();
             s_Behaviours.Clear();
             s_DeferStack.Clear();
             s_Invokes.Clear();
@@ -244,9 +195,11 @@ namespace UnityEngine
             s_Assets.Clear();
             s_PendingScene = null;
             s_AssetDepth = 0;
-            Time.ResetAll();
-            Input.ResetAll();
-            GUILayout.ResetAll();
+            Time.Reset();
+            Input.s_Pending.Clear();
+            Input.s_Down.Clear();
+            Input.s_Axes.Clear();
+            GUILayout.s_Pending.Clear();
             PlayerPrefs.DeleteAll();
             Application.s_LoadedLevelName = "";
             QuitRequested = false;
@@ -254,11 +207,7 @@ namespace UnityEngine
 
         private static void Raise(Action handlers)
         {
-            if (handlers == null)
-            {
-                return;
-            }
-            foreach (Action a in handlers.GetInvocationList())
+            foreach (Action a in handlers?.GetInvocationList() ?? new Delegate[0])
             {
                 try
                 {
@@ -271,8 +220,6 @@ namespace UnityEngine
             }
         }
 
-        // ---- registry ----
-
         internal static void RegisterGameObject(GameObject go)
         {
             if (!go.m_IsAsset)
@@ -281,50 +228,19 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Scene objects not being destroyed, in the order they were made.</summary>
+        // Scene objects not being destroyed, in the order they were made.
         internal static IEnumerable<GameObject> SceneObjects()
         {
             for (int i = 0; i < s_Objects.Count; i++)
             {
-                GameObject go = s_Objects[i];
-                if (!go.m_Destroyed && !go.m_Destroying)
+                if (!s_Objects[i].m_Destroying)
                 {
-                    yield return go;
+                    yield return s_Objects[i];
                 }
             }
         }
 
-        /// <summary>Objects and components of the type on active scene objects.</summary>
-        internal static IEnumerable<Object> FindLiveObjects(Type type)
-        {
-            foreach (GameObject go in SceneObjects())
-            {
-                if (!go.ActiveInHierarchyInternal)
-                {
-                    continue;
-                }
-                if (type.IsInstanceOfType(go))
-                {
-                    yield return go;
-                }
-                foreach (Component c in go.m_Components.ToArray())
-                {
-                    if (!c.m_Destroyed && type.IsInstanceOfType(c))
-                    {
-                        yield return c;
-                    }
-                }
-            }
-        }
-
-        // ---- lifecycle ----
-
-        internal static bool Deferring
-        {
-            get { return s_DeferStack.Count > 0; }
-        }
-
-        /// <summary>Holds Awake/OnEnable back until the matching EndDefer (scene builds, clones).</summary>
+        // Holds Awake/OnEnable back until the matching EndDefer (scene builds, clones).
         internal static void BeginDefer()
         {
             s_DeferStack.Add(new List<MonoBehaviour>());
@@ -352,37 +268,18 @@ namespace UnityEngine
         internal static void ComponentAdded(Component c)
         {
             MonoBehaviour mb = c as MonoBehaviour;
-            if ((object)mb == null || mb.m_IsAsset)
+            if ((object)mb != null && !mb.m_IsAsset)
             {
-                return;
-            }
-            s_Behaviours.Add(mb);
-            SyncBehaviour(mb);
-        }
-
-        internal static void HierarchyChanged(GameObject go)
-        {
-            SyncTree(go);
-        }
-
-        internal static void EnabledChanged(Behaviour b)
-        {
-            MonoBehaviour mb = b as MonoBehaviour;
-            if ((object)mb != null)
-            {
+                s_Behaviours.Add(mb);
                 SyncBehaviour(mb);
             }
         }
 
-        private static void SyncTree(GameObject go)
+        internal static void SyncTree(GameObject go)
         {
-            foreach (Component c in go.m_Components.ToArray())
+            foreach (MonoBehaviour mb in go.ComponentsOf<MonoBehaviour>())
             {
-                MonoBehaviour mb = c as MonoBehaviour;
-                if ((object)mb != null)
-                {
-                    SyncBehaviour(mb);
-                }
+                SyncBehaviour(mb);
             }
             foreach (Transform child in go.m_Transform.m_Children.ToArray())
             {
@@ -390,13 +287,11 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Brings one script's Awake/OnEnable/OnDisable up to date with its object's state:
-        /// awake once live, enabled while live and enabled, coroutines stopped when not live.
-        /// </summary>
-        private static void SyncBehaviour(MonoBehaviour mb)
+        // Brings a script's Awake/OnEnable/OnDisable up to date with its object's state: awake once
+        // live, enabled while live and enabled, coroutines stopped when not live.
+        internal static void SyncBehaviour(MonoBehaviour mb)
         {
-            if (mb.m_Destroyed || mb.m_IsAsset || mb.m_Destroying)
+            if ((object)mb == null || mb.m_Destroyed || mb.m_IsAsset || mb.m_Destroying)
             {
                 return;
             }
@@ -409,13 +304,10 @@ namespace UnityEngine
             }
             if (!live)
             {
-                if (!mb.m_Destroyed)
-                {
-                    StopCoroutines(mb, c => true);
-                }
+                StopCoroutines(mb);
                 return;
             }
-            if (Deferring)
+            if (s_DeferStack.Count > 0)
             {
                 if (!mb.m_Queued)
                 {
@@ -440,6 +332,8 @@ namespace UnityEngine
             }
         }
 
+        // Start runs before the first FixedUpdate/Update of each script, in order of creation,
+        // including scripts that earlier Starts made.
         private static void RunStarts()
         {
             bool any = true;
@@ -448,16 +342,11 @@ namespace UnityEngine
                 any = false;
                 foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 {
-                    if (mb.m_Started || mb.m_Destroyed || !mb.m_OnEnableCalled || !mb.m_Enabled || !mb.m_GameObject.IsLive)
+                    if (!mb.m_Started && !mb.m_Destroyed && mb.m_OnEnableCalled && mb.m_Enabled && mb.m_GameObject.IsLive)
                     {
-                        continue;
-                    }
-                    mb.m_Started = true;
-                    any = true;
-                    object result = Call(mb, "Start");
-                    if (result is IEnumerator routine && mb.m_GameObject.IsLive)
-                    {
-                        StartCoroutine(mb, routine, null);
+                        mb.m_Started = true;
+                        any = true;
+                        StartIfRoutine(mb, Messages.Find(mb.GetType(), "Start", null, false), null);
                     }
                 }
             }
@@ -474,138 +363,87 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Calls a lifecycle method (no parameters) if the script has one; exceptions are logged.</summary>
-        private static object Call(MonoBehaviour mb, string message)
+        private static void Call(MonoBehaviour mb, string message)
         {
-            MethodInfo m = Messages.FindLifecycle(mb.GetType(), message);
-            return m == null ? null : Messages.Invoke(mb, m, null);
+            MethodInfo m = Messages.Find(mb.GetType(), message, null, false);
+            if (m != null)
+            {
+                Messages.Invoke(mb, m, null);
+            }
         }
-
-        // ---- invokes ----
 
         private sealed class InvokeEntry
         {
             public MonoBehaviour Target;
             public string Name;
-            public MethodInfo Method;
             public double Due;
-            public float Rate;
-            public long Seq;
-            public bool Cancelled;
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string methodName, float time, float rate)
+        internal static void AddInvoke(MonoBehaviour mb, string methodName, float time)
         {
-            InvokeEntry e = new InvokeEntry();
-            e.Target = mb;
-            e.Name = methodName;
-            e.Method = Messages.FindLifecycle(mb.GetType(), methodName);
-            e.Due = Time.s_Time + time;
-            e.Rate = rate;
-            e.Seq = ++s_InvokeSeq;
-            s_Invokes.Add(e);
+            s_Invokes.Add(new InvokeEntry { Target = mb, Name = methodName, Due = Time.s_Time + time });
         }
 
-        internal static void CancelInvokes(MonoBehaviour mb, string methodName)
-        {
-            foreach (InvokeEntry e in s_Invokes)
-            {
-                if (ReferenceEquals(e.Target, mb) && (methodName == null || e.Name == methodName))
-                {
-                    e.Cancelled = true;
-                }
-            }
-            s_Invokes.RemoveAll(e => e.Cancelled);
-        }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string methodName)
-        {
-            foreach (InvokeEntry e in s_Invokes)
-            {
-                if (!e.Cancelled && ReferenceEquals(e.Target, mb) && (methodName == null || e.Name == methodName))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
+        // Due invokes run in order of due time, then of the Invoke calls; on disabled scripts too.
         private static void RunInvokes()
         {
-            List<InvokeEntry> due = new List<InvokeEntry>();
-            foreach (InvokeEntry e in s_Invokes)
-            {
-                if (!e.Cancelled && e.Due <= Time.s_Time + Epsilon)
-                {
-                    due.Add(e);
-                }
-            }
-            due.Sort((a, b) => a.Due != b.Due ? a.Due.CompareTo(b.Due) : a.Seq.CompareTo(b.Seq));
+            Predicate<InvokeEntry> isDue = e => e.Due <= Time.s_Time + Epsilon;
+            List<InvokeEntry> due = s_Invokes.FindAll(isDue).OrderBy(e => e.Due).ToList();
+            s_Invokes.RemoveAll(isDue);
             foreach (InvokeEntry e in due)
             {
-                if (e.Cancelled)
-                {
-                    continue;
-                }
                 if (e.Target.m_Destroyed)
                 {
-                    e.Cancelled = true;
                     continue;
                 }
-                if (e.Rate > 0f)
-                {
-                    e.Due += e.Rate;
-                }
-                else
-                {
-                    e.Cancelled = true;
-                }
-                if (e.Method == null)
+                MethodInfo m = Messages.Find(e.Target.GetType(), e.Name, null, false);
+                if (m == null)
                 {
                     Debug.LogError("Trying to Invoke method: " + e.Target.GetType().Name + "." + e.Name + " couldn't be called.");
                 }
                 else
                 {
-                    Messages.Invoke(e.Target, e.Method, null);
+                    Messages.Invoke(e.Target, m, null);
                 }
             }
-            s_Invokes.RemoveAll(e => e.Cancelled);
         }
 
-        // ---- coroutines ----
-
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (mb.m_Destroyed || !mb.m_GameObject.IsLive)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.GetNameInternal() + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.NameInternal + "' is inactive!");
                 return null;
             }
             Coroutine c = new Coroutine();
             c.m_Owner = mb;
             c.m_Routine = routine;
-            c.m_MethodName = methodName;
             s_Coroutines.Add(c);
             Step(c);
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> which)
+        private static void StopCoroutines(MonoBehaviour mb)
         {
             foreach (Coroutine c in s_Coroutines.ToArray())
             {
-                if (!c.m_Done && ReferenceEquals(c.m_Owner, mb) && which(c))
+                if (ReferenceEquals(c.m_Owner, mb))
                 {
-                    c.m_Done = true;
-                    s_Coroutines.Remove(c);
+                    End(c);
                 }
             }
         }
 
+        private static void End(Coroutine c)
+        {
+            c.m_Done = true;
+            s_Coroutines.Remove(c);
+        }
+
+        // Advances the routine to its next yield; coroutines waiting on it go on when it ends.
         private static void Step(Coroutine c)
         {
             c.m_LastStepFrame = Time.s_FrameCount;
-            c.m_WaitFor = null;
             c.m_WaitUntil = double.NegativeInfinity;
             bool more;
             try
@@ -623,8 +461,7 @@ namespace UnityEngine
             }
             if (!more)
             {
-                c.m_Done = true;
-                s_Coroutines.Remove(c);
+                End(c);
                 foreach (Coroutine waiter in s_Coroutines.ToArray())
                 {
                     if (ReferenceEquals(waiter.m_WaitFor, c) && !waiter.m_Done)
@@ -639,10 +476,7 @@ namespace UnityEngine
             {
                 c.m_WaitUntil = Time.s_Time + ((WaitForSeconds)y).m_Seconds;
             }
-            else if (y is Coroutine)
-            {
-                c.m_WaitFor = (Coroutine)y;
-            }
+            c.m_WaitFor = y as Coroutine;
         }
 
         private static void RunCoroutines()
@@ -655,67 +489,67 @@ namespace UnityEngine
                 }
                 if (c.m_Owner.m_Destroyed || !c.m_Owner.m_GameObject.IsLive)
                 {
-                    c.m_Done = true;
-                    s_Coroutines.Remove(c);
-                    continue;
+                    End(c);
                 }
-                if ((object)c.m_WaitFor != null && !c.m_WaitFor.m_Done)
+                else if (((object)c.m_WaitFor == null || c.m_WaitFor.m_Done) && Time.s_Time + Epsilon >= c.m_WaitUntil)
                 {
-                    continue;
+                    Step(c);
                 }
-                if (Time.s_Time + Epsilon < c.m_WaitUntil)
-                {
-                    continue;
-                }
-                Step(c);
             }
         }
-
-        // ---- destroy ----
 
         internal static void QueueDestroy(Object obj, float t)
         {
             s_DestroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.s_Time + t));
         }
 
+        // Destroys what is due, then what those destroys queued, and so on.
         private static void ProcessDestroys()
         {
             for (int round = 0; round < 100; round++)
             {
-                List<Object> due = new List<Object>();
-                s_DestroyQueue.RemoveAll(e =>
-                {
-                    if (e.Value <= Time.s_Time + Epsilon)
-                    {
-                        due.Add(e.Key);
-                        return true;
-                    }
-                    return false;
-                });
+                Predicate<KeyValuePair<Object, double>> isDue = e => e.Value <= Time.s_Time + Epsilon;
+                List<KeyValuePair<Object, double>> due = s_DestroyQueue.FindAll(isDue);
                 if (due.Count == 0)
                 {
                     return;
                 }
-                foreach (Object obj in due)
+                s_DestroyQueue.RemoveAll(isDue);
+                foreach (KeyValuePair<Object, double> e in due)
                 {
-                    DestroyNow(obj);
+                    DestroyNow(e.Key);
                 }
             }
         }
 
+        // A GameObject: OnDisable for the whole tree, then OnDestroy for each script that woke, then gone.
         internal static void DestroyNow(Object obj)
         {
             if ((object)obj == null || obj.m_Destroyed || obj.m_Destroying)
             {
                 return;
             }
-            if (obj is GameObject)
+            obj.m_Destroying = true;
+            GameObject root = obj as GameObject;
+            if ((object)root != null)
             {
-                DestroyGameObject((GameObject)obj);
+                List<GameObject> all = Tree(root, new List<GameObject>());
+                List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+                foreach (GameObject go in all)
+                {
+                    go.m_Destroying = true;
+                    scripts.AddRange(go.ComponentsOf<MonoBehaviour>());
+                }
+                Teardown(scripts);
+                root.m_Transform.m_Parent?.m_Children.Remove(root.m_Transform);
+                MarkDestroyed(all);
             }
             else if (obj is Component)
             {
-                DestroyComponent((Component)obj);
+                Component c = (Component)obj;
+                Teardown(new[] { c }.OfType<MonoBehaviour>().ToList());
+                c.m_GameObject.m_Components.Remove(c);
+                Forget(c);
             }
             else
             {
@@ -723,77 +557,50 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>OnDisable for the whole tree, then OnDestroy for each script that woke, then gone.</summary>
-        private static void DestroyGameObject(GameObject root)
+        private static void Teardown(List<MonoBehaviour> scripts)
         {
-            List<GameObject> all = new List<GameObject>();
-            CollectTree(root, all);
-            foreach (GameObject go in all)
+            foreach (MonoBehaviour mb in scripts)
             {
-                go.m_Destroying = true;
-            }
-            foreach (GameObject go in all)
-            {
-                foreach (Component c in go.m_Components.ToArray())
+                if (mb.m_OnEnableCalled && !mb.m_Destroyed)
                 {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if ((object)mb != null && mb.m_OnEnableCalled && !mb.m_Destroyed)
-                    {
-                        mb.m_OnEnableCalled = false;
-                        Call(mb, "OnDisable");
-                    }
+                    mb.m_OnEnableCalled = false;
+                    Call(mb, "OnDisable");
                 }
             }
-            foreach (GameObject go in all)
+            foreach (MonoBehaviour mb in scripts)
             {
-                foreach (Component c in go.m_Components.ToArray())
+                if (!mb.m_Destroyed)
                 {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if ((object)mb != null && !mb.m_Destroyed)
+                    StopCoroutines(mb);
+                    if (mb.m_Awoken)
                     {
-                        StopCoroutines(mb, x => true);
-                        if (mb.m_Awoken)
-                        {
-                            Call(mb, "OnDestroy");
-                        }
+                        Call(mb, "OnDestroy");
                     }
                 }
-            }
-            Transform parent = root.m_Transform.m_Parent;
-            if ((object)parent != null)
-            {
-                parent.m_Children.Remove(root.m_Transform);
-            }
-            foreach (GameObject go in all)
-            {
-                MarkDestroyed(go);
             }
         }
 
-        private static void CollectTree(GameObject go, List<GameObject> all)
+        private static List<GameObject> Tree(GameObject go, List<GameObject> all)
         {
             all.Add(go);
             foreach (Transform child in go.m_Transform.m_Children)
             {
-                CollectTree(child.m_GameObject, all);
+                Tree(child.m_GameObject, all);
             }
+            return all;
         }
 
-        private static void MarkDestroyed(GameObject go)
+        private static void MarkDestroyed(List<GameObject> all)
         {
-            foreach (Component c in go.m_Components)
+            foreach (GameObject go in all)
             {
-                Forget(c);
-            }
-            foreach (Transform child in go.m_Transform.m_Children.ToArray())
-            {
-                if (!child.m_GameObject.m_Destroyed)
+                foreach (Component c in go.m_Components)
                 {
-                    MarkDestroyed(child.m_GameObject);
+                    Forget(c);
                 }
+                go.m_Destroyed = true;
+                s_Objects.Remove(go);
             }
-            go.m_Destroyed = true;
-            s_Objects.Remove(go);
         }
 
         private static void Forget(Component c)
@@ -803,50 +610,24 @@ namespace UnityEngine
             if ((object)mb != null)
             {
                 s_Behaviours.Remove(mb);
-                StopCoroutines(mb, x => true);
-                CancelInvokes(mb, null);
+                StopCoroutines(mb);
+                s_Invokes.RemoveAll(e => e.Target == (object)mb);
             }
         }
-
-        private static void DestroyComponent(Component c)
-        {
-            MonoBehaviour mb = c as MonoBehaviour;
-            if ((object)mb != null)
-            {
-                mb.m_Destroying = true;
-                if (mb.m_OnEnableCalled)
-                {
-                    mb.m_OnEnableCalled = false;
-                    Call(mb, "OnDisable");
-                }
-                StopCoroutines(mb, x => true);
-                if (mb.m_Awoken)
-                {
-                    Call(mb, "OnDestroy");
-                }
-            }
-            if ((object)c.m_GameObject != null)
-            {
-                c.m_GameObject.m_Components.Remove(c);
-            }
-            Forget(c);
-        }
-
-        // ---- scenes ----
 
         internal static void RequestScene(string name)
         {
             s_PendingScene = name;
         }
 
-        /// <summary>Destroys what is not kept, names the level, runs its builder and wakes what it made.</summary>
+        // Destroys what is not kept, names the level, runs its builder and wakes what it made.
         private static void LoadSceneNow()
         {
             string name = s_PendingScene;
             s_PendingScene = null;
             foreach (GameObject go in s_Objects.ToArray())
             {
-                if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null && !go.m_DontDestroyOnLoad)
+                if ((object)go.m_Transform.m_Parent == null && !go.m_DontDestroyOnLoad)
                 {
                     DestroyNow(go);
                 }
@@ -872,136 +653,58 @@ namespace UnityEngine
             }
         }
 
-        // ---- assets ----
-
-        /// <summary>What Resources.Load answers: a prefab, a text file, an art placeholder, or null.</summary>
+        // What Resources.Load answers: a prefab, a text file (Resources/path.json, .txt or .bytes
+        // beside the program), a blank Texture2D or Sprite, or null.
         internal static Object LoadResource(string path, Type type)
         {
             if (string.IsNullOrEmpty(path))
             {
                 return null;
             }
-            if (type == null)
-            {
-                type = typeof(Object);
-            }
             if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                GameObject prefab = LoadPrefab(path);
+                Func<GameObject> build;
+                GameObject prefab = (GameObject)Asset("prefab:" + path, path, () => s_Prefabs.TryGetValue(path, out build) ? build() : null);
                 if ((object)prefab != null)
                 {
-                    return typeof(Component).IsAssignableFrom(type) ? prefab.GetComponent(type) : prefab;
+                    return type == typeof(Object) || type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
                 }
             }
             if (type.IsAssignableFrom(typeof(TextAsset)))
             {
-                TextAsset text = LoadText(path);
-                if ((object)text != null)
-                {
-                    return text;
-                }
+                string file = new[] { ".json", ".txt", ".bytes" }.Select(ext => Path.Combine(AppContext.BaseDirectory, "Resources", path + ext)).FirstOrDefault(File.Exists);
+                return file == null ? null : Asset("text:" + path, path, () => new TextAsset(File.ReadAllBytes(file)));
             }
-            if (typeof(Texture).IsAssignableFrom(type) || type == typeof(Sprite) || type == typeof(AudioClip))
+            if (type == typeof(Texture) || type == typeof(Texture2D))
             {
-                return LoadPlaceholder(path, type);
+                return Asset("texture:" + path, path, () => new Texture2D(1, 1));
             }
-            return null;
+            return type == typeof(Sprite) ? Asset("sprite:" + path, path, () => new Sprite()) : null;
         }
 
-        private static GameObject LoadPrefab(string path)
+        // The asset cached under the key, else made (out of the scene) and named after the path.
+        private static Object Asset(string key, string path, Func<Object> make)
         {
-            Object cached;
-            if (s_Assets.TryGetValue("prefab:" + path, out cached))
+            Object asset;
+            if (!s_Assets.TryGetValue(key, out asset))
             {
-                return (GameObject)cached;
-            }
-            Func<GameObject> build;
-            if (!s_Prefabs.TryGetValue(path, out build))
-            {
-                return null;
-            }
-            GameObject prefab;
-            s_AssetDepth++;
-            try
-            {
-                prefab = build();
-            }
-            finally
-            {
-                s_AssetDepth--;
-            }
-            if ((object)prefab != null)
-            {
-                prefab.SetNameInternal(LastSegment(path));
-            }
-            s_Assets["prefab:" + path] = prefab;
-            return prefab;
-        }
-
-        private static TextAsset LoadText(string path)
-        {
-            Object cached;
-            if (s_Assets.TryGetValue("text:" + path, out cached))
-            {
-                return (TextAsset)cached;
-            }
-            foreach (string ext in new[] { ".json", ".txt", ".bytes" })
-            {
-                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
-                if (File.Exists(file))
+                s_AssetDepth++;
+                try
                 {
-                    TextAsset asset;
-                    s_AssetDepth++;
-                    try
-                    {
-                        asset = new TextAsset(File.ReadAllBytes(file));
-                    }
-                    finally
-                    {
-                        s_AssetDepth--;
-                    }
-                    asset.SetNameInternal(LastSegment(path));
-                    s_Assets["text:" + path] = asset;
-                    return asset;
+                    asset = make();
                 }
-            }
-            return null;
-        }
-
-        private static Object LoadPlaceholder(string path, Type type)
-        {
-            string key = "art:" + type.FullName + ":" + path;
-            Object cached;
-            if (s_Assets.TryGetValue(key, out cached))
-            {
-                return cached;
-            }
-            Object art;
-            s_AssetDepth++;
-            try
-            {
-                if (typeof(Texture).IsAssignableFrom(type) && type.IsAssignableFrom(typeof(Texture2D)))
+                finally
                 {
-                    art = new Texture2D(1, 1);
+                    s_AssetDepth--;
                 }
-                else
+                if ((object)asset == null)
                 {
-                    art = (Object)Activator.CreateInstance(type, true);
+                    return null;
                 }
+                asset.m_Name = path.Substring(path.LastIndexOf('/') + 1);
+                s_Assets[key] = asset;
             }
-            finally
-            {
-                s_AssetDepth--;
-            }
-            art.SetNameInternal(LastSegment(path));
-            s_Assets[key] = art;
-            return art;
-        }
-
-        private static string LastSegment(string path)
-        {
-            int slash = path.LastIndexOf('/');
-            return slash < 0 ? path : path.Substring(slash + 1);
+            return asset;
         }
     }
 }

@@ -2,18 +2,12 @@
 // Nothing raises pointer events by itself; the host calls the handlers.
 namespace UnityEngine.EventSystems
 {
-    /// <summary>Base of the UI components.</summary>
     public class UIBehaviour : MonoBehaviour
     {
-        public virtual bool IsActive()
-        {
-            return isActiveAndEnabled;
-        }
     }
 
     public class EventSystem : UIBehaviour
     {
-        public static EventSystem current { get; set; }
     }
 
     public interface IEventSystemHandler
@@ -30,21 +24,9 @@ namespace UnityEngine.EventSystems
         void OnPointerClick(PointerEventData eventData);
     }
 
-    public class BaseEventData
+    public class PointerEventData
     {
-        public BaseEventData(EventSystem eventSystem)
-        {
-        }
-    }
-
-    public class PointerEventData : BaseEventData
-    {
-        public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
-
         public PointerEventData(EventSystem eventSystem)
-            : base(eventSystem)
         {
         }
     }

@@ -1,71 +1,26 @@
 // Stand-in for the Unity engine (UnityEngine.Events): UnityEvent and UnityAction, with runtime listeners only.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
     public delegate void UnityAction<T0>(T0 arg0);
 
-    /// <summary>Calls its listeners in the order they were added.</summary>
-    [Serializable]
+    // Calls its listeners in the order they were added.
     public class UnityEvent
     {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
+        UnityAction listeners;
 
-        public void AddListener(UnityAction call)
-        {
-            listeners.Add(call);
-        }
+        public void AddListener(UnityAction call) => listeners += call;
 
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
-        public void Invoke()
-        {
-            // A listener may add or remove listeners while this runs.
-            foreach (UnityAction call in listeners.ToArray())
-            {
-                call();
-            }
-        }
+        public void Invoke() => listeners?.Invoke();
     }
 
-    /// <summary>Calls its listeners with one argument, in the order they were added.</summary>
-    [Serializable]
     public class UnityEvent<T0>
     {
-        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        UnityAction<T0> listeners;
 
-        public void AddListener(UnityAction<T0> call)
-        {
-            listeners.Add(call);
-        }
+        public void AddListener(UnityAction<T0> call) => listeners += call;
 
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> call in listeners.ToArray())
-            {
-                call(arg0);
-            }
-        }
+        public void Invoke(T0 arg0) => listeners?.Invoke(arg0);
     }
 }

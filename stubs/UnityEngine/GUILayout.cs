@@ -6,29 +6,12 @@ namespace UnityEngine
     public static class GUILayout
     {
         internal static HashSet<string> s_Pending = new HashSet<string>();
-        private static HashSet<string> s_Pressed = new HashSet<string>();
+        internal static HashSet<string> s_Pressed = new HashSet<string>();
 
-        /// <summary>True once, in the OnGUI of the frame after the host pressed this label.</summary>
+        // True once, in the OnGUI of the frame after the host pressed this label.
         public static bool Button(string text)
         {
             return text != null && s_Pressed.Remove(text);
-        }
-
-        internal static void BeginFrame()
-        {
-            s_Pressed = s_Pending;
-            s_Pending = new HashSet<string>();
-        }
-
-        internal static void EndFrame()
-        {
-            s_Pressed.Clear();
-        }
-
-        internal static void ResetAll()
-        {
-            s_Pending.Clear();
-            s_Pressed.Clear();
         }
     }
 }

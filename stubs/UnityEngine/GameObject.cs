@@ -5,49 +5,19 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions
-    {
-        RequireReceiver = 0,
-        DontRequireReceiver = 1
-    }
-
     public sealed class GameObject : Object
     {
-        private string m_Name;
         internal string m_Tag = "Untagged";
         internal bool m_ActiveSelf = true;
         internal bool m_DontDestroyOnLoad;
-        internal Transform m_Transform;
+        internal Transform m_Transform = new Transform();
         internal readonly List<Component> m_Components = new List<Component>();
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
-        public GameObject(string name)
+        public GameObject(string name = "New Game Object")
         {
             m_Name = name;
-            m_Transform = new Transform();
             Attach(m_Transform);
             Engine.RegisterGameObject(this);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
-
-        internal override string GetNameInternal()
-        {
-            return m_Name ?? "";
-        }
-
-        internal override void SetNameInternal(string value)
-        {
-            m_Name = value;
         }
 
         public Transform transform
@@ -70,8 +40,7 @@ namespace UnityEngine
 
         public bool CompareTag(string tag)
         {
-            CheckAlive();
-            return m_Tag == tag;
+            return this.tag == tag;
         }
 
         public bool activeSelf
@@ -88,16 +57,12 @@ namespace UnityEngine
         {
             get
             {
-                if (!m_ActiveSelf)
-                {
-                    return false;
-                }
                 Transform p = m_Transform.m_Parent;
-                return (object)p == null || p.m_GameObject.ActiveInHierarchyInternal;
+                return m_ActiveSelf && ((object)p == null || p.m_GameObject.ActiveInHierarchyInternal);
             }
         }
 
-        /// <summary>In the scene, not destroyed and active in the hierarchy: its scripts run.</summary>
+        // In the scene, not destroyed and active in the hierarchy: its scripts run.
         internal bool IsLive
         {
             get { return !m_IsAsset && !m_Destroyed && !m_Destroying && ActiveInHierarchyInternal; }
@@ -106,20 +71,19 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             CheckAlive();
-            if (m_ActiveSelf == value)
+            if (m_ActiveSelf != value)
             {
-                return;
+                m_ActiveSelf = value;
+                Engine.SyncTree(this);
             }
-            m_ActiveSelf = value;
-            Engine.HierarchyChanged(this);
         }
 
-        /// <summary>Sets this object and every descendant active or inactive (obsolete in Unity, still used).</summary>
+        // Sets this object and every descendant active or inactive (obsolete in Unity, still used).
         public void SetActiveRecursively(bool state)
         {
             CheckAlive();
             SetActiveSelfDeep(this, state);
-            Engine.HierarchyChanged(this);
+            Engine.SyncTree(this);
         }
 
         private static void SetActiveSelfDeep(GameObject go, bool state)
@@ -130,8 +94,6 @@ namespace UnityEngine
                 SetActiveSelfDeep(child.m_GameObject, state);
             }
         }
-
-        // ---- components ----
 
         internal void Attach(Component c)
         {
@@ -145,56 +107,34 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        public Component AddComponent(Type componentType)
+        private Component AddComponent(Type type)
         {
             CheckAlive();
-            if (componentType == null || !typeof(Component).IsAssignableFrom(componentType))
-            {
-                Debug.LogError("AddComponent asking for invalid type");
-                return null;
-            }
-            if (componentType.IsAbstract)
-            {
-                Debug.LogError("Cannot add component of type '" + componentType.Name + "': it is abstract.");
-                return null;
-            }
-            if (componentType == typeof(Transform))
+            if (type == typeof(Transform))
             {
                 return null;
             }
-            if (componentType == typeof(RectTransform))
+            if (type == typeof(RectTransform))
             {
                 return m_Transform as RectTransform ?? ReplaceTransformWithRect();
             }
-            AddRequiredComponents(componentType);
-            Component c = (Component)Activator.CreateInstance(componentType, true);
-            Attach(c);
-            Engine.ComponentAdded(c);
-            return c;
-        }
-
-        /// <summary>Adds what a [RequireComponent] on the type (or its bases) asks for.</summary>
-        private void AddRequiredComponents(Type componentType)
-        {
-            foreach (object attr in componentType.GetCustomAttributes(true))
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                if (attr.GetType().Name != "RequireComponent")
+                foreach (Type required in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
                 {
-                    continue;
-                }
-                foreach (string fieldName in new[] { "m_Type0", "m_Type1", "m_Type2" })
-                {
-                    FieldInfo f = attr.GetType().GetField(fieldName);
-                    Type required = f == null ? null : f.GetValue(attr) as Type;
                     if (required != null && GetComponent(required) == null)
                     {
                         AddComponent(required);
                     }
                 }
             }
+            Component c = (Component)Activator.CreateInstance(type, true);
+            Attach(c);
+            Engine.ComponentAdded(c);
+            return c;
         }
 
-        /// <summary>Turns the plain Transform into a RectTransform, keeping pose, parent and children.</summary>
+        // The plain Transform becomes a RectTransform, keeping pose, parent and children.
         private RectTransform ReplaceTransformWithRect()
         {
             Transform old = m_Transform;
@@ -215,8 +155,6 @@ namespace UnityEngine
             {
                 child.m_Parent = rect;
             }
-            old.m_Children.Clear();
-            old.m_Parent = null;
             old.m_Destroyed = true;
             m_Components[m_Components.IndexOf(old)] = rect;
             m_Transform = rect;
@@ -231,265 +169,95 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             CheckAlive();
-            foreach (Component c in m_Components)
-            {
-                if (!c.m_Destroyed && type.IsInstanceOfType(c))
-                {
-                    return c;
-                }
-            }
-            return null;
+            return m_Components.Find(c => !c.m_Destroyed && type.IsInstanceOfType(c));
         }
 
         public T[] GetComponents<T>()
         {
-            List<T> found = new List<T>();
-            foreach (Component c in GetComponents(typeof(T)))
-            {
-                found.Add((T)(object)c);
-            }
-            return found.ToArray();
+            CheckAlive();
+            return ComponentsOf<T>().ToArray();
         }
 
-        public Component[] GetComponents(Type type)
+        internal List<T> ComponentsOf<T>()
         {
-            CheckAlive();
-            List<Component> found = new List<Component>();
+            List<T> found = new List<T>();
             foreach (Component c in m_Components)
             {
-                if (!c.m_Destroyed && type.IsInstanceOfType(c))
+                if (!c.m_Destroyed && c is T)
                 {
-                    found.Add(c);
+                    found.Add((T)(object)c);
                 }
             }
-            return found.ToArray();
+            return found;
         }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            return GetComponentInChildren<T>(false);
+            T[] all = GetComponentsInChildren<T>(includeInactive);
+            return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
-        }
-
-        /// <summary>Depth first, this object first; inactive objects only when asked.</summary>
-        public Component GetComponentInChildren(Type type, bool includeInactive)
+        // Depth first, this object first; inactive objects only when asked.
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             CheckAlive();
-            List<Component> found = new List<Component>();
-            CollectInChildren(this, type, includeInactive, found, true);
-            return found.Count > 0 ? found[0] : null;
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
             List<T> found = new List<T>();
-            foreach (Component c in GetComponentsInChildren(typeof(T), includeInactive))
-            {
-                found.Add((T)(object)c);
-            }
+            CollectInChildren(this, includeInactive, found);
             return found.ToArray();
         }
 
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return GetComponentsInChildren(type, false);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            CheckAlive();
-            List<Component> found = new List<Component>();
-            CollectInChildren(this, type, includeInactive, found, false);
-            return found.ToArray();
-        }
-
-        private static bool CollectInChildren(GameObject go, Type type, bool includeInactive, List<Component> found, bool firstOnly)
+        private static void CollectInChildren<T>(GameObject go, bool includeInactive, List<T> found)
         {
             if (includeInactive || go.ActiveInHierarchyInternal)
             {
-                foreach (Component c in go.m_Components)
-                {
-                    if (!c.m_Destroyed && type.IsInstanceOfType(c))
-                    {
-                        found.Add(c);
-                        if (firstOnly)
-                        {
-                            return true;
-                        }
-                    }
-                }
+                found.AddRange(go.ComponentsOf<T>());
             }
             foreach (Transform child in go.m_Transform.m_Children)
             {
-                if (CollectInChildren(child.m_GameObject, type, includeInactive, found, firstOnly))
-                {
-                    return true;
-                }
+                CollectInChildren(child.m_GameObject, includeInactive, found);
             }
-            return false;
         }
-
-        public T GetComponentInParent<T>()
-        {
-            return (T)(object)GetComponentInParent(typeof(T));
-        }
-
-        /// <summary>This object first, then each parent; active objects only.</summary>
-        public Component GetComponentInParent(Type type)
-        {
-            CheckAlive();
-            for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-            {
-                GameObject go = t.m_GameObject;
-                if (!go.ActiveInHierarchyInternal)
-                {
-                    continue;
-                }
-                foreach (Component c in go.m_Components)
-                {
-                    if (!c.m_Destroyed && type.IsInstanceOfType(c))
-                    {
-                        return c;
-                    }
-                }
-            }
-            return null;
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return GetComponentsInParent<T>(false);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            CheckAlive();
-            List<T> found = new List<T>();
-            for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-            {
-                GameObject go = t.m_GameObject;
-                if (!includeInactive && !go.ActiveInHierarchyInternal)
-                {
-                    continue;
-                }
-                foreach (Component c in go.m_Components)
-                {
-                    if (!c.m_Destroyed && c is T)
-                    {
-                        found.Add((T)(object)c);
-                    }
-                }
-            }
-            return found.ToArray();
-        }
-
-        // ---- messages ----
 
         public void SendMessage(string methodName)
         {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+            SendMessage(methodName, null);
         }
 
+        // Calls the method of that name (any visibility) on every script of this object, with the
+        // value when it takes one parameter, or with none. Inactive objects get nothing.
         public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
-        /// <summary>
-        /// Calls the method of that name (any visibility) on every MonoBehaviour of this object,
-        /// with the value when it takes one parameter, or with none. Inactive objects get nothing.
-        /// </summary>
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             CheckAlive();
             bool received = false;
             if (ActiveInHierarchyInternal)
             {
-                foreach (Component c in m_Components.ToArray())
+                foreach (MonoBehaviour mb in ComponentsOf<MonoBehaviour>())
                 {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if ((object)mb == null || mb.m_Destroyed)
+                    MethodInfo m = Messages.Find(mb.GetType(), methodName, value, true);
+                    if (m != null && !mb.m_Destroyed)
                     {
-                        continue;
+                        received = true;
+                        Messages.Invoke(mb, m, value);
                     }
-                    MethodInfo m = Messages.FindForValue(mb.GetType(), methodName, value);
-                    if (m == null)
-                    {
-                        continue;
-                    }
-                    received = true;
-                    Messages.Invoke(mb, m, value);
                 }
             }
-            if (!received && options == SendMessageOptions.RequireReceiver)
+            if (!received)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
         }
 
-        // ---- find ----
-
-        /// <summary>An active object of that name (or "parent/child" path); null when none.</summary>
+        // An active scene object of that name; null when none.
         public static GameObject Find(string name)
         {
-            if (name == null)
-            {
-                return null;
-            }
-            bool rooted = name.StartsWith("/");
-            string[] parts = name.Trim('/').Split('/');
             foreach (GameObject go in Engine.SceneObjects())
             {
-                if (go.ActiveInHierarchyInternal && MatchesPath(go, parts, rooted))
+                if (go.ActiveInHierarchyInternal && go.m_Name == name)
                 {
                     return go;
                 }
             }
             return null;
-        }
-
-        private static bool MatchesPath(GameObject go, string[] parts, bool rooted)
-        {
-            Transform t = go.m_Transform;
-            for (int i = parts.Length - 1; i >= 0; i--)
-            {
-                if ((object)t == null || t.m_GameObject.GetNameInternal() != parts[i])
-                {
-                    return false;
-                }
-                t = t.m_Parent;
-            }
-            return !rooted || (object)t == null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

@@ -5,86 +5,47 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    /// <summary>Finds and calls script methods by name, as Unity's messages do.</summary>
     internal static class Messages
     {
         private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        private static readonly Dictionary<(Type, string), MethodInfo> s_Lifecycle = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly Dictionary<(Type, string), List<MethodInfo>> s_Cache = new Dictionary<(Type, string), List<MethodInfo>>();
 
-        /// <summary>The most derived instance method of that name taking no parameters.</summary>
-        internal static MethodInfo FindLifecycle(Type type, string name)
+        // The most derived method of that name taking nothing or, when withValue, one taking the
+        // value (with no value, a reference parameter): preferred when there is a value.
+        internal static MethodInfo Find(Type type, string name, object value, bool withValue)
         {
-            (Type, string) key = (type, name);
-            MethodInfo found;
-            if (s_Lifecycle.TryGetValue(key, out found))
+            List<MethodInfo> candidates;
+            if (!s_Cache.TryGetValue((type, name), out candidates))
             {
-                return found;
-            }
-            found = null;
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                foreach (MethodInfo m in t.GetMethods(Flags))
+                candidates = new List<MethodInfo>();
+                for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
                 {
-                    if (m.Name == name && m.GetParameters().Length == 0 && !m.IsGenericMethodDefinition)
+                    foreach (MethodInfo m in t.GetMethods(Flags))
                     {
-                        found = m;
-                        break;
-                    }
-                }
-                if (found != null)
-                {
-                    break;
-                }
-            }
-            s_Lifecycle[key] = found;
-            return found;
-        }
-
-        /// <summary>
-        /// The method of that name taking the value (or, with no value, a reference parameter),
-        /// else one taking nothing.
-        /// </summary>
-        internal static MethodInfo FindForValue(Type type, string name, object value)
-        {
-            MethodInfo none = null;
-            MethodInfo one = null;
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                foreach (MethodInfo m in t.GetMethods(Flags))
-                {
-                    if (m.Name != name || m.IsGenericMethodDefinition)
-                    {
-                        continue;
-                    }
-                    ParameterInfo[] ps = m.GetParameters();
-                    if (ps.Length == 0 && none == null)
-                    {
-                        none = m;
-                    }
-                    else if (ps.Length == 1 && one == null)
-                    {
-                        Type p = ps[0].ParameterType;
-                        if (value != null ? p.IsInstanceOfType(value) : (!p.IsValueType || Nullable.GetUnderlyingType(p) != null))
+                        if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1)
                         {
-                            one = m;
+                            candidates.Add(m);
                         }
                     }
                 }
+                s_Cache[(type, name)] = candidates;
             }
-            if (value != null)
+            MethodInfo none = candidates.Find(m => m.GetParameters().Length == 0);
+            MethodInfo one = !withValue ? null : candidates.Find(m =>
             {
-                return one ?? none;
-            }
-            return none ?? one;
+                ParameterInfo[] ps = m.GetParameters();
+                Type p = ps.Length == 1 ? ps[0].ParameterType : null;
+                return p != null && (value != null ? p.IsInstanceOfType(value) : !p.IsValueType || Nullable.GetUnderlyingType(p) != null);
+            });
+            return value != null ? one ?? none : none ?? one;
         }
 
-        /// <summary>Calls the method (with the value when it takes one); a throw is logged, not passed on.</summary>
+        // Calls the method (with the value when it takes one); a throw is logged, not passed on.
         internal static object Invoke(MonoBehaviour target, MethodInfo m, object value)
         {
-            object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
             try
             {
-                return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+                return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 1 ? new[] { value } : null, null);
             }
             catch (Exception e)
             {

@@ -1,56 +1,28 @@
 // Stand-in for the Unity engine (UnityEngine.Object): no rendering, physics or sound.
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Base of every engine object. Compares equal to null once destroyed, as Unity's does.
-    /// </summary>
+    // Compares equal to null once destroyed, as Unity's objects do.
     public class Object
     {
-        private static int s_NextId;
-
-        private int m_InstanceID;
-        private string m_Name;
+        internal string m_Name;
         internal bool m_Destroyed;
         internal bool m_Destroying;
-        internal bool m_IsAsset;
-
-        public Object()
-        {
-            m_InstanceID = ++s_NextId;
-            m_IsAsset = Engine.s_AssetDepth > 0;
-        }
+        internal bool m_IsAsset = Engine.s_AssetDepth > 0;
 
         public string name
         {
-            get { CheckAlive(); return GetNameInternal(); }
-            set { CheckAlive(); SetNameInternal(value); }
+            get { CheckAlive(); return NameInternal; }
+            set { CheckAlive(); NameInternal = value; }
         }
 
-        internal virtual string GetNameInternal()
+        internal virtual string NameInternal
         {
-            return m_Name ?? "";
-        }
-
-        internal virtual void SetNameInternal(string value)
-        {
-            m_Name = value;
-        }
-
-        public int GetInstanceID()
-        {
-            if (m_InstanceID == 0)
-            {
-                m_InstanceID = ++s_NextId;
-            }
-            return m_InstanceID;
-        }
-
-        internal bool IsAlive
-        {
-            get { return !m_Destroyed; }
+            get { return m_Name ?? ""; }
+            set { m_Name = value; }
         }
 
         internal void CheckAlive()
@@ -64,179 +36,83 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            if (m_Destroyed)
-            {
-                return "null";
-            }
-            return GetNameInternal() + " (" + GetType().FullName + ")";
+            return m_Destroyed ? "null" : NameInternal + " (" + GetType().FullName + ")";
         }
 
         public override bool Equals(object other)
         {
-            if (other != null && !(other is Object))
-            {
-                return false;
-            }
-            return Compare(this, (Object)other);
+            return (other == null || other is Object) && this == (Object)other;
         }
 
         public override int GetHashCode()
         {
-            return GetInstanceID();
-        }
-
-        private static bool Compare(Object a, Object b)
-        {
-            bool aNull = ReferenceEquals(a, null);
-            bool bNull = ReferenceEquals(b, null);
-            if (aNull && bNull)
-            {
-                return true;
-            }
-            if (bNull)
-            {
-                return a.m_Destroyed;
-            }
-            if (aNull)
-            {
-                return b.m_Destroyed;
-            }
-            return ReferenceEquals(a, b);
+            return RuntimeHelpers.GetHashCode(this);
         }
 
         public static bool operator ==(Object x, Object y)
         {
-            return Compare(x, y);
+            if ((object)x == null)
+            {
+                return (object)y == null || y.m_Destroyed;
+            }
+            return (object)y == null ? x.m_Destroyed : ReferenceEquals(x, y);
         }
 
         public static bool operator !=(Object x, Object y)
         {
-            return !Compare(x, y);
+            return !(x == y);
         }
 
         public static implicit operator bool(Object exists)
         {
-            return !Compare(exists, null);
-        }
-
-        // ---- Instantiate ----
-
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Instantiate(original, null, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Instantiate(original, parent, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Instantiate(original, null, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Instantiate(original, parent, true, position, rotation);
+            return exists != null;
         }
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Instantiate(original, null, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Instantiate(original, parent, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Cloner.Instantiate(original, parent, worldPositionStays, null, null);
+            return (T)Cloner.Instantiate(original, null, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return (T)Cloner.Instantiate(original, null, true, position, rotation);
+            return (T)Cloner.Instantiate(original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        // Destroyed at the end of the frame (after t seconds of game time).
+        public static void Destroy(Object obj, float t = 0f)
         {
-            return (T)Cloner.Instantiate(original, parent, true, position, rotation);
-        }
-
-        // ---- Destroy ----
-
-        /// <summary>Destroys the object at the end of the frame (after t seconds of game time).</summary>
-        public static void Destroy(Object obj)
-        {
-            Destroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
-            if (obj == null)
+            if (CanDestroy(obj))
             {
-                return;
+                Engine.QueueDestroy(obj, t);
             }
-            if (obj.m_IsAsset)
-            {
-                Debug.LogError("Destroying assets is not permitted to avoid data loss.");
-                return;
-            }
-            if (obj is Transform)
-            {
-                Debug.LogError("Can't destroy Transform component of '" + obj.GetNameInternal()
-                    + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead.");
-                return;
-            }
-            Engine.QueueDestroy(obj, t);
         }
 
         public static void DestroyImmediate(Object obj)
         {
-            DestroyImmediate(obj, false);
+            if (CanDestroy(obj))
+            {
+                Engine.DestroyNow(obj);
+            }
         }
 
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        private static bool CanDestroy(Object obj)
         {
             if (obj == null)
             {
-                return;
+                return false;
             }
-            if (obj.m_IsAsset && !allowDestroyingAssets)
+            if (obj.m_IsAsset || obj is Transform)
             {
-                Debug.LogError("Destroying assets is not permitted to avoid data loss.");
-                return;
+                Debug.LogError("Can't destroy " + obj + ": assets and Transforms can't be destroyed.");
+                return false;
             }
-            if (obj is Transform)
-            {
-                Debug.LogError("Can't destroy Transform component of '" + obj.GetNameInternal()
-                    + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead.");
-                return;
-            }
-            Engine.DestroyNow(obj);
+            return true;
         }
 
-        /// <summary>Keeps a root object (or the root a component sits on) alive across scene loads.</summary>
         public static void DontDestroyOnLoad(Object target)
         {
-            if (target == null)
-            {
-                return;
-            }
-            GameObject go = target as GameObject;
-            if ((object)go == null && target is Component)
-            {
-                go = ((Component)target).m_GameObject;
-            }
-            if ((object)go == null)
+            GameObject go = target as GameObject ?? (target as Component)?.m_GameObject;
+            if (go == null)
             {
                 return;
             }
@@ -248,45 +124,33 @@ namespace UnityEngine
             go.m_DontDestroyOnLoad = true;
         }
 
-        // ---- Find ----
-
         public static T FindObjectOfType<T>() where T : Object
         {
-            return (T)FindObjectOfType(typeof(T));
+            T[] all = FindObjectsOfType<T>();
+            return all.Length > 0 ? all[0] : null;
         }
 
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Object o in Engine.FindLiveObjects(type))
-            {
-                return o;
-            }
-            return null;
-        }
-
+        // Components (and objects) of the type on active scene objects.
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> found = new List<T>();
-            foreach (Object o in Engine.FindLiveObjects(typeof(T)))
+            foreach (GameObject go in Engine.SceneObjects())
             {
-                found.Add((T)o);
+                if (go.ActiveInHierarchyInternal)
+                {
+                    if (go is T)
+                    {
+                        found.Add(go as T);
+                    }
+                    found.AddRange(go.ComponentsOf<T>());
+                }
             }
             return found.ToArray();
         }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return new List<Object>(Engine.FindLiveObjects(type)).ToArray();
-        }
     }
 
-    /// <summary>Thrown when a destroyed object is used.</summary>
     public class MissingReferenceException : Exception
     {
-        public MissingReferenceException()
-        {
-        }
-
         public MissingReferenceException(string message) : base(message)
         {
         }

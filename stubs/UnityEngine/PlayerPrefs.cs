@@ -12,16 +12,9 @@ namespace UnityEngine
             s_Prefs[key] = value;
         }
 
-        public static int GetInt(string key)
+        public static int GetInt(string key, int defaultValue = 0)
         {
-            return GetInt(key, 0);
-        }
-
-        /// <summary>The stored int, or defaultValue when none is (or another kind is) stored.</summary>
-        public static int GetInt(string key, int defaultValue)
-        {
-            object v;
-            return s_Prefs.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
+            return Get(key, defaultValue);
         }
 
         public static void SetFloat(string key, float value)
@@ -29,15 +22,9 @@ namespace UnityEngine
             s_Prefs[key] = value;
         }
 
-        public static float GetFloat(string key)
+        public static float GetFloat(string key, float defaultValue = 0f)
         {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return s_Prefs.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
+            return Get(key, defaultValue);
         }
 
         public static void SetString(string key, string value)
@@ -45,15 +32,16 @@ namespace UnityEngine
             s_Prefs[key] = value ?? "";
         }
 
-        public static string GetString(string key)
+        public static string GetString(string key, string defaultValue = "")
         {
-            return GetString(key, "");
+            return Get(key, defaultValue);
         }
 
-        public static string GetString(string key, string defaultValue)
+        // The stored value, or defaultValue when none (or one of another kind) is stored.
+        private static T Get<T>(string key, T defaultValue)
         {
             object v;
-            return s_Prefs.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
+            return s_Prefs.TryGetValue(key, out v) && v is T ? (T)v : defaultValue;
         }
 
         public static bool HasKey(string key)
@@ -69,10 +57,6 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             s_Prefs.Clear();
-        }
-
-        public static void Save()
-        {
         }
     }
 }

@@ -1,53 +1,26 @@
-// Stand-in for the Unity engine (UnityEngine.Random): a seedable pseudo-random source with Unity's ranges.
-using System;
-
+// Stand-in for the Unity engine (UnityEngine.Random): a pseudo-random source with Unity's ranges.
 namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random generator = new System.Random(Environment.TickCount);
-        static int currentSeed = Environment.TickCount;
+        static System.Random generator = new System.Random();
 
-        /// <summary>Restarts the sequence from the given seed (the same seed gives the same numbers).</summary>
-        public static void InitState(int seed)
-        {
-            currentSeed = seed;
-            generator = new System.Random(seed);
-        }
+        // 0 to 1, both included.
+        public static float value => generator.Next(0, 0x1000001) / (float)0x1000000;
 
-        public static int seed
-        {
-            get { return currentSeed; }
-            set { InitState(value); }
-        }
-
-        /// <summary>A number from 0 to 1, both included.</summary>
-        public static float value
-        {
-            get { return generator.Next(0, 0x1000001) / (float)0x1000000; }
-        }
-
-        /// <summary>An int from min (included) to max (excluded); min itself when the two are equal.</summary>
+        // min included, max excluded (with min > max: max excluded, min included).
         public static int Range(int min, int max)
         {
-            if (min < max)
-            {
-                return (int)(min + generator.NextInt64((long)max - min));
-            }
             if (min > max)
             {
                 return (int)(min - generator.NextInt64((long)min - max));
             }
-            return min;
+            return (int)(min + generator.NextInt64((long)max - min));
         }
 
-        /// <summary>A float from min to max, both included.</summary>
-        public static float Range(float min, float max)
-        {
-            return min + (max - min) * value;
-        }
+        // Both ends included.
+        public static float Range(float min, float max) => min + (max - min) * value;
 
-        /// <summary>A point inside (or on) the sphere of radius 1.</summary>
         public static Vector3 insideUnitSphere
         {
             get
@@ -63,7 +36,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>A point on the surface of the sphere of radius 1.</summary>
         public static Vector3 onUnitSphere
         {
             get
@@ -71,26 +43,9 @@ namespace UnityEngine
                 while (true)
                 {
                     Vector3 p = insideUnitSphere;
-                    float sqr = p.sqrMagnitude;
-                    if (sqr > 1e-4f)
+                    if (p.sqrMagnitude > 1e-4f)
                     {
-                        return p / (float)Math.Sqrt(sqr);
-                    }
-                }
-            }
-        }
-
-        /// <summary>A point inside (or on) the circle of radius 1.</summary>
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 p = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                    if (p.sqrMagnitude <= 1f)
-                    {
-                        return p;
+                        return p.normalized;
                     }
                 }
             }

@@ -12,16 +12,10 @@ namespace UnityEngine
             get { return true; }
         }
 
-        /// <summary>The scene loaded last ("" before any).</summary>
+        // The scene loaded last ("" before any).
         public static string loadedLevelName
         {
             get { return s_LoadedLevelName; }
-        }
-
-        /// <summary>Loads the scene at the end of this frame (the next one when called between frames).</summary>
-        public static void LoadLevel(string name)
-        {
-            Engine.RequestScene(name);
         }
 
         public static void Quit()
@@ -30,7 +24,7 @@ namespace UnityEngine
             Engine.QuitRequested = true;
         }
 
-        /// <summary>Only logged: never opens anything.</summary>
+        // Only logged: never opens anything.
         public static void OpenURL(string url)
         {
             Console.WriteLine("[Application] OpenURL " + url);
@@ -40,29 +34,12 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        internal string m_Name;
-
-        public string name
-        {
-            get { return m_Name; }
-        }
-    }
-
     public static class SceneManager
     {
-        /// <summary>Loads the scene at the end of this frame (the next one when called between frames).</summary>
+        // Loads the scene at the end of this frame (the next one when called between frames).
         public static void LoadScene(string sceneName)
         {
             Engine.RequestScene(sceneName);
-        }
-
-        public static Scene GetActiveScene()
-        {
-            Scene scene = new Scene();
-            scene.m_Name = Application.s_LoadedLevelName;
-            return scene;
         }
     }
 }

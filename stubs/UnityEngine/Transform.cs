@@ -1,20 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine.Transform, RectTransform): the hierarchy and its maths.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        World = 0,
-        Self = 1
-    }
-
-    /// <summary>
-    /// Position, rotation and scale of an object, local to its parent; world values are computed
-    /// through the parents. Enumerating a Transform gives its children.
-    /// </summary>
-    public class Transform : Component, IEnumerable
+    // Pose local to the parent; world values are computed through the parents.
+    public class Transform : Component
     {
         internal Vector3 m_LocalPosition = Vector3.zero;
         internal Quaternion m_LocalRotation = Quaternion.identity;
@@ -25,8 +15,6 @@ namespace UnityEngine
         internal Transform()
         {
         }
-
-        // ---- local pose ----
 
         public Vector3 localPosition
         {
@@ -46,22 +34,10 @@ namespace UnityEngine
             set { CheckAlive(); m_LocalScale = value; }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
-        // ---- world pose ----
-
         public Vector3 position
         {
             get { CheckAlive(); return WorldPosition; }
-            set
-            {
-                CheckAlive();
-                m_LocalPosition = (object)m_Parent == null ? value : m_Parent.InverseTransformPointInternal(value);
-            }
+            set { CheckAlive(); m_LocalPosition = (object)m_Parent == null ? value : m_Parent.InverseTransformPointInternal(value); }
         }
 
         public Quaternion rotation
@@ -78,13 +54,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
-        /// <summary>World scale, ignoring the skew that rotated non-uniform parents would give.</summary>
-        public Vector3 lossyScale
-        {
-            get { CheckAlive(); return WorldScale; }
         }
 
         internal Vector3 WorldPosition
@@ -97,6 +66,7 @@ namespace UnityEngine
             get { return (object)m_Parent == null ? m_LocalRotation : m_Parent.WorldRotation * m_LocalRotation; }
         }
 
+        // Ignores the skew that rotated non-uniform parents would give.
         internal Vector3 WorldScale
         {
             get { return (object)m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.WorldScale, m_LocalScale); }
@@ -111,21 +81,11 @@ namespace UnityEngine
         public Vector3 right
         {
             get { return rotation * Vector3.right; }
-            set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
         }
 
         public Vector3 up
         {
             get { return rotation * Vector3.up; }
-            set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        }
-
-        // ---- conversions ----
-
-        public Vector3 TransformPoint(Vector3 position)
-        {
-            CheckAlive();
-            return TransformPointInternal(position);
         }
 
         internal Vector3 TransformPointInternal(Vector3 p)
@@ -143,18 +103,13 @@ namespace UnityEngine
         internal Vector3 InverseTransformPointInternal(Vector3 p)
         {
             Vector3 inParent = (object)m_Parent == null ? p : m_Parent.InverseTransformPointInternal(p);
-            Vector3 v = Quaternion.Inverse(m_LocalRotation) * (inParent - m_LocalPosition);
-            return new Vector3(SafeDivide(v.x, m_LocalScale.x), SafeDivide(v.y, m_LocalScale.y), SafeDivide(v.z, m_LocalScale.z));
+            return Divide(Quaternion.Inverse(m_LocalRotation) * (inParent - m_LocalPosition), m_LocalScale);
         }
 
-        private static float SafeDivide(float a, float b)
+        // Component-wise a / b, 0 where b is 0.
+        private static Vector3 Divide(Vector3 a, Vector3 b)
         {
-            return b == 0f ? 0f : a / b;
-        }
-
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
+            return new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z);
         }
 
         public Vector3 InverseTransformDirection(Vector3 direction)
@@ -162,90 +117,38 @@ namespace UnityEngine
             return Quaternion.Inverse(rotation) * direction;
         }
 
-        // ---- movement ----
-
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        // Moves along the object's own axes.
+        public void Translate(float x, float y, float z)
         {
-            if (relativeTo == Space.World)
-            {
-                position += translation;
-            }
-            else
-            {
-                position += TransformDirection(translation);
-            }
-        }
-
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self)
-        {
-            Translate(new Vector3(x, y, z), relativeTo);
-        }
-
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = localRotation * q;
-            }
-            else
-            {
-                rotation = q * rotation;
-            }
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
+            position += rotation * new Vector3(x, y, z);
         }
 
         public void LookAt(Transform target)
         {
-            LookAt(target.position, Vector3.up);
+            LookAt(target.position);
         }
 
-        public void LookAt(Transform target, Vector3 worldUp)
-        {
-            LookAt(target.position, worldUp);
-        }
-
+        // Turns the forward axis at the point; nothing when the point is here.
         public void LookAt(Vector3 worldPosition)
         {
-            LookAt(worldPosition, Vector3.up);
-        }
-
-        /// <summary>Turns the forward axis at the point; nothing when the point is here.</summary>
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
             Vector3 dir = worldPosition - position;
-            if (dir.sqrMagnitude < 1e-12f)
+            if (dir.sqrMagnitude >= 1e-12f)
             {
-                return;
+                rotation = Quaternion.LookRotation(dir, Vector3.up);
             }
-            rotation = Quaternion.LookRotation(dir, worldUp);
         }
-
-        // ---- hierarchy ----
 
         public Transform parent
         {
             get { CheckAlive(); return m_Parent; }
-            set { SetParent(value, true); }
+            set { SetParent(value); }
         }
 
-        public void SetParent(Transform p)
-        {
-            SetParent(p, true);
-        }
-
-        /// <summary>Moves under the new parent, keeping the world pose unless told false.</summary>
-        public void SetParent(Transform p, bool worldPositionStays)
+        // Keeps the world pose unless told false.
+        public void SetParent(Transform p, bool worldPositionStays = true)
         {
             CheckAlive();
-            if ((object)p != null)
-            {
-                p.CheckAlive();
-            }
+            p?.CheckAlive();
             if (ReferenceEquals(p, m_Parent))
             {
                 return;
@@ -254,7 +157,7 @@ namespace UnityEngine
             {
                 if (ReferenceEquals(t, this))
                 {
-                    Debug.LogError("Cannot set the parent of '" + GetNameInternal() + "' to one of its own children.");
+                    Debug.LogError("Cannot set the parent of '" + m_GameObject.m_Name + "' to one of its own children.");
                     return;
                 }
             }
@@ -275,83 +178,20 @@ namespace UnityEngine
             {
                 position = worldPos;
                 rotation = worldRot;
-                Vector3 ps = (object)p == null ? Vector3.one : p.WorldScale;
-                m_LocalScale = new Vector3(SafeDivide(worldScale.x, ps.x), SafeDivide(worldScale.y, ps.y), SafeDivide(worldScale.z, ps.z));
+                m_LocalScale = (object)p == null ? worldScale : Divide(worldScale, p.WorldScale);
             }
-            Engine.HierarchyChanged(m_GameObject);
+            Engine.SyncTree(m_GameObject);
         }
 
-        public Transform root
-        {
-            get
-            {
-                CheckAlive();
-                Transform t = this;
-                while ((object)t.m_Parent != null)
-                {
-                    t = t.m_Parent;
-                }
-                return t;
-            }
-        }
-
-        public int childCount
-        {
-            get { CheckAlive(); return m_Children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            CheckAlive();
-            if (index < 0 || index >= m_Children.Count)
-            {
-                throw new UnityException("Transform child out of bounds");
-            }
-            return m_Children[index];
-        }
-
-        /// <summary>A child by name, or a path "a/b" down through children; inactive ones too.</summary>
-        public Transform Find(string n)
-        {
-            CheckAlive();
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-            {
-                if (part.Length == 0)
-                {
-                    continue;
-                }
-                Transform next = null;
-                foreach (Transform child in t.m_Children)
-                {
-                    if (child.m_GameObject.GetNameInternal() == part)
-                    {
-                        next = child;
-                        break;
-                    }
-                }
-                if ((object)next == null)
-                {
-                    return null;
-                }
-                t = next;
-            }
-            return t;
-        }
-
+        // A direct child by name, inactive ones too.
         public Transform FindChild(string n)
         {
-            return Find(n);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
             CheckAlive();
-            return new List<Transform>(m_Children).GetEnumerator();
+            return m_Children.Find(child => child.m_GameObject.m_Name == n);
         }
     }
 
-    /// <summary>A UI object's transform: anchoredPosition is the local x and y.</summary>
+    // A UI object's transform: anchoredPosition is the local x and y.
     public sealed class RectTransform : Transform
     {
         internal RectTransform()
@@ -365,7 +205,7 @@ namespace UnityEngine
         public Vector2 anchoredPosition
         {
             get { Vector3 p = localPosition; return new Vector2(p.x, p.y); }
-            set { Vector3 p = localPosition; localPosition = new Vector3(value.x, value.y, p.z); }
+            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.UI): Graphic, Text, Image, Button, Toggle and Slider keep their
-// values and raise their events; nothing is drawn.
+// values, Button and Toggle raise their events; nothing is drawn.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -8,199 +8,79 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour
     {
-        Color m_Color = Color.white;
+        public Color color { get; set; } = Color.white;
 
-        public bool raycastTarget = true;
+        public RectTransform rectTransform => transform as RectTransform;
 
-        public virtual Color color
-        {
-            get { return m_Color; }
-            set { m_Color = value; }
-        }
-
-        public virtual Material material { get; set; }
-
-        public RectTransform rectTransform
-        {
-            get { return transform as RectTransform; }
-        }
-
-        /// <summary>Sizes the rect to the content's own size; there are no pixel sizes here, so it changes nothing.</summary>
-        public virtual void SetNativeSize()
+        public void SetNativeSize()
         {
         }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         string m_Text = "";
 
-        public int fontSize = 14;
-
-        public virtual string text
+        public string text
         {
-            get { return m_Text; }
-            set { m_Text = value ?? ""; }
+            get => m_Text;
+            set => m_Text = value ?? "";
         }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
-        float m_FillAmount = 1f;
-        Sprite m_OverrideSprite;
-
         public Sprite sprite;
-
-        /// <summary>Shown instead of sprite while set; reads as sprite when not set.</summary>
-        public Sprite overrideSprite
-        {
-            get { return m_OverrideSprite != null ? m_OverrideSprite : sprite; }
-            set { m_OverrideSprite = value; }
-        }
-
-        /// <summary>0..1.</summary>
-        public float fillAmount
-        {
-            get { return m_FillAmount; }
-            set { m_FillAmount = Mathf.Clamp01(value); }
-        }
+        public float fillAmount = 1f;
     }
 
-    public class Selectable : UIBehaviour
+    // A click (from the host) invokes onClick while the button is active and enabled.
+    public class Button : UIBehaviour, IPointerClickHandler
     {
-        public bool interactable = true;
+        public UnityEvent onClick = new UnityEvent();
 
-        public virtual bool IsInteractable()
+        public void OnPointerClick(PointerEventData eventData)
         {
-            return interactable;
-        }
-    }
-
-    /// <summary>A click (OnPointerClick, as the event system sends it) invokes onClick while active and interactable.</summary>
-    public class Button : Selectable, IPointerClickHandler
-    {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (IsActive() && IsInteractable())
+            if (isActiveAndEnabled)
             {
                 onClick.Invoke();
             }
         }
     }
 
-    /// <summary>Setting isOn to a new value raises onValueChanged; a click flips it.</summary>
-    public class Toggle : Selectable, IPointerClickHandler
+    // Setting isOn to a new value raises onValueChanged.
+    public class Toggle : UIBehaviour
     {
-        public class ToggleEvent : UnityEvent<bool>
-        {
-        }
-
         bool m_IsOn = true;
 
-        public ToggleEvent onValueChanged = new ToggleEvent();
+        public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
 
         public bool isOn
         {
-            get { return m_IsOn; }
+            get => m_IsOn;
             set
             {
-                if (m_IsOn == value)
+                if (m_IsOn != value)
                 {
-                    return;
+                    m_IsOn = value;
+                    onValueChanged.Invoke(value);
                 }
-                m_IsOn = value;
-                onValueChanged.Invoke(m_IsOn);
-            }
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (IsActive() && IsInteractable())
-            {
-                isOn = !isOn;
             }
         }
     }
 
-    /// <summary>value stays within minValue..maxValue (whole when wholeNumbers); a change raises onValueChanged.</summary>
-    public class Slider : Selectable
+    // value stays within minValue..maxValue.
+    public class Slider : UIBehaviour
     {
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        float m_MinValue;
-        float m_MaxValue = 1f;
-        bool m_WholeNumbers;
         float m_Value;
 
-        public SliderEvent onValueChanged = new SliderEvent();
+        public float minValue;
+        public float maxValue = 1f;
 
-        public float minValue
+        public float value
         {
-            get { return m_MinValue; }
-            set
-            {
-                m_MinValue = value;
-                Set(m_Value);
-            }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set
-            {
-                m_MaxValue = value;
-                Set(m_Value);
-            }
-        }
-
-        public bool wholeNumbers
-        {
-            get { return m_WholeNumbers; }
-            set
-            {
-                m_WholeNumbers = value;
-                Set(m_Value);
-            }
-        }
-
-        public virtual float value
-        {
-            get { return m_Value; }
-            set { Set(value); }
-        }
-
-        public float normalizedValue
-        {
-            get { return Mathf.Approximately(m_MinValue, m_MaxValue) ? 0f : Mathf.InverseLerp(m_MinValue, m_MaxValue, m_Value); }
-            set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
-        }
-
-        void Set(float input)
-        {
-            float v = Mathf.Clamp(input, Mathf.Min(m_MinValue, m_MaxValue), Mathf.Max(m_MinValue, m_MaxValue));
-            if (m_WholeNumbers)
-            {
-                v = Mathf.Round(v);
-            }
-            if (m_Value == v)
-            {
-                return;
-            }
-            m_Value = v;
-            onValueChanged.Invoke(v);
+            get => m_Value;
+            set => m_Value = Mathf.Clamp(value, minValue, maxValue);
         }
     }
 }
