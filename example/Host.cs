@@ -41,6 +41,11 @@ public static partial class Host
     static partial void TreasureScenes();
     static partial void PartScenes();
 
+    // Parts that one area's builder adds to another's objects: the ingame scene calls them.
+    static partial void TreasureParts(TreasureManage manage, Transform canvas);
+    static partial void LevelParts(GameObject level, int index);
+    static partial void BusParts(GameObject bus);
+
     /// <summary>Runs one command line: click, key, axis, touch, leave, wait or screen.</summary>
     public static void Do(string line)
     {
