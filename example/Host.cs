@@ -26,12 +26,15 @@ public static partial class Host
         FreeModHit.ClearHit();
         ConsoleStart.OpenCheat = false;
         GameConfiguration.ChangeGameMode(GameMode.Treasure_hunt);
+        GameWindowInterface.ChangeLastWindow(GameWindow.None);
         FrontScenes();
         GarageScenes();
         LevelScenes();
         TreasureScenes();
         PartScenes();
         SceneManager.LoadScene(scene);
+        // The load happens at the end of the first frame; the scene starts in the second.
+        Engine.Frame(FrameTime);
         Engine.Frame(FrameTime);
     }
 

@@ -556,9 +556,11 @@ public class CarParkGameRule : MonoBehaviour
             Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars = starNum;
         }
         
-        // Unlocks the next level on any win. It assumes GetNowLevelData returns a record for
-        // nowlevel+1.
-        Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok = true;
+        // Unlocks the next level on any win, when there is one.
+        if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1) != null)
+        {
+            Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok = true;
+        }
         uiCtrl.SetWinInfo(bbbb, (int)(time * Main.Sington().GetNowLevelData(level).exmoney), "x" + bbb3 + "    x" + Main.Sington().GetNowLevelData(level).money, "x" + (int)time + "    x" + Main.Sington().GetNowLevelData(level).exmoney,(CheckPointManage.single.nowCheckPointIndex+1)*GameConfiguration.CheckPointRewardMoney,"x"+(CheckPointManage.single.nowCheckPointIndex+1)+"    x"+GameConfiguration.CheckPointRewardMoney);
 
         // Money credited is the total shown: the star bonus, time multiplied by exmoney and the

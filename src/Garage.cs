@@ -212,24 +212,24 @@ public class Garage : ZallalinComponent {
 	}
 
 	private void ChangeColor(NotificationCenter.Notification note){
+		// Only unlocked items become the fallback, so a preview never becomes the saved
+		// choice; a bought preview becomes it too.
+		if(((ItemBuyButton)note.sender).data.isunlcok){
+			GetNowCar().temppaint = ((ItemBuyButton)note.sender).data;
+		}
 		if (GetNowCar ().nowpaint != ((ItemBuyButton)note.sender).data) {
 			MasterAudio.PlaySound("Paint");
-			// Only unlocked items become the fallback, so a preview never becomes the saved
-			// choice.
-			if(((ItemBuyButton)note.sender).data.isunlcok){
-				GetNowCar().temppaint = ((ItemBuyButton)note.sender).data;
-			}
 			GetNowCar ().nowpaint = ((ItemBuyButton)note.sender).data;
 			NotificationCenter.DefaultCenter.PostNotification (this,"FreashPartyBusSurface");
 		}
 	}
 
 	private void ChangeWheel(NotificationCenter.Notification note){
+		if(((ItemBuyButton)note.sender).data.isunlcok){
+			GetNowCar().tempwheel = ((ItemBuyButton)note.sender).data;
+		}
 		if (GetNowCar ().nowwheel != ((ItemBuyButton)note.sender).data) {
 			MasterAudio.PlaySound("WheelUpdate");
-			if(((ItemBuyButton)note.sender).data.isunlcok){
-				GetNowCar().tempwheel = ((ItemBuyButton)note.sender).data;
-			}
 			GetNowCar ().nowwheel = ((ItemBuyButton)note.sender).data;
 			NotificationCenter.DefaultCenter.PostNotification (this,"FreashPartyBusSurface");
 		}

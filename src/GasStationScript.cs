@@ -19,6 +19,8 @@ public class GasStationScript : MonoBehaviour {
 		if (GameConfiguration.GetGameMode () != GameMode.Treasure_hunt) {
 			GetComponent<BoxCollider>().enabled =false;
 			gameObject.transform.localScale = Vector3.zero;
+		} else {
+			TreasureManage.single.AddallGas (this);
 		}
 	}
 

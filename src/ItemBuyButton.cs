@@ -51,7 +51,8 @@ public class ItemBuyButton : EnhancedScrollerCellView {
 			ChangeData();
 		}else
 		{
-		
+			// A locked item is shown on the bus too; Garage puts back the last unlocked one before play.
+			ChangeData();
 			if(type == ItemType.paint)
 			{
 				// The dialog calls back by method name on this object: "BuyYes" to pay cash,

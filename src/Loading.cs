@@ -25,6 +25,8 @@ public class Loading : MonoBehaviour
 		if (Time.unscaledTime >= loadTime)
 		{
 			enabled = false;
+			// The target starts at normal speed: a level's result screen keeps the time scale at 0.
+			TimeManager.scale = 1;
 			SceneManager.LoadScene(targetScene);
 		}
 	}

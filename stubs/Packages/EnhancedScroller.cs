@@ -1,5 +1,6 @@
 // Stand-in for EnhancedScroller (EnhancedUI.EnhancedScroller), a list UI package: no scrolling or
-// virtualisation. Every cell the data source asks for is made live under the scroller, in data order.
+// virtualisation. A plain list makes every cell live, in data order; a looping one makes live the
+// seven cells around the one it was jumped to (slot 3), wrapping round the list.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,18 +21,22 @@ namespace EnhancedUI.EnhancedScroller
 
     public class EnhancedScroller : MonoBehaviour
     {
-        /// <summary>Raised with the index of the cell the list snaps to when a drag ends: here the host raises it.</summary>
+        /// <summary>Raised with the index of the cell the list snaps to when a drag ends (see EndDragAt).</summary>
         public Action<int> DragEndEvent;
 
-        /// <summary>The live cells, in data order.</summary>
+        public bool Loop;
+
+        /// <summary>The live cells: in data order, or when looping data indices centre-3 .. centre+3.</summary>
         [NonSerialized]
         public List<EnhancedScrollerCellView> activeCellViews = new List<EnhancedScrollerCellView>();
 
         private readonly List<EnhancedScrollerCellView> recycled = new List<EnhancedScrollerCellView>();
 
+        private int centre;
+
         public IEnhancedScrollerDelegate Delegate { get; set; }
 
-        /// <summary>Recycles the cells and asks the data source for every cell again.</summary>
+        /// <summary>Recycles the cells and asks the data source again for those live where the list stands.</summary>
         public void ReloadData()
         {
             foreach (EnhancedScrollerCellView cell in activeCellViews)
@@ -41,9 +46,9 @@ namespace EnhancedUI.EnhancedScroller
             }
             activeCellViews.Clear();
             int count = Delegate.GetNumberOfCells(this);
-            for (int i = 0; i < count; i++)
+            for (int i = Loop ? centre - 3 : 0; count > 0 && i < (Loop ? centre + 4 : count); i++)
             {
-                activeCellViews.Add(Delegate.GetCellView(this, i, i));
+                activeCellViews.Add(Delegate.GetCellView(this, (i % count + count) % count, i));
             }
         }
 
@@ -52,9 +57,21 @@ namespace EnhancedUI.EnhancedScroller
         {
         }
 
-        /// <summary>Scrolls to that cell; with every cell live, nothing changes.</summary>
+        /// <summary>Scrolls to that cell: a looping list then shows the cells around it.</summary>
         public void JumpToDataIndex(int dataIndex)
         {
+            if (Loop)
+            {
+                centre = dataIndex;
+                ReloadData();
+            }
+        }
+
+        /// <summary>The player's drag of the list that ends with that cell at the centre.</summary>
+        public void EndDragAt(int dataIndex)
+        {
+            JumpToDataIndex(dataIndex);
+            DragEndEvent?.Invoke(dataIndex);
         }
 
         /// <summary>A cell for the data source's GetCellView: a recycled one, else a new copy of the prefab under the scroller.</summary>

@@ -32,13 +32,22 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 centerOfMass;
 
+        bool sleeping;
+
         public void Sleep()
         {
             velocity = Vector3.zero;
+            sleeping = true;
         }
 
         public void WakeUp()
         {
+            sleeping = false;
+        }
+
+        public bool IsSleeping()
+        {
+            return sleeping;
         }
     }
 
