@@ -1,46 +1,12 @@
-using UnityEngine;
+using System.Collections.Generic;
 using EnhancedUI.EnhancedScroller;
+using GameDataEditor;
 
-/// <summary>Fills the garage wheel scroller with one ItemBuyButton cell per wheel of the current car.</summary>
-public class WheelItemControl : MonoBehaviour, IEnhancedScrollerDelegate
+/// <summary>The garage wheel list: the current car's wheels.</summary>
+public class WheelItemControl : ItemListControl
 {
-	public ItemBuyButton cellPrefab;
-
-	private Garage garage;
-
-	void Awake()
-	{
-		garage = FindObjectOfType<Garage>();
-		garage.wheelScroller.Delegate = this;
-	}
-
-	/// <summary>Loads the current car's list again, jumping to the car's wheel when told.</summary>
-	public void FreshView(bool jump)
-	{
-		garage.wheelScroller.ReloadData();
-		if (jump)
-		{
-			JumpTo(garage.GetNowWheelNumber());
-		}
-	}
-
-	public void JumpTo(int index)
-	{
-		garage.wheelScroller.JumpToDataIndex(index);
-	}
-
-	public int GetNumberOfCells(EnhancedScroller scroller)
-	{
-		return garage.GetNowCar().wheel_list.Count;
-	}
-
-	public EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex)
-	{
-		ItemBuyButton item = (ItemBuyButton)scroller.GetCellView(cellPrefab);
-		item.type = ItemBuyButton.ItemType.wheel;
-		// Named after its item, so the host can find it.
-		item.name = garage.GetNowCar().wheel_list[dataIndex].Key;
-		item.LoadData(garage.GetNowCar().wheel_list[dataIndex]);
-		return item;
-	}
+	protected override EnhancedScroller Scroller { get { return garage.wheelScroller; } }
+	protected override List<GDEItemData> Items { get { return garage.GetNowCar().wheel_list; } }
+	protected override ItemBuyButton.ItemType Type { get { return ItemBuyButton.ItemType.wheel; } }
+	protected override int NowNumber { get { return garage.GetNowWheelNumber(); } }
 }
