@@ -44,8 +44,6 @@ public static partial class Host
             Tween(c.gameObject, "Cover");
             c.EnterScene = "ingame";
             c.BuyKey = "unlock_treasure_hunt";
-            c.nowStars = new[] { Label(c, "nowStars") };
-            c.needStars = new[] { Label(c, "needStars") };
             Transform setting = FrontPanel(c, "Setting").transform;
             c.music = Add<Toggle>(setting, "music");
             c.sound = Add<Toggle>(setting, "sound");
@@ -56,6 +54,9 @@ public static partial class Host
             easy.soundOff = Add<Image>(easy, "soundOff");
             c.UnlockWindow = FrontPanel(c, "UnlockWindow");
             c.UnlockWindow.SetActive(false);
+            // The star counts on the treasure button and in the unlock window.
+            c.nowStars = new[] { Label(c, "nowStars"), Label(c.UnlockWindow.transform, "nowStars") };
+            c.needStars = new[] { Label(c, "needStars"), Label(c.UnlockWindow.transform, "needStars") };
             UnlockStarShow stars = Add<UnlockStarShow>(c);
             Tween(stars.gameObject, "UnlockStarShow", true);
             stars.scheduleImage = Add<Image>(stars, "scheduleImage");
@@ -68,6 +69,7 @@ public static partial class Host
             Tween(Label(hit, "showtext").gameObject, "FreeModHit");
             Add<ConsoleStart>(c);
             Add<MoreGameButton>(c);
+            Add<MoreGameButton>(c).showPublisherPage = true;
             Add<FaceBookButton>(c);
         });
         Scene("Help", () =>

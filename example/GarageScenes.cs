@@ -78,10 +78,10 @@ public static partial class Host
             g.handlLevel2 = Add<Slider>(buy, "handlLevel2");
             g.handlMaxLevel2 = Add<Slider>(buy, "handlMaxLevel2");
             Transform locked = Panel(buy, "CarLock");
-            g.carNeedMoney = Label(locked, "carNeedMoney");
-            g.CarNeedRealMoneyText = Label(locked, "CarNeedRealMoneyText");
             g.cashBuyCarButton = Press(locked, "cashBuyCarButton", g.BuyCar);
+            g.carNeedMoney = Label(g.cashBuyCarButton, "carNeedMoney");
             g.realMoneyBuyCarButton = Press(locked, "realMoneyBuyCarButton", g.OnRealMoneyBuy);
+            g.CarNeedRealMoneyText = Label(g.realMoneyBuyCarButton, "CarNeedRealMoneyText");
             g.claimCarButton = Press(locked, "claimCarButton", g.OnGiftCarClaim);
             Panel(locked, "OnlyMoney");
 
@@ -127,7 +127,8 @@ public static partial class Host
             return w;
         });
 
-        Prefab("Garege_Tip1", () => Label(null, "Garege_Tip1", "Tip: the gift cars come with the first purchase").gameObject);
+        // The tip's words are art no script sets.
+        Prefab("Garege_Tip1", () => Label(null, "Garege_Tip1").gameObject);
 
         // A display model for each car of the game data, painted from its saved paint and wheel.
         foreach (JsonProperty car in JsonDocument.Parse(Resources.Load<TextAsset>("gde_data").text).RootElement.EnumerateObject())

@@ -26,7 +26,10 @@ public static partial class Host
         FreeModHit.ClearHit();
         ConsoleStart.OpenCheat = false;
         GameConfiguration.ChangeGameMode(GameMode.Treasure_hunt);
-        GameWindowInterface.ChangeLastWindow(GameWindow.None);
+        if (GameWindowInterface.nowWindow != GameWindow.None)
+        {
+            GameWindowInterface.ChangeLastWindow(GameWindow.None);
+        }
         FrontScenes();
         GarageScenes();
         LevelScenes();
@@ -141,13 +144,21 @@ public static partial class Host
         throw new ArgumentException(go.name + " has no " + method);
     }
 
-    /// <summary>The loaded scene's name, then each active Text as "name: text".</summary>
+    /// <summary>The loaded scene's name, then each active Text as "name: text", but those a tween hides at scale 0.</summary>
     public static string Screen()
     {
         StringBuilder sb = new StringBuilder("scene: " + Application.loadedLevelName + "\n");
         foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
         {
-            sb.Append(t.name + ": " + t.text + "\n");
+            Transform up = t.transform;
+            while (up != null && up.localScale.x != 0)
+            {
+                up = up.parent;
+            }
+            if (up == null)
+            {
+                sb.Append(t.name + ": " + t.text + "\n");
+            }
         }
         return sb.ToString();
     }

@@ -61,7 +61,6 @@ public static partial class Host
         {
             Tween(Obj("BestStar" + i, timer.transform), "BestStar" + i);
         }
-        ui.goodText = Label(hud.transform, "goodText");
         Coins coins = Add<Coins>(hud.transform);
         coins.text = coins.gameObject.AddComponent<Text>();
         GameObject busInfo = Obj("BusInfoShow", hud.transform);

@@ -158,6 +158,9 @@ public class FrontTests
         Cover();
         Assert.Equal("36/", Text("nowNum"));
         Assert.Equal("New mode has been unlocked.", Text("ShowHintInfo"));
+        Host.Do("click UnlockStarShow ShowHint");
+        Host.Do("wait 0.2");
+        Assert.Equal("New mode has been unlocked.", Text("showtext"));
         Host.Do("click Cover OnTreasue");
         Assert.True(GameConfiguration.GetModeUnlockState());
         Assert.Equal("Loading", Application.loadedLevelName);
@@ -190,8 +193,7 @@ public class FrontTests
         Assert.Contains("[GoogleAnalyticsV4] LogEvent OpenMoreGames  False / Cover", log);
         Assert.Contains("[MoreGamesManager] Show", log);
         Assert.Contains("[Application] OpenURL https://www.facebook.com/ExampleStudioGames", log);
-        GameObject.Find("MoreGameButton").GetComponent<MoreGameButton>().showPublisherPage = true;
-        log = Logged("click MoreGameButton OnPointerUp");
+        log = Logged("click MoreGameButton2 OnPointerUp");
         Assert.Contains("OpenMoreGames  True", log);
         Assert.Contains("[MoreGamesManager] GoToPublisherPage", log);
     }

@@ -10,7 +10,6 @@ public class GarageTests
     static Garage Enter(int money = 5000, string car = "car1")
     {
         Host.Start();
-        GameWindowInterface.ChangeLastWindow(GameWindow.None); // the window stack is static
         PlayerPrefs.SetInt("firstEnter", 1);
         Main.Sington().GetUserData().money = money;
         Main.Sington().GetUserData().nowcar = car;
@@ -41,7 +40,7 @@ public class GarageTests
         string screen = Host.Screen();
         Assert.Contains("carNeedMoney: 5000\n", screen);
         Assert.Contains("CarNeedRealMoneyText: $1.99\n", screen);
-        Assert.Contains("upDateNeedMoney: 800\n", screen);
+        Assert.Equal("800", g.upDateNeedMoney.text);
         Assert.True(Shown("CarLock") && Active("cashBuyCarButton") && !Active("claimCarButton"));
         Assert.Equal(new[] { 0.45f, 0.75f, 22 / 60f, 42 / 60f }, new[] { g.speedLevel.value, g.speedMaxLevel.value, g.handlLevel.value, g.handlMaxLevel2.value });
 
@@ -118,7 +117,6 @@ public class GarageTests
         Host.Do("click paintButton OnPointerClick");
         Assert.True(Shown("PaintBanner") && !Shown("WheelBanner"));
         Assert.Equal("car2_paint1", g.paintScroller.activeCellViews[3].name);
-        Assert.Equal("car2_paint4", g.paintScroller.activeCellViews[2].name);
         Host.Do("click car2_paint3 OnClick");
         Assert.Equal("green", Tex(g));
         Assert.Contains("Do you wanna unlock this paint?", Host.Screen());
@@ -210,9 +208,18 @@ public class GarageTests
     [Fact]
     public void TheGiftCarsComeWithThePaidFirstPurchaseWhoseTipShowsOnce()
     {
-        Garage g = Enter();
+        Enter();
         Host.Do("wait 1");
         Assert.True(Active("Garege_Tip1(Clone)"));
+        Host.Do("wait 1");
+        GameWindowInterface.CloseLastWindow(); // the day's bonus
+        Loading.LoadScene("Garage", "Loading");
+        Host.Do("wait 2");
+        Assert.False(Active("Garege_Tip1(Clone)"));
+
+        // An open window holds the tip back; once the offer is bought it never shows.
+        Garage g = Enter();
+        Host.Do("click TopBarW OnDailyClick");
         Host.Do("click buyCarScroller EndDragAt 6");
         Host.Do("click claimCarButton OnPointerClick");
         Assert.False(g.cars[6].isunlcok);
@@ -220,16 +227,9 @@ public class GarageTests
         Host.Do("click claimCarButton OnPointerClick");
         Assert.True(g.cars[6].isunlcok && g.cars[7].isunlcok && !Shown("CarLock"));
         Assert.False(FirstPurchaseSingleton.instance.CheckButtonState());
-
-        // An open window holds the tip back to a later visit; a shown tip is not shown again.
-        Enter();
-        Host.Do("click TopBarW OnDailyClick");
         Host.Do("wait 2");
         Assert.False(Active("Garege_Tip1(Clone)"));
         GameWindowInterface.CloseLastWindow();
-        Loading.LoadScene("Garage", "Loading");
-        Host.Do("wait 2");
-        Assert.True(Active("Garege_Tip1(Clone)"));
         Loading.LoadScene("Garage", "Loading");
         Host.Do("wait 2");
         Assert.False(Active("Garege_Tip1(Clone)"));

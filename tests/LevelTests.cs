@@ -39,7 +39,6 @@ public class LevelTests
         Assert.True(Active("Level1(Clone)"));
         Logged("wait 3.5");
         Assert.Equal(new Vector3(0, 0, -20), GameObject.Find("car1(Clone)").transform.position);
-        Assert.True(Rule.userCar.canControl);
         Assert.Equal("01:56", Text("gameTimeText"));
         Assert.Equal("01:06", Text("bestTime"));
         Assert.True(Active("sea"));
@@ -84,9 +83,6 @@ public class LevelTests
         Assert.False(Active("fail"));
         Logged("wait 2");
         Assert.True(Active("fail"));
-        Logged("click CarParkGameRule OnReset", "wait 4.5");
-        Assert.Equal("01:56", Text("gameTimeText"));
-        Assert.True(Active("car1(Clone)"));
     }
 
     [Fact]

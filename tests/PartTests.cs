@@ -32,6 +32,8 @@ public class PartTests
         Assert.Equal("Treasure Hunts won't be unlocked until you get 36 stars", text.text);
         Logged("wait 2.7");
         Assert.Equal("Second", text.text);
+        Logged("wait 1.1");
+        Assert.False(text.GetComponent<UITween>().isShow);
         FreeModHit.ShowHit("Fourth");
         Loading.LoadScene("Cover", "Loading");
         Logged("wait 1");
@@ -46,6 +48,7 @@ public class PartTests
         Assert.Same(hint.TreasureSprite, hint.hintIcon.sprite);
         Logged("wait 0.3");
         Assert.Equal("Lost_3", hint.effectImage.sprite.name);
+        Assert.InRange(int.Parse(hint.infoText.text), 1, 1999);
         Logged("wait 3.3");
         Assert.Equal("+2000", hint.infoText.text);
 
@@ -69,7 +72,7 @@ public class PartTests
         wall.transform.position = panels[0].transform.position + panels[0].transform.rotation * was[0];
         Assert.Contains("PlaySound DefaultCarImpact", Logged("touch car1(Clone) wall"));
         Assert.All(Bus.GetComponentsInChildren<ParticleSystem>(), p => Assert.True(p.isPlaying));
-        Engine.Touch(Bus, wall, new Vector3(0, 0, -40), Vector3.up);
+        Engine.Touch(Bus, wall, new Vector3(0, -40, 0), Vector3.up);
         Assert.Equal(was, panels[0].mesh.vertices);
 
         Engine.Touch(Bus, wall, new Vector3(0, 0, -20), Vector3.back);

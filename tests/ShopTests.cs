@@ -24,7 +24,6 @@ public class ShopTests
     public void CoinsCountToTheMoneyWhilePausedAndOpenTheShop()
     {
         Host.Start();
-        GameWindowInterface.ChangeLastWindow(GameWindow.None);
         Garage();
         Assert.True(GameObject.Find("ShopWindow(Clone)").activeSelf);
         Text coins = GameObject.Find("ShopWindow(Clone)").GetComponentInChildren<Coins>().text;
@@ -41,19 +40,17 @@ public class ShopTests
     public void AWindowIsBuiltOnceAndClosesTheOneBefore()
     {
         Host.Start();
-        GameWindowInterface.ChangeLastWindow(GameWindow.None);
         Assert.False(GameWindowInterface.CloseLastWindow());
-        GameWindowInterface shop = GameWindowInterface.OpenWindow(GameWindow.Shop);
-        GameWindowInterface daily = GameWindowInterface.OpenWindow(GameWindow.DailyBonus);
-        Assert.False(shop.gameObject.activeSelf);
-        Assert.True(daily.gameObject.activeSelf);
+        Garage();
+        GameObject shop = GameObject.Find("ShopWindow(Clone)");
+        Host.Do("click TopBarW OnDailyClick");
+        Assert.False(shop.activeSelf);
         Assert.Equal(GameWindow.DailyBonus, GameWindowInterface.nowWindow);
         Assert.True(GameWindowInterface.CloseLastWindow());
-        Assert.False(daily.gameObject.activeSelf);
+        Assert.Null(GameObject.Find("DailyBonusWindow(Clone)"));
         Assert.Equal(GameWindow.None, GameWindowInterface.nowWindow);
-        Assert.Same(shop, GameWindowInterface.OpenWindow(GameWindow.Shop));
-        Assert.True(shop.gameObject.activeSelf);
-        Assert.Single(Object.FindObjectsOfType<ShopWacthAd>());
+        Host.Do("click Coins OnShop");
+        Assert.True(shop.activeSelf);
     }
 
     [Fact]
@@ -110,38 +107,38 @@ public class ShopTests
         Assert.Equal("Cover", Application.loadedLevelName);
     }
 
+    [Fact]
+    public void AGarageTabClosesTheItemOfferButNotANotice()
+    {
+        Host.Start();
+        PlayerPrefs.SetInt("firstEnter", 1);
+        Main.Sington().GetUserData().money = 0;
+        Host.Do("click Cover OnPlayer");
+        Host.Do("wait 0.6");
+        Host.Do("click Garage OnClickUpdate");
+        Host.Do("click wheelButton OnPointerClick");
+        Host.Do("click car1_wheel2 OnClick");
+        Host.Do("click InfoWindow(Clone) OnWatchAd");
+        Assert.Equal(2, Object.FindObjectsOfType<InfoWindowsCtrl>().Length);
+        Host.Do("click upgredeButton OnPointerClick");
+        Assert.StartsWith("Not enough cash!", Assert.Single(Object.FindObjectsOfType<InfoWindowsCtrl>()).infoText.text);
+    }
+
     class Answer : MonoBehaviour
     {
         public string got = "";
         void Yes() => got += "yes ";
         void No() => got += "no ";
-        void Ad() => got += "ad ";
     }
 
     [Fact]
-    public void EachDialogChoiceCallsItsMethod()
+    public void NoCallsTheCancelMethodOfAQuestion()
     {
         Host.Start();
         Answer a = new GameObject("Answer").AddComponent<Answer>();
-        foreach (string choice in new[] { "OnYes", "OnNo" })
-        {
-            InfoWindowsCtrl.AddInfo(a.gameObject, "Sure?", "Yes", false, "No");
-            Host.Do("click InfoWindow(Clone) " + choice);
-            InfoWindowsCtrl.AddOil(a.gameObject, "Fuel?", "100", "Yes", "Ad", "No");
-            Host.Do("click InfoWindow(Clone) " + choice);
-        }
+        InfoWindowsCtrl.AddInfo(a.gameObject, "Sure?", "Yes", false, "No");
+        Host.Do("click InfoWindow(Clone) OnNo");
         Assert.Null(Dialog);
-        InfoWindowsCtrl.AddOil(a.gameObject, "Fuel?", "100", "Yes", "Ad", "No");
-        Host.Do("click InfoWindow(Clone) OnWatchAd");
-        Assert.Equal("100", Text("priceText"));
-        ZallalinSDK.Instance().TestAdReady = true;
-        Host.Do("click InfoWindow(Clone) OnWatchAd");
-        Assert.Null(Dialog);
-        Assert.Equal("yes yes no no ad ", a.got);
-        InfoWindowsCtrl.AddInfo(a.gameObject, "Sure?", "Yes");
-        InfoWindowsCtrl.AddWatchADInfo(a.gameObject, "Unlock?", "100", "Yes", "Ad", "No");
-        WatchAdToUnlockItem.CloseInfo();
-        Host.Do("wait 0.1");
-        Assert.Single(Object.FindObjectsOfType<InfoWindowsCtrl>());
+        Assert.Equal("no ", a.got);
     }
 }

@@ -103,6 +103,9 @@ public class TreasureTests
         Logged("wait 2");
         Assert.Null(MissionArrow.NowTarget);
         Assert.Equal(0, GameObject.Find("upLine").GetComponent<Image>().color.a);
+        // The ripple grows with the range gained: a quarter of the way from 70 to the maximum 150.
+        Manage.AddDistance(20);
+        Assert.Equal(1.25f, Bus.GetComponent<MiniMapPoint>().EffectSize);
         Engine.Touch(chests[2].gameObject, Bus.gameObject);
         Logged("wait 1.6", "click TreasureManage StartDetect", "wait 0.5");
         Assert.Equal(chests[0].transform, MissionArrow.NowTarget);
@@ -196,7 +199,7 @@ public class TreasureTests
         Hunt();
         PlayerPrefs.SetInt("TeachOi2", 1);
         Burn(12.5f);
-        while (Manage.NowGetTreasureCount == 0)
+        for (int i = 0; i < 40 && Manage.NowGetTreasureCount == 0; i++)
         {
             Reach();
         }

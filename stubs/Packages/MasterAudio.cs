@@ -26,12 +26,12 @@ public static class PersistentAudioSettings
     public static float MixerVolume
     {
         get { return PlayerPrefs.GetFloat("MixerVolume", 1f); }
-        set { PlayerPrefs.SetFloat("MixerVolume", value); }
+        set { PlayerPrefs.SetFloat("MixerVolume", value); Debug.Log("[MasterAudio] MixerVolume " + value); }
     }
 
     public static float MusicVolume
     {
         get { return PlayerPrefs.GetFloat("MusicVolume", 1f); }
-        set { PlayerPrefs.SetFloat("MusicVolume", value); }
+        set { PlayerPrefs.SetFloat("MusicVolume", value); Debug.Log("[MasterAudio] MusicVolume " + value); }
     }
 }
