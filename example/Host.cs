@@ -36,9 +36,10 @@ public static partial class Host
         TreasureScenes();
         PartScenes();
         SceneManager.LoadScene(scene);
-        // The load happens at the end of the first frame; the scene starts in the second.
+        // The load happens at the end of the first frame; then the scene starts and its opening
+        // tweens play.
         Engine.Frame(FrameTime);
-        Engine.Frame(FrameTime);
+        Engine.Run(0.5f);
     }
 
     static partial void FrontScenes();
