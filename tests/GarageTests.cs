@@ -155,6 +155,11 @@ public class GarageTests
         Assert.True(g.cars[0].wheel_list[2].isunlcok);
         Assert.Equal("car1_wheel3", g.cars[0].tempwheel.Key);
         Assert.Equal(100, Money);
+
+        // No garage list holds side rails: a cell of that kind asks for its own.
+        GameObject.Find("car1_wheel4").GetComponent<ItemBuyButton>().type = ItemBuyButton.ItemType.board;
+        Host.Do("click car1_wheel4 OnClick");
+        Assert.Contains("infoText: Do you wanna unlock this side rail?", Host.Screen());
     }
 
     [Fact]
