@@ -53,7 +53,7 @@ public static partial class Host
     static partial void LevelParts(GameObject level, int index);
     static partial void BusParts(GameObject bus);
 
-    /// <summary>Runs one command line: click, key, axis, touch, leave, wait or screen.</summary>
+    /// <summary>Runs one command line: click, key, button, axis, touch, leave, wait or screen.</summary>
     public static void Do(string line)
     {
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -71,6 +71,10 @@ public static partial class Host
                     break;
                 case "key":
                     Engine.PressKey(Enum.Parse<KeyCode>(w[1], true));
+                    Engine.Frame(FrameTime);
+                    break;
+                case "button":
+                    Engine.PressButton(string.Join(" ", w.Skip(1)));
                     Engine.Frame(FrameTime);
                     break;
                 case "axis":

@@ -180,8 +180,7 @@ public class PartTests
         GameObject[] all = { snow.Blizzard, snow.FastSnow, snow.FluffySnow, null };
         foreach (GameObject g in all)
         {
-            Engine.PressButton(g?.name ?? "Close");
-            Engine.Frame();
+            Host.Do("button " + (g?.name ?? "Close"));
             Assert.Equal(new[] { g }.Where(x => x), all.Where(x => x && x.activeSelf));
         }
     }
