@@ -6,7 +6,6 @@ public class ThreeStateButton : MonoBehaviour
 {
 	public Sprite normalSprite;
 	public Sprite choosedSprite;
-	public bool isChoosed;
 	public Button _button;
 
 	void Awake()
@@ -16,7 +15,6 @@ public class ThreeStateButton : MonoBehaviour
 
 	public void SetChoosed(bool choosed)
 	{
-		isChoosed = choosed;
 		GetComponent<Image>().sprite = choosed ? choosedSprite : normalSprite;
 	}
 }

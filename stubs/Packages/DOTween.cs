@@ -288,11 +288,6 @@ namespace DG.Tweening
             return Make(target, () => target.localScale, v => target.localScale = v, endValue, duration, Vector3.Lerp);
         }
 
-        public static Tween DOLocalMove(this Transform target, Vector3 endValue, float duration)
-        {
-            return Make(target, () => target.localPosition, v => target.localPosition = v, endValue, duration, Vector3.Lerp);
-        }
-
         private static Tween Make<T>(object target, Func<T> get, Action<T> set, T to, float duration, Func<T, T, float, T> lerp)
         {
             return DOTween.Add(new ValueTween<T> { target = target, get = get, set = set, to = to, duration = duration, lerp = lerp });

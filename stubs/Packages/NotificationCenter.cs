@@ -9,8 +9,6 @@ public class NotificationCenter
     public class Notification
     {
         public Component sender;
-        public string name;
-        public Hashtable data;
     }
 
     private static NotificationCenter defaultCenter;
@@ -59,7 +57,7 @@ public class NotificationCenter
         {
             return;
         }
-        Notification note = new Notification { sender = aSender, name = aName, data = aData };
+        Notification note = new Notification { sender = aSender };
         foreach (Component observer in list.ToArray())
         {
             if (observer != null && observer.gameObject.activeInHierarchy)

@@ -65,7 +65,7 @@ namespace UnityEngine
         public float radius = 0.5f;
     }
 
-    // Emits nothing. isPlaying is true from Play until Stop or, unless loop, until duration seconds of Time.time.
+    // Emits nothing. isPlaying is true from Play, unless loop, until duration seconds of Time.time.
     public class ParticleSystem : Component
     {
         bool playing;
@@ -86,14 +86,6 @@ namespace UnityEngine
                     system.playing = true;
                     system.startTime = Time.time;
                 }
-            }
-        }
-
-        public void Stop(bool withChildren = true)
-        {
-            foreach (ParticleSystem system in Systems(withChildren))
-            {
-                system.playing = false;
             }
         }
 

@@ -60,11 +60,6 @@ namespace UnityEngine
             GUILayout.s_Pending.Add(label);
         }
 
-        public static void SetAxis(string name, float value)
-        {
-            Input.s_Axes[name] = value;
-        }
-
         // Runs one frame of the given unscaled length.
         public static void Frame(float seconds = 1f / 30)
         {
@@ -116,14 +111,10 @@ namespace UnityEngine
             Vector3 n = normal ?? (target.m_Transform.WorldPosition - other.m_Transform.WorldPosition).normalized;
             Collision collision = new Collision();
             collision.gameObject = other;
-            collision.collider = collider;
-            collision.rigidbody = other.GetComponent<Rigidbody>();
             collision.relativeVelocity = relativeVelocity ?? Vector3.zero;
             ContactPoint contact = new ContactPoint();
             contact.point = other.m_Transform.WorldPosition;
             contact.normal = n.sqrMagnitude < 0.5f ? Vector3.up : n;
-            contact.thisCollider = target.GetComponent<Collider>();
-            contact.otherCollider = collider;
             collision.contacts = new[] { contact };
             SendPhysics(target, "OnCollisionEnter", collision);
         }
@@ -198,7 +189,6 @@ namespace UnityEngine
             Time.Reset();
             Input.s_Pending.Clear();
             Input.s_Down.Clear();
-            Input.s_Axes.Clear();
             GUILayout.s_Pending.Clear();
             PlayerPrefs.DeleteAll();
             Application.s_LoadedLevelName = "";
@@ -444,7 +434,6 @@ namespace UnityEngine
         private static void Step(Coroutine c)
         {
             c.m_LastStepFrame = Time.s_FrameCount;
-            c.m_WaitUntil = double.NegativeInfinity;
             bool more;
             try
             {
@@ -472,10 +461,6 @@ namespace UnityEngine
                 return;
             }
             object y = c.m_Routine.Current;
-            if (y is WaitForSeconds)
-            {
-                c.m_WaitUntil = Time.s_Time + ((WaitForSeconds)y).m_Seconds;
-            }
             c.m_WaitFor = y as Coroutine;
         }
 
@@ -491,7 +476,7 @@ namespace UnityEngine
                 {
                     End(c);
                 }
-                else if (((object)c.m_WaitFor == null || c.m_WaitFor.m_Done) && Time.s_Time + Epsilon >= c.m_WaitUntil)
+                else if ((object)c.m_WaitFor == null || c.m_WaitFor.m_Done)
                 {
                     Step(c);
                 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.Input, KeyCode): keys and axes come from the host.
+// Stand-in for the Unity engine (UnityEngine.Input, KeyCode): keys come from the host.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,19 +7,11 @@ namespace UnityEngine
     {
         internal static HashSet<KeyCode> s_Pending = new HashSet<KeyCode>();
         internal static HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
-        internal static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
 
         // True during the frame after the host pressed the key.
         public static bool GetKeyDown(KeyCode key)
         {
             return s_Down.Contains(key);
-        }
-
-        // 0 unless the host set the axis (Engine.SetAxis).
-        public static float GetAxis(string axisName)
-        {
-            float v;
-            return s_Axes.TryGetValue(axisName, out v) ? v : 0f;
         }
 
         internal static void Latch()

@@ -33,16 +33,12 @@ namespace UnityEngine
     {
         public Vector3 point;
         public Vector3 normal;
-        public Collider thisCollider;
-        public Collider otherCollider;
     }
 
     // What OnCollisionEnter receives.
     public class Collision
     {
         public GameObject gameObject;
-        public Collider collider;
-        public Rigidbody rigidbody;
         public Vector3 relativeVelocity;
         public ContactPoint[] contacts = new ContactPoint[0];
 
