@@ -271,6 +271,7 @@ public static partial class Host
     {
         EffectHint hint = Add<EffectHint>(null, "EffectHintSystem");
         hint.hintT = hint.gameObject.AddComponent<RectTransform>();
+        hint.isgnoreTimeScale = true;
         Tween(hint.gameObject, "EffectHintSystem");
         List<EffectInfo> effects = new List<EffectInfo>();
         foreach (string e in new[] { "Coin", "Treasure", "Oil", "Detector", "Lost", "Range", "Full" })

@@ -75,13 +75,6 @@ public class EffectHint : MonoBehaviour {
     }
 
 
-    private void Start()
-    {
-        // Each new hint first goes into the pool, so a hint appears only after GetEffectHint hands
-        // it out and ShowHint runs.
-        AddEffectCache(this);
-    }
-
     public void ShowHint(HintType type, bool bol,string info)
     {
         HintState = 0;
@@ -127,6 +120,7 @@ public class EffectHint : MonoBehaviour {
 			HintState = 1;
 		} else {
 			effectImage.gameObject.SetActive (true);
+			effectImage.enabled = true;
 			effectImage.sprite = nowEffectSprite [0];
             effectImage.SetNativeSize();
 			PlayEffect ();
@@ -206,9 +200,7 @@ public class EffectHint : MonoBehaviour {
             {
                 HintState = 3;
                 transform.localScale = Vector3.zero;
-                // Added straight to the list, so the count cap and parent reset of AddEffectCache
-                // do not apply here.
-                CacheEffect.Add(this);
+                AddEffectCache(this);
             }
 		}
 	

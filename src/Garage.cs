@@ -95,7 +95,7 @@ public class Garage : ZallalinComponent {
 
 	[ContextMenu("ShowGarageTip1")]
 	public void ShowGarageTip1(){
-		if (GameWindowInterface.nowWindow == GameWindow.None) {
+		if (FindObjectOfType<GameWindowInterface> () == null) {
 			GameObject g = (GameObject) Instantiate(Resources.Load("Garege_Tip1") );
 			PlayerPrefs.SetInt("ShowGarageTip1" , PlayerPrefs.GetInt("ShowGarageTip1",0 ) + 1);
 		}

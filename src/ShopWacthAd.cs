@@ -118,10 +118,16 @@ public class ShopWacthAd :ZallalinComponent
         nowAdState = false;
         lastTime = double.Parse(PlayerPrefs.GetString("LastReTime"));
         UITween.SetTweenHide("WatchAd");
-        UITween.SetTweenHide("NoAdToWatch");
-        // The Wait tween is shown even when wait is false, and Update does not change it until a
-        // countdown ends.
-        UITween.SetTweenTarget("Wait");
+        if (wait)
+        {
+            UITween.SetTweenHide("NoAdToWatch");
+            UITween.SetTweenTarget("Wait");
+        }
+        else
+        {
+            UITween.SetTweenTarget("NoAdToWatch");
+            UITween.SetTweenHide("Wait");
+        }
     }
     public void ChangeCoin( int count)
     {

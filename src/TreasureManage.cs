@@ -418,9 +418,7 @@ public class TreasureManage : ZallalinComponent
         if (Vector3.Angle(tdis, transform.forward) < angle)
         {
             print(target.name + "最近的单位在前边:" + rate);
-            // Each direction keeps only the first chest assigned to it, in list order, not the
-            // strongest.
-            if(dir.up==0)
+            if(rate>dir.up)
             {
                 dir.up = rate;
             }
@@ -428,7 +426,7 @@ public class TreasureManage : ZallalinComponent
         else if (Vector3.Angle(tdis, -transform.forward) < angle)
         {
             print(target.name + "最近的单位在后边:" + rate);
-            if (dir.down == 0)
+            if (rate > dir.down)
             {
                 dir.down = rate;
             }
@@ -436,7 +434,7 @@ public class TreasureManage : ZallalinComponent
         else if (Vector3.Angle(tdis, transform.right) < angle)
         {
             print(target.name + "最近的单位在右边:" + rate);
-            if (dir.right == 0)
+            if (rate > dir.right)
             {
                 dir.right = rate;
             }
@@ -444,7 +442,7 @@ public class TreasureManage : ZallalinComponent
         else if (Vector3.Angle(tdis, -transform.right) < angle)
         {
             print(target.name + "最近的单位在左边:" + rate);
-            if (dir.left == 0)
+            if (rate > dir.left)
             {
                 dir.left = rate;
             }

@@ -222,6 +222,17 @@ public class GarageTests
         Host.Do("wait 2");
         Assert.False(Active("Garege_Tip1(Clone)"));
 
+        // A window left open on a visit holds the tip back only while it is open.
+        Enter();
+        Host.Do("click PlayButton OnPointerClick");
+        Host.Do("wait 0.5");
+        Assert.False(Active("Garege_Tip1(Clone)"));
+        Host.Do("click LevelIcon OnClick");
+        Host.Do("wait 1");
+        Host.Do("click CarParkGameRule OnLevelSelect");
+        Host.Do("wait 3");
+        Assert.True(Active("Garege_Tip1(Clone)"));
+
         // An open window holds the tip back; once the offer is bought it never shows.
         Garage g = Enter();
         Host.Do("click TopBarW OnDailyClick");

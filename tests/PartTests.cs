@@ -49,15 +49,23 @@ public class PartTests
         Logged("wait 0.3");
         Assert.Equal("Lost_3", hint.effectImage.sprite.name);
         Assert.InRange(int.Parse(hint.infoText.text), 1, 1999);
+        // A hint still showing is not handed out again; hints fade while the game is stopped too.
+        EffectHint second = TreasureManage.single.ShowHint(Color.red, HintType.Coins, "-", 500, true, 4);
+        Assert.NotSame(hint, second);
+        Time.timeScale = 0;
         Logged("wait 3.3");
         Assert.Equal("+2000", hint.infoText.text);
+        Assert.Equal(new[] { hint, second }, EffectHint.CacheEffect);
 
-        Assert.Same(hint, TreasureManage.single.ShowHint(Color.cyan, HintType.Null, "+", "5 Oil"));
+        Assert.Same(hint, TreasureManage.single.ShowHint(Color.cyan, HintType.Null, "+", "5 Oil", false, 4));
         Assert.Equal("+5 Oil", hint.infoText.text);
+        Logged("wait 0.3");
+        Assert.True(hint.effectImage.enabled);
 
+        Logged("wait 3");
         EffectHint.CacheEffect.Clear();
         EffectHint[] hints = Enumerable.Range(0, 5).Select(i => TreasureManage.single.ShowHint(HintType.Coins, "+", i)).ToArray();
-        Logged("wait 0.1");
+        Logged("wait 3");
         Assert.Equal(hints.Take(4), EffectHint.CacheEffect);
         Assert.True(hints[4] == null);
     }

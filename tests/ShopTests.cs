@@ -67,6 +67,8 @@ public class ShopTests
             Assert.True(Shown("WatchAd"));
             Host.Do("click ShopWacthAd OnWatchVideo");
             Assert.Equal(money + 1000 * i, Money);
+            Assert.Equal(i < 3, Shown("NoAdToWatch"));
+            Assert.Equal(i == 3, Shown("Wait"));
         }
         ZallalinSDK.Instance().TestAdReady = true;
         Host.Do("wait 0.1");

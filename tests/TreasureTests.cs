@@ -92,12 +92,12 @@ public class TreasureTests
         chests[1].transform.position = at + new Vector3(0, 0, -63);
         chests[2].transform.position = at + new Vector3(14, 0, 0);
         chests[3].transform.position = at + new Vector3(0, 0, 20);
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < 4; i++)
         {
             Engine.Touch(Manage.gameObject, chests[i].gameObject);
         }
         Logged("click TreasureManage StartDetect", "wait 0.5");
-        Assert.Equal(new[] { 0.5, 0.3, 0, 0.8 }, new[] { "upLine", "downLine", "leftLine", "rightLine" }.Select(n => Math.Round(GameObject.Find(n).GetComponent<Image>().color.a, 2)));
+        Assert.Equal(new[] { 0.71, 0.3, 0, 0.8 }, new[] { "upLine", "downLine", "leftLine", "rightLine" }.Select(n => Math.Round(GameObject.Find(n).GetComponent<Image>().color.a, 2)));
         Assert.Equal(chests[2].transform, MissionArrow.NowTarget);
         Assert.NotEmpty(All<MapRipple>());
         Logged("wait 2");
@@ -108,7 +108,7 @@ public class TreasureTests
         Assert.Equal(1.25f, Bus.GetComponent<MiniMapPoint>().EffectSize);
         Engine.Touch(chests[2].gameObject, Bus.gameObject);
         Logged("wait 1.6", "click TreasureManage StartDetect", "wait 0.5");
-        Assert.Equal(chests[0].transform, MissionArrow.NowTarget);
+        Assert.Equal(chests[3].transform, MissionArrow.NowTarget);
     }
 
     [Fact]
