@@ -33,6 +33,9 @@ public static partial class Host
             chest.StartEffects = new[] { Add<ParticleSystem>(chest, "StartEffects") };
             chest.effects = new[] { Add<ParticleSystem>(chest, "effects") };
             chest.backeffects = new[] { Add<ParticleSystem>(chest, "backeffects") };
+            chest.deffect = Add<DetectEffect>(chest, "deffect");
+            chest.deffect.gameObject.AddComponent<MeshRenderer>();
+            chest.deffect.mate = new Material(Shader.Find("Particles/Additive"));
             return chest.gameObject;
         });
         string[][] tips =

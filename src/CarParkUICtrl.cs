@@ -69,8 +69,9 @@ public class CarParkUICtrl : MonoBehaviour
     {
         FreashCtrl();
         UITween.HideTween("Pause");
-        // Deactivation waits one second so the hide tween can finish before the panel turns off.
-        DOVirtual.DelayedCall(1, () => {        pause.SetActive(false);
+        // Deactivation waits one second so the hide tween can finish before the panel turns off,
+        // unless the game was paused again meanwhile.
+        DOVirtual.DelayedCall(1, () => { if (gameRule.gameState != GameState.暂停) pause.SetActive(false);
         });
     
    

@@ -159,8 +159,7 @@ public class CarShakeSpark : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops at the first pool entry that is still playing, so entries after a busy one are not
-    /// used on this hit. When no entry is playing, every entry starts at the same point.
+    /// Plays the first pool entry that is not already playing at the contact point.
     /// </summary>
     void CollisionParticles(Vector3 contactPoint)
     {
@@ -168,12 +167,13 @@ public class CarShakeSpark : MonoBehaviour
         {
             if (contactSparkeList[i].isPlaying)
             {
-                return;
+                continue;
             }
 
             contactSparkeList[i].transform.position = contactPoint;
             contactSparkeList[i].enableEmission = true;
             contactSparkeList[i].Play();
+            return;
 
         }
 

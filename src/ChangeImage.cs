@@ -20,8 +20,7 @@ public class ChangeImage : MonoBehaviour
     private UITween UiAnimation;
     public UnityEvent ClickEvent;
     /// <summary>
-    /// Static registry that lives across scenes. Entries are never removed, so destroyed members
-    /// stay in their lists.
+    /// Static registry that lives across scenes; a member leaves its list when destroyed.
     /// </summary>
     private static Dictionary<string, List<ChangeImage>> allChangeImage = new Dictionary<string, List<ChangeImage>>();
 
@@ -41,7 +40,6 @@ public class ChangeImage : MonoBehaviour
             Debug.LogError("不存在该类型--->" + typename);
             return;
         }
-        // A destroyed member in the list will throw when SetImage touches it.
         for (int i = 0; i < allChangeImage[typename].Count; i++)
         {
             if (showName == allChangeImage[typename][i].ImageName)
@@ -81,6 +79,13 @@ public class ChangeImage : MonoBehaviour
     void Start()
     {
 
+    }
+    void OnDestroy()
+    {
+        if (allChangeImage.ContainsKey(TypeName))
+        {
+            allChangeImage[TypeName].Remove(this);
+        }
     }
     public void AddToGroupChangeImage()
     {

@@ -7,13 +7,19 @@ using DG.Tweening;
 /// </summary>
 public class ColorDoor : MonoBehaviour {
 	Material mat;
+	Sequence seq;
 	void Start ()
 	{
 		mat = GetComponent<Renderer>().material;
-		Sequence seq = DOTween.Sequence();
+		seq = DOTween.Sequence();
 		seq.Append(mat.DOColor(Color.red * 0.5f,0.3f));
 		seq.Append(mat.DOColor(Color.green * 0.5f,0.3f));
 		seq.Append(mat.DOColor(Color.yellow * 0.5f,0.3f));
 		seq.SetLoops(-1).SetEase(Ease.Linear);
+	}
+	void OnDestroy ()
+	{
+		seq.Kill();
+		Destroy(mat);
 	}
 }

@@ -141,15 +141,15 @@ public class DetectEffect : MonoBehaviour {
 						EndEvent = null;
 					}
 				}
-				// Once fully transparent the effect either hides or switches to the return phase,
-				// depending on isBack.
-				if (color.a <= 0) {
+				// Once fully transparent the effect hides; with isBack, whose alpha stays put, it
+				// switches to the return phase at full size.
+				if (color.a <= 0 || (isBack && nowSize >= Size.x)) {
 					BackCall ();
 				}
 				
 			} else {
                 ///End Animation
-				nowSize += speed * Time.deltaTime;
+				nowSize = Mathf.Max(nowSize - speed * Time.deltaTime, 0);
 				transform.localScale = GetScale (nowSize);
 
 				// Stops when the scale is near zero, then clears isBack so BackCall hides the

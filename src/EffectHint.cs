@@ -89,6 +89,7 @@ public class EffectHint : MonoBehaviour {
             infoText.text = prefix + info;
         }
         hintIcon.color = Color.white;
+        hintIcon.enabled = true;
         switch (type)
         {
             case HintType.Coins:
@@ -108,8 +109,7 @@ public class EffectHint : MonoBehaviour {
                 hintIcon.SetNativeSize();
                 break;
             case HintType.Null:
-                // Null type hides the icon, and nothing here turns it back on for later uses of
-                // the same pooled hint.
+                // Null type hides the icon; it is turned back on above for the hint's next use.
                 hintIcon.enabled = false;
                 break;
 

@@ -91,8 +91,8 @@ public class GameWindowInterface :MonoBehaviour {
     {
         if (Instance.ContainsKey(info.ToString()) && Instance[info.ToString()]==null)
         {
+            allWindow.Remove(Instance[info.ToString()]);
             Instance.Remove(info.ToString());
-            allWindow.Remove(wind);
         }
         Instance.Add(info.ToString(),wind);
         allWindow.Add(wind);
@@ -215,6 +215,13 @@ public class GameWindowInterface :MonoBehaviour {
         isActivate = false;
         this.gameObject.SetActive(false);
 
+    }
+    /// <summary>
+    /// A window destroyed with its scene leaves allWindow, so closing the others skips it.
+    /// </summary>
+    void OnDestroy()
+    {
+        allWindow.Remove(this);
     }
         
 }

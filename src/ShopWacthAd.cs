@@ -34,7 +34,7 @@ public class ShopWacthAd :ZallalinComponent
             }
         }else
         {
-            // The stored time is counted in seconds as DayOfYear*86400 plus seconds of day. A
+            // The stored time is counted in seconds since year 1 (DateTime ticks). A
             // missing "LastReTime" key makes double.Parse throw.
             lastTime = double.Parse(PlayerPrefs.GetString("LastReTime"));
             wait = true;
@@ -62,9 +62,8 @@ public class ShopWacthAd :ZallalinComponent
         }
         if (wait==true)
         {
-            // Seconds left until the deadline. Because DayOfYear resets each year, a deadline set
-            // late on the year's last day stays far in the future after New Year.
-            float cz = (float)((lastTime- (DateTime.Now.DayOfYear*86400+ DateTime.Now.TimeOfDay.TotalSeconds)));
+            // Seconds left until the deadline.
+            float cz = (float)((lastTime- new TimeSpan(DateTime.Now.Ticks).TotalSeconds));
             // Shown rounded up to whole minutes, so 61 seconds displays as 2.
             int fen = (int)Mathf.Ceil(cz / 60);
             text.text = "" + fen;
@@ -99,8 +98,8 @@ public class ShopWacthAd :ZallalinComponent
         Debug.Log(gameObject.name + "OnUnityVideoAdCompleted -> Add Coin Count :" + coinCount);
         ChangeCoin(coinCount);
        
-        // Deadline is now plus 600 seconds on the same day-of-year scale as the countdown.
-        PlayerPrefs.SetString("LastReTime", (DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds+600).ToString());
+        // Deadline is now plus 600 seconds on the same scale as the countdown.
+        PlayerPrefs.SetString("LastReTime", (new TimeSpan(DateTime.Now.Ticks).TotalSeconds+600).ToString());
 
         // The counter resets only when it reaches 3. A run of fewer than 3 ads keeps counting
         // across sessions.

@@ -254,16 +254,14 @@ public class TreasureManage : ZallalinComponent
     public void RecoverTreasure(TreasureNode tr)
     {
 
-		// Only money rewards (enum value 0) raise the counter, yet the payout total below grows
-		// for every reward type.
+		// Only money rewards (enum value 0) raise the counter and the payout total.
 		if (tr.rewardType == 0)
 		{
 			NowGetTreasureCount = NowGetTreasureCount + 1;
-
+            GetMoney = GetMoney + GameConfiguration.TreasureRewardMoney;
 		}
         // The display shows the running total, e.g. 3 chests × 2000 = 6000.
         RewardShowText.ChangeNum(NowGetTreasureCount * GameConfiguration.TreasureRewardMoney);
-        GetMoney = GetMoney + GameConfiguration.TreasureRewardMoney;
 
 		if( TeachingSystem.FirstAddOil())
 		{

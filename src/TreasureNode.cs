@@ -21,6 +21,7 @@ public class TreasureNode : MonoBehaviour
     public bool isRandomReward=false;
     public UITween bxAnimation;
     bool isOpen=false;
+    bool isArrive=false;
 
     public int RewardMoney = 1000;
 
@@ -30,8 +31,10 @@ public class TreasureNode : MonoBehaviour
 
     void OnTriggerEnter(Collider coll)
     {
-        if (coll.tag == "Player")
+        // isArrive grants the reward once, and never after game over.
+        if (coll.tag == "Player" && !isArrive && CarParkGameRule.single.gameState != GameState.GameOver)
         {
+            isArrive = true;
             ArrivePoint();
         }
     }

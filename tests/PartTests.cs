@@ -63,6 +63,10 @@ public class PartTests
         Assert.True(hint.effectImage.enabled);
 
         Logged("wait 3");
+        // The icon that a Null hint hid shows again when the hint is reused.
+        TreasureManage.single.ShowHint(HintType.Coins, "+", 1);
+        Assert.True(TreasureManage.single.ShowHint(HintType.Coins, "+", 2).hintIcon.enabled);
+        Logged("wait 3");
         EffectHint.CacheEffect.Clear();
         EffectHint[] hints = Enumerable.Range(0, 5).Select(i => TreasureManage.single.ShowHint(HintType.Coins, "+", i)).ToArray();
         Logged("wait 3");
@@ -79,7 +83,7 @@ public class PartTests
         GameObject wall = new GameObject("wall");
         wall.transform.position = panels[0].transform.position + panels[0].transform.rotation * was[0];
         Assert.Contains("PlaySound DefaultCarImpact", Logged("touch car1(Clone) wall"));
-        Assert.All(Bus.GetComponentsInChildren<ParticleSystem>(), p => Assert.True(p.isPlaying));
+        Assert.Single(Bus.GetComponentsInChildren<ParticleSystem>(), p => p.isPlaying);
         Engine.Touch(Bus, wall, new Vector3(0, -40, 0), Vector3.up);
         Assert.Equal(was, panels[0].mesh.vertices);
 

@@ -51,6 +51,9 @@ public class ShopTests
         Assert.Equal(GameWindow.None, GameWindowInterface.nowWindow);
         Host.Do("click Coins OnShop");
         Assert.True(shop.activeSelf);
+        // The shop left open as its scene went is not among the windows that closing others closes.
+        Garage();
+        Assert.True(GameWindowInterface.OpenWindow(GameWindow.DailyBonus, true).isActivate);
     }
 
     [Fact]

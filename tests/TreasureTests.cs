@@ -30,6 +30,8 @@ public class TreasureTests
     {
         TreasureNode chest = All<TreasureNode>()[0];
         Engine.Touch(chest.gameObject, Bus.gameObject);
+        // A second touch before the chest goes gives nothing more.
+        Engine.Touch(chest.gameObject, Bus.gameObject);
         Logged("wait 1.6");
         return chest;
     }
@@ -80,6 +82,7 @@ public class TreasureTests
         Assert.Equal("Your vehicle just ran out of fuel…", CarParkGameRule.single.uiCtrl.infoText.text);
         Logged("wait 2.5");
         Assert.True(Active("win"));
+        Assert.DoesNotContain("GetTreasure", Logged("touch Chest(Clone)宝藏[0] car1(Clone)"));
     }
 
     [Fact]
@@ -103,6 +106,10 @@ public class TreasureTests
         Logged("wait 2");
         Assert.Null(MissionArrow.NowTarget);
         Assert.Equal(0, GameObject.Find("upLine").GetComponent<Image>().color.a);
+        // The chest pointed at glows out to its full size, then back in, and hides.
+        Logged("wait 39");
+        Assert.False(chests[2].deffect.GetComponent<MeshRenderer>().enabled);
+        Assert.Equal(Vector3.zero, chests[2].deffect.transform.localScale);
         // The ripple grows with the range gained: a quarter of the way from 70 to the maximum 150.
         Manage.AddDistance(20);
         Assert.Equal(1.25f, Bus.GetComponent<MiniMapPoint>().EffectSize);

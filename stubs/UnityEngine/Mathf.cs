@@ -11,6 +11,7 @@ namespace UnityEngine
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Abs(float f) => Math.Abs(f);
+        public static float Max(float a, float b) => Math.Max(a, b);
         public static float Ceil(float f) => (float)Math.Ceiling(f);
 
         // Halves round to the even number, as in Unity.
