@@ -91,8 +91,8 @@ public class GameWindowInterface :MonoBehaviour {
     {
         if (Instance.ContainsKey(info.ToString()) && Instance[info.ToString()]==null)
         {
-            allWindow.Remove(Instance[info.ToString()]);
             Instance.Remove(info.ToString());
+            allWindow.Remove(wind);
         }
         Instance.Add(info.ToString(),wind);
         allWindow.Add(wind);
