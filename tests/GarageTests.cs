@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 7: the jobs of the Garage, played from Cover.
+// The jobs of the Garage, played from Cover.
 public class GarageTests
 {
     // A returning player (the first Play enters level 1) with that money and saved car.

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static FrontTests;
 
-// Issue 9: a level in normal mode, entered from Cover (level n as the saved level).
+// A level in normal mode, entered from Cover (level n as the saved level).
 public class LevelTests
 {
     static CarParkGameRule Rule => CarParkGameRule.single;

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static FrontTests;
 
-// Issue 11: hints, effects and small parts.
+// Hints, effects and small parts.
 public class PartTests
 {
     static CarParkGameRule Rule => CarParkGameRule.single;

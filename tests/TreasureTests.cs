@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static FrontTests;
 
-// Issue 10: the treasure hunt, entered from Cover once unlocked.
+// The treasure hunt, entered from Cover once unlocked.
 public class TreasureTests
 {
     static TreasureManage Manage => TreasureManage.single;
