@@ -37,7 +37,7 @@ public class CarParkGameRule : MonoBehaviour
     float s3Time = 0;
     public int level = 1;
     public int nowLevelIndex = 0;
-    public BusObjects overrideLanvozaCamera;
+    public BusObjects busObjects;
     public static CarParkGameRule single;
     public CarCameraControl cameraCol;
     public Text musicText;
@@ -157,7 +157,7 @@ public class CarParkGameRule : MonoBehaviour
         GameObject car = (GameObject)Instantiate(Resources.Load("Bus/" + Main.Sington().GetUserData().nowcar));
         userCar = car.GetComponent<RCCCarControllerV2>();
 
-        overrideLanvozaCamera = car.GetComponent<BusObjects>();
+        busObjects = car.GetComponent<BusObjects>();
 
         if(GameConfiguration.GetGameMode() == GameMode.Treasure_hunt)
         {
@@ -367,8 +367,8 @@ public class CarParkGameRule : MonoBehaviour
         userCar.canControl = false;
         if (!isFail)
         {
-            // The one-second delay runs on scaled time, so at the 0.5 scale set just below it
-            // takes longer in real time.
+            // The one-second delay runs on unscaled time, so the 0.5 scale set just below does
+            // not stretch it.
             DOVirtual.DelayedCall(1, () => { OilOver(endInfo); });
         }
         TimeManager.scale = 0.5f;
@@ -543,16 +543,16 @@ public class CarParkGameRule : MonoBehaviour
             MasterAudio.PlaySound("level_star" + i, 1, 1, 1.5f + i * 0.5f);
         }
         
-        int bbbb = 0;
-        int bbb3 = 0;
+        int starMoney = 0;
+        int newStars = 0;
         // Only stars above the stored best are paid. For example, a stored best of 1 and a new
         // score of 3 pays 2 times the level money and records 3.
         if (starNum > Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars)
         {
-            bbb3 = starNum - Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars;
+            newStars = starNum - Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars;
             // The payout rate is read from the level field, while the star record uses nowlevel,
             // so the two lookups must point at the same level.
-            bbbb = (starNum - Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars) * Main.Sington().GetNowLevelData(level).money;
+            starMoney = (starNum - Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars) * Main.Sington().GetNowLevelData(level).money;
             Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars = starNum;
         }
         
@@ -561,11 +561,11 @@ public class CarParkGameRule : MonoBehaviour
         {
             Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok = true;
         }
-        uiCtrl.SetWinInfo(bbbb, (int)(time * Main.Sington().GetNowLevelData(level).exmoney), "x" + bbb3 + "    x" + Main.Sington().GetNowLevelData(level).money, "x" + (int)time + "    x" + Main.Sington().GetNowLevelData(level).exmoney,(CheckPointManage.single.nowCheckPointIndex+1)*GameConfiguration.CheckPointRewardMoney,"x"+(CheckPointManage.single.nowCheckPointIndex+1)+"    x"+GameConfiguration.CheckPointRewardMoney);
+        uiCtrl.SetWinInfo(starMoney, (int)(time * Main.Sington().GetNowLevelData(level).exmoney), "x" + newStars + "    x" + Main.Sington().GetNowLevelData(level).money, "x" + (int)time + "    x" + Main.Sington().GetNowLevelData(level).exmoney,(CheckPointManage.single.nowCheckPointIndex+1)*GameConfiguration.CheckPointRewardMoney,"x"+(CheckPointManage.single.nowCheckPointIndex+1)+"    x"+GameConfiguration.CheckPointRewardMoney);
 
         // Money credited is the total shown: the star bonus, time multiplied by exmoney and the
         // checkpoint bonus.
-        Main.Sington().GetUserData().money += bbbb + (int)(time * Main.Sington().GetNowLevelData(level).exmoney) + (CheckPointManage.single.nowCheckPointIndex+1)*GameConfiguration.CheckPointRewardMoney;
+        Main.Sington().GetUserData().money += starMoney + (int)(time * Main.Sington().GetNowLevelData(level).exmoney) + (CheckPointManage.single.nowCheckPointIndex+1)*GameConfiguration.CheckPointRewardMoney;
         DOVirtual.DelayedCall(delayStart, () =>
         {
             UITween.ShowTween("winOver");
@@ -593,13 +593,13 @@ public class CarParkGameRule : MonoBehaviour
 
         // Treasure-mode payout is treasures times the reward, plus whole units of oil consumed
         // times OilConsume. The fraction of oil is dropped before multiplying.
-        int bbbb = TreasureManage.single.NowGetTreasureCount * GameConfiguration.TreasureRewardMoney;
-        int bbb3 = (int)TreasureManage.single.ConsumeOil * GameConfiguration.OilConsume;
+        int treasureMoney = TreasureManage.single.NowGetTreasureCount * GameConfiguration.TreasureRewardMoney;
+        int oilMoney = (int)TreasureManage.single.ConsumeOil * GameConfiguration.OilConsume;
 
 
-        uiCtrl.SetWinInfo(bbbb, bbb3, TreasureManage.single.NowGetTreasureCount + "    x" + GameConfiguration.TreasureRewardMoney, (int)TreasureManage.single.ConsumeOil + "    x" + GameConfiguration.OilConsume);
+        uiCtrl.SetWinInfo(treasureMoney, oilMoney, TreasureManage.single.NowGetTreasureCount + "    x" + GameConfiguration.TreasureRewardMoney, (int)TreasureManage.single.ConsumeOil + "    x" + GameConfiguration.OilConsume);
 
-        Main.Sington().GetUserData().money += bbbb + bbb3;
+        Main.Sington().GetUserData().money += treasureMoney + oilMoney;
         DOVirtual.DelayedCall(0.5f, () =>
         {
             UITween.ShowTween("winOver");
@@ -663,12 +663,12 @@ public class CarParkGameRule : MonoBehaviour
         {
             Debug.Log("FristCamera");
             // Buses with no outsideBusObject skip the interior swap entirely. That check reads
-            // BusObjects from the car, while the toggles go through overrideLanvozaCamera.
+            // BusObjects from the car again, while the toggles go through busObjects.
             if (userCar.gameObject.GetComponent<BusObjects>().outsideBusObject != null)
             {
-                overrideLanvozaCamera.firstcamer.enabled = true;
-                overrideLanvozaCamera.outsideBusObject.SetActive(false);
-                overrideLanvozaCamera.insideBusObject.SetActive(true);
+                busObjects.firstcamer.enabled = true;
+                busObjects.outsideBusObject.SetActive(false);
+                busObjects.insideBusObject.SetActive(true);
 
                 UITween.SetTweenHide("BusInfoShow");
             }
@@ -677,9 +677,9 @@ public class CarParkGameRule : MonoBehaviour
         {
             if (userCar.gameObject.GetComponent<BusObjects>().outsideBusObject != null)
             {
-                overrideLanvozaCamera.firstcamer.enabled = false;
-                overrideLanvozaCamera.outsideBusObject.SetActive(true);
-                overrideLanvozaCamera.insideBusObject.SetActive(false);
+                busObjects.firstcamer.enabled = false;
+                busObjects.outsideBusObject.SetActive(true);
+                busObjects.insideBusObject.SetActive(false);
 
                 UITween.SetTweenTarget("BusInfoShow");
             }

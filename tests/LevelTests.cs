@@ -183,7 +183,7 @@ public class LevelTests
         Assert.Equal("Camera1", Rule.followCamera.nowFollowData.name);
         Assert.Equal(1, PlayerPrefs.GetInt("NowCamera"));
         Logged("click CarParkGameRule CameraNextChange");
-        Assert.True(Rule.overrideLanvozaCamera.firstcamer.enabled);
+        Assert.True(Rule.busObjects.firstcamer.enabled);
         Assert.True(Active("insideBusObject"));
         Assert.False(Active("outsideBusObject"));
         Logged("click CarParkGameRule CameraNextChange");
