@@ -91,14 +91,14 @@ public class ChangeImage : MonoBehaviour
     {
         AddChangeImage(TypeName, this);
     }
-    public void SetImage(bool bol)
+    public void SetImage(bool activate)
     {
         // Repeated calls with the same state do nothing, so the tween is not replayed.
-        if (bol == isActivate)
+        if (activate == isActivate)
         {
             return;
         }
-        if (bol == false)
+        if (activate == false)
         {
             isActivate = false;
             if (_image && isImageChange )
@@ -124,6 +124,6 @@ public class ChangeImage : MonoBehaviour
                 this.UiAnimation.Show();
             }
         }
-        isActivate = bol;
+        isActivate = activate;
     }
 }

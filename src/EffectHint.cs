@@ -75,10 +75,10 @@ public class EffectHint : MonoBehaviour {
     }
 
 
-    public void ShowHint(HintType type, bool bol,string info)
+    public void ShowHint(HintType type, bool countUp,string info)
     {
         HintState = 0;
-        if (bol)
+        if (countUp)
         {
             infoText.text = "0";
             // With animation on, info must parse as an int; the text counts up from 0.

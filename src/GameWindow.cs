@@ -19,9 +19,9 @@ public class GameWindowInfo
     public bool isDontDestory = true;
     public string Name;
     public string LoadPath;
-    public GameWindowInfo(string name, string loadpath, bool bol=true)
+    public GameWindowInfo(string name, string loadpath, bool dontDestroy=true)
     {
-        isDontDestory = bol;
+        isDontDestory = dontDestroy;
         Name = name;
         LoadPath = loadpath;
     }
@@ -151,7 +151,7 @@ public class GameWindowInterface :MonoBehaviour {
     /// Order matters. The previous window closes first, so LastWindow now holds whatever that
     /// window remembered, and that value is saved as the back target of the new window.
     /// </summary>
-    public static GameWindowInterface OpenWindow( GameWindow wind,bool bol=false)
+    public static GameWindowInterface OpenWindow( GameWindow wind,bool closeOthers=false)
     {
         if (isInit == false)
         {
@@ -167,9 +167,9 @@ public class GameWindowInterface :MonoBehaviour {
         {
             return mainWindow;
         }
-        // With bol set, every other active window is also closed, including ones not tracked
-        // through LastWindow.
-        if (bol == true)
+        // With closeOthers set, every other active window is also closed, including ones not
+        // tracked through LastWindow.
+        if (closeOthers == true)
         {
    	        CheckCloseWindow(mainWindow);
         }

@@ -667,7 +667,7 @@ public class TreasureManage : ZallalinComponent
     /// <param name="prefix"></param>
     /// <param name="info"></param>
     /// <param name="effectIndex"></param>
-    public EffectHint ShowHint(Color color,HintType type, string prefix, string info,bool bol=false,int effectIndex=0,float speed=-1)
+    public EffectHint ShowHint(Color color,HintType type, string prefix, string info,bool countUp=false,int effectIndex=0,float speed=-1)
     {
         EffectHint hint = EffectHint.GetEffectHint();
         hint.GetComponent<UITween>().Show();
@@ -684,18 +684,18 @@ public class TreasureManage : ZallalinComponent
             hint.playSpeed = hint.PrefabEffect[effectIndex].speed;
         }
         hint.prefix = prefix;
-        hint.ShowHint(type, bol, info);
+        hint.ShowHint(type, countUp, info);
         return hint;
     }
 
-    public EffectHint ShowHint (Color color, HintType type, string prefix, int info, bool bol = false, int effectIndex = 0, float speed = -1)
+    public EffectHint ShowHint (Color color, HintType type, string prefix, int info, bool countUp = false, int effectIndex = 0, float speed = -1)
     {
-        return ShowHint(color, type, prefix, info.ToString(), bol, effectIndex, speed);
+        return ShowHint(color, type, prefix, info.ToString(), countUp, effectIndex, speed);
     }
-    public EffectHint ShowHint (HintType type, string prefix, int info, bool bol = false, int effectIndex = 0, float speed = -1)
+    public EffectHint ShowHint (HintType type, string prefix, int info, bool countUp = false, int effectIndex = 0, float speed = -1)
     {
 
-        return ShowHint(Color.white, type, prefix, info.ToString(), bol, effectIndex, speed);
+        return ShowHint(Color.white, type, prefix, info.ToString(), countUp, effectIndex, speed);
     }
 
     /// <summary>
@@ -706,9 +706,9 @@ public class TreasureManage : ZallalinComponent
     /// <param name="info"></param>
     /// <param name="effectIndex"></param>
     /// <returns></returns>
-    public EffectHint ShowHint(HintType type,string prefix, string info, bool bol = false, int effectIndex = 0, float speed = -1)
+    public EffectHint ShowHint(HintType type,string prefix, string info, bool countUp = false, int effectIndex = 0, float speed = -1)
     {
-        return ShowHint(Color.white, type, prefix, info.ToString(), bol, effectIndex,speed);
+        return ShowHint(Color.white, type, prefix, info.ToString(), countUp, effectIndex,speed);
     }
 
     public Sprite[] GetPathSprite(string path,int num)
