@@ -189,15 +189,7 @@ public class CarParkUICtrl : MonoBehaviour
         int min = (int)(gameRule.time / 60);
         float sec = gameRule.time - min * 60;
         // Seconds are cut to whole ones, so 59.6 shows as "59".
-        if (min < 2)
-        {
-            gameTimeText.text = min.ToString("00") + ":" + ((int)sec).ToString("00");
-        }
-        else
-        {
-            int sec2 = (int)sec;
-            gameTimeText.text = min.ToString("00") + ":" + sec2.ToString("00");
-        }
+        gameTimeText.text = min.ToString("00") + ":" + ((int)sec).ToString("00");
     }
 
 }

@@ -58,7 +58,7 @@ public class CarShakeSpark : MonoBehaviour
             for (int i = 0; i < maximumContactSparkle; i++)
             {
 
-                GameObject CollisionFx = (GameObject)Instantiate(contactSparkle, this.transform.position, Quaternion.identity);
+                GameObject CollisionFx = Instantiate(contactSparkle, this.transform.position, Quaternion.identity);
                 CollisionFx.transform.SetParent(allContactParticles.transform);
                 contactSparkeList.Add(CollisionFx.GetComponent<ParticleSystem>());
                 CollisionFx.GetComponent<ParticleSystem>().enableEmission = false;

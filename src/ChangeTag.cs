@@ -12,7 +12,7 @@ public class ChangeTag : MonoBehaviour
 	{
 		if (coll.transform.tag == "Player")
  		{
-			changeOBJ.transform.tag = changeTag;
+			changeOBJ.tag = changeTag;
 		}
 	}
 }

@@ -88,7 +88,7 @@ public class DancePeople : MonoBehaviour {
 			// After the last point, the walker keeps moving forward at 1 unit per second with no
 			// further target.
 			if (nowPoint == walkPoints.Length) {
-				transform.Translate (0, 0, 1 * Time.deltaTime);
+				transform.Translate (0, 0, Time.deltaTime);
 				return;
 			}
 
@@ -100,7 +100,7 @@ public class DancePeople : MonoBehaviour {
 			transform.rotation = q;
 			transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.Euler (v), 300 * Time.deltaTime);
 
-			transform.Translate (0, 0, 1  * Time.deltaTime);
+			transform.Translate (0, 0, Time.deltaTime);
 
 			//如果是倒数第二个点，创造向终点移动的假象
 			if (nowPoint == walkPoints.Length - 1) {

@@ -154,7 +154,7 @@ public class DetectEffect : MonoBehaviour {
 
 				// Stops when the scale is near zero, then clears isBack so BackCall hides the
 				// mesh.
-				if ((transform.localScale - Vector3.zero).magnitude < 0.05f) {
+				if (transform.localScale.magnitude < 0.05f) {
 					isBack = false;
 					BackCall ();
 				}

@@ -116,7 +116,7 @@ public class GameWindowInterface :MonoBehaviour {
         {
             Instance.Remove(info.Name);
         }
-        GameObject newWindow = MonoBehaviour.Instantiate(Resources.Load<GameObject>("Window/" + info.LoadPath)) as GameObject;
+        GameObject newWindow = MonoBehaviour.Instantiate(Resources.Load<GameObject>("Window/" + info.LoadPath));
         if (info.isDontDestory)
         {
             GameObject.DontDestroyOnLoad(newWindow);
@@ -138,7 +138,7 @@ public class GameWindowInterface :MonoBehaviour {
         Debug.Log("当前窗口"+ LastWindow);
         if (LastWindow != GameWindow.None)
         {
-            GameWindowInterface w = CloseWindow(LastWindow);
+            CloseWindow(LastWindow);
             return true;
         }
         else

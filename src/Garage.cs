@@ -51,7 +51,7 @@ public class Garage : ZallalinComponent {
 		List<string> allcars = Main.Sington ().GetKeysBySchema ("Car");
 		for (int i = 0; i < allcars.Count; i++) {
 			GDECarData cardata;
-			GameDataEditor.DictionaryExtensions.TryGetCustom (GDEDataManager.DataDictionary , allcars[i],out cardata);
+			GDEDataManager.DataDictionary.TryGetCustom (allcars[i],out cardata);
 			cars.Add (cardata);
 		}
 		for (int i = 0; i < cars.Count; i++) {
@@ -96,7 +96,7 @@ public class Garage : ZallalinComponent {
 	[ContextMenu("ShowGarageTip1")]
 	public void ShowGarageTip1(){
 		if (FindObjectOfType<GameWindowInterface> () == null) {
-			GameObject g = (GameObject) Instantiate(Resources.Load("Garege_Tip1") );
+			Instantiate(Resources.Load("Garege_Tip1") );
 			PlayerPrefs.SetInt("ShowGarageTip1" , PlayerPrefs.GetInt("ShowGarageTip1",0 ) + 1);
 		}
 	}
@@ -250,9 +250,9 @@ public class Garage : ZallalinComponent {
 		paintItemControl.FreshView (false);
 		wheelControl.FreshView (false);
 		for (int i = 0; i < carShows.Count; i++) {
-			carShows[i].gameObject.SetActive(false);
+			carShows[i].SetActive(false);
 		}
-		carShows [nowCar].gameObject.SetActive (true);
+		carShows [nowCar].SetActive (true);
 		if (cars [nowCar].isunlcok) {
 			if(isnowPageLock){
 				UITween.HideTween ("CarLock");

@@ -17,7 +17,7 @@ public class Main : MonoBehaviour {
 	public Dictionary<string ,object> GetGameDate()
 	{
 		
-		return GDEDataManager.DataDictionary as Dictionary<string,object>;
+		return GDEDataManager.DataDictionary;
 	}
 
 	public List<string> GetKeysBySchema(string schemaName)

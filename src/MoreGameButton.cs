@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using WelbeVel.Common;
 
-public class MoreGameButton : MonoBehaviour, IPointerUpHandler, IEventSystemHandler
+public class MoreGameButton : MonoBehaviour, IPointerUpHandler
 {
 	public bool showPublisherPage;
 	

@@ -71,8 +71,6 @@ public class PartyBus : MonoBehaviour {
 
 			Debug.Log(CarName + "CarTex/" + nowCarData.nowpaint.resouce);
 			
-			string name = nowCarData.nowwheel.resouce;
-
 			tex = Resources.Load<Texture>("CarTex/" + nowCarData.nowwheel.resouce);
 			if(wheel != null)
 			{

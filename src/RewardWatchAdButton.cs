@@ -41,7 +41,7 @@ public class RewardWatchAdButton : ZallalinComponent
     private void Update()
     {
         adStateFlag = ZallalinSDK.Instance().IsRewardUnityVideoAdReady();
-        if((preAdStateFalg != adStateFlag))
+        if(preAdStateFalg != adStateFlag)
         {
             SetAdState();
         }

@@ -63,7 +63,7 @@ public class ShopWacthAd :ZallalinComponent
         if (wait==true)
         {
             // Seconds left until the deadline.
-            float cz = (float)((lastTime- new TimeSpan(DateTime.Now.Ticks).TotalSeconds));
+            float cz = (float)(lastTime- new TimeSpan(DateTime.Now.Ticks).TotalSeconds);
             // Shown rounded up to whole minutes, so 61 seconds displays as 2.
             int fen = (int)Mathf.Ceil(cz / 60);
             text.text = "" + fen;

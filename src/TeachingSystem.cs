@@ -94,7 +94,7 @@ public class TeachingSystem : MonoBehaviour {
     }
 
     public static TeachCompment CreateTeach(GameObject instanOBJ) {
-        GameObject newTeach = (GameObject)GameObject.Instantiate(instanOBJ);
+        GameObject newTeach = GameObject.Instantiate(instanOBJ);
         // Requires a scene object named "FWindow"; tips are created inactive and shown by the
         // caller.
         newTeach.transform.parent = GameObject.Find("FWindow").transform;

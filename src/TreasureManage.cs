@@ -518,7 +518,7 @@ public class TreasureManage : ZallalinComponent
     {
         for (int i = 0; i < generateCount; i++)
         {
-            GameObject gameObject = Instantiate(treasureOBJ[UnityEngine.Random.Range(0, treasureOBJ.Length)]) as GameObject;
+            GameObject gameObject = Instantiate(treasureOBJ[UnityEngine.Random.Range(0, treasureOBJ.Length)]);
 
             // A random point within ±mapLimit of BasePos on x/z; y comes from the ground probe.
             Vector3 ray = new Vector3(UnityEngine.Random.Range(BasePos.x - mapLimit.x, BasePos.x + mapLimit.x), 0, UnityEngine.Random.Range(BasePos.y - mapLimit.y, BasePos.y + mapLimit.y));
@@ -549,7 +549,7 @@ public class TreasureManage : ZallalinComponent
     public IEnumerator CreateOneTreasure(int index, Vector3 pos)
     {
 
-        GameObject gameObject = Instantiate(treasureOBJ[UnityEngine.Random.Range(0, treasureOBJ.Length)]) as GameObject;
+        GameObject gameObject = Instantiate(treasureOBJ[UnityEngine.Random.Range(0, treasureOBJ.Length)]);
         gameObject.name = gameObject.name + "宝藏[" + index + "]";
 
         pos = GetGroundPosition(pos);
@@ -708,7 +708,7 @@ public class TreasureManage : ZallalinComponent
     /// <returns></returns>
     public EffectHint ShowHint(HintType type,string prefix, string info, bool countUp = false, int effectIndex = 0, float speed = -1)
     {
-        return ShowHint(Color.white, type, prefix, info.ToString(), countUp, effectIndex,speed);
+        return ShowHint(Color.white, type, prefix, info, countUp, effectIndex,speed);
     }
 
     public Sprite[] GetPathSprite(string path,int num)

@@ -55,7 +55,7 @@ public class UnlockStarShow : MonoBehaviour
     void CalculateStar()
     {
         int starNum = GameConfiguration.GetNowUnLockStar();
-        float cz = Mathf.Clamp((float)(starNum) / GameConfiguration.NeedUnlockStar, 0, 1);
+        float cz = Mathf.Clamp((float)starNum / GameConfiguration.NeedUnlockStar, 0, 1);
 
         Vector2 pos = mask.anchoredPosition;
         // Only the x from the mask is used. The mask itself is never moved; the computed x goes to

@@ -29,7 +29,7 @@ public class WatchADsToSkipLevel : MonoBehaviour
     public void SuccessSkipLevel()
     {
         //当前关卡跳过关卡
-        if (Main.Sington().GetNowLevelData((Main.Sington().GetUserData().nowlevel + 1))==null)
+        if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1)==null)
         {
             Loading.LoadScene("Cover", "Loading");
         }else
