@@ -134,9 +134,7 @@ public class DetectEffect : MonoBehaviour {
 				// With the default Size of 100, EndEvent fires on the first frame while size is
 				// still at most 50, then is cleared so it runs once.
 				if (EndEvent != null ) {
-					if (nowSize > Size.x*0.5f) {
-						
-					} else {
+					if (nowSize <= Size.x*0.5f) {
                         EndEvent();
 						EndEvent = null;
 					}
@@ -148,7 +146,7 @@ public class DetectEffect : MonoBehaviour {
 				}
 				
 			} else {
-                ///End Animation
+                // End animation
 				nowSize = Mathf.Max(nowSize - speed * Time.deltaTime, 0);
 				transform.localScale = GetScale (nowSize);
 
