@@ -44,7 +44,7 @@ public class CarCameraControl : MonoBehaviour {
     /// The chosen index is stored so AnimEnd can disable the same camera. Starting another
     /// animation before this one ends would redirect it.
     /// </summary>
-    public void StartAnimation(Action action, Transform t = null,Action action2=null)
+    public void StartAnimation(Action action, Transform t = null,Action onStart=null)
     {
         animEvent = action;
 
@@ -56,7 +56,7 @@ public class CarCameraControl : MonoBehaviour {
         }
         // An empty StartAnim makes Random.Range return 0, and indexing then throws.
         RandomCameraIndex = UnityEngine.Random.Range(0, StartAnim.Length);
-        StartAnim[RandomCameraIndex].Play(AnimEnd, action2);
+        StartAnim[RandomCameraIndex].Play(AnimEnd, onStart);
         StartAnim[RandomCameraIndex].GetComponent<Camera>().enabled = true;
     }
     public void EndAnimation(Action action, Transform t=null )

@@ -127,14 +127,14 @@ public class Garage : ZallalinComponent {
 	}
 
 	public void WheelDragEnd(int i){
-		GDEItemData paintData = cars [nowCar].wheel_list [i];
+		GDEItemData wheelData = cars [nowCar].wheel_list [i];
 		ItemBuyButton item = wheelScroller.activeCellViews [3] as ItemBuyButton;
-		if (item.data.Key == paintData.Key) {
+		if (item.data.Key == wheelData.Key) {
 			item.type = ItemBuyButton.ItemType.wheel;
 			item.OnClick ();
 		} else {
 			ItemBuyButton item2 = wheelScroller.activeCellViews [2] as ItemBuyButton;
-			if(item2.data.Key == paintData.Key){
+			if(item2.data.Key == wheelData.Key){
 				item2.type = ItemBuyButton.ItemType.wheel;
 				item2.OnClick ();
 			}
@@ -287,19 +287,19 @@ public class Garage : ZallalinComponent {
 		// Stats scale linearly with level up to 5; for example speed 40 plus speedAdd 8 at level 2
 		// gives 56, so the bar is 0.56 of a 100 scale, and the max bar is 80, or 0.8. Handling
 		// uses a 60 scale.
-		float v1 , v2 , v3, v4;
-		v1 = cars [nowCar].speed + (cars [nowCar].nowLevel * cars [nowCar].speedAdd);
-		v2 = cars [nowCar].speed + (5 * cars [nowCar].speedAdd );
-		v3 = cars [nowCar].handl + (cars [nowCar].nowLevel * cars [nowCar].handlAdd);
-		v4 = cars [nowCar].handl + (5 * cars [nowCar].handlAdd );
-		speedLevel.value = v1 / 100;
-		speedMaxLevel.value = v2 / 100;
-		handlLevel.value = v3 / 60;
-		handlMaxLevel.value = v4 / 60;
-		speedLevel2.value = v1 / 100;
-		speedMaxLevel2.value = v2 / 100;
-		handlLevel2.value = v3 / 60;
-		handlMaxLevel2.value = v4 / 60;
+		float speed , maxSpeed , handling, maxHandling;
+		speed = cars [nowCar].speed + (cars [nowCar].nowLevel * cars [nowCar].speedAdd);
+		maxSpeed = cars [nowCar].speed + (5 * cars [nowCar].speedAdd );
+		handling = cars [nowCar].handl + (cars [nowCar].nowLevel * cars [nowCar].handlAdd);
+		maxHandling = cars [nowCar].handl + (5 * cars [nowCar].handlAdd );
+		speedLevel.value = speed / 100;
+		speedMaxLevel.value = maxSpeed / 100;
+		handlLevel.value = handling / 60;
+		handlMaxLevel.value = maxHandling / 60;
+		speedLevel2.value = speed / 100;
+		speedMaxLevel2.value = maxSpeed / 100;
+		handlLevel2.value = handling / 60;
+		handlMaxLevel2.value = maxHandling / 60;
 		carNeedMoney.text = ""+ cars[nowCar].money;
 
 

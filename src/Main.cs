@@ -115,10 +115,10 @@ public class Main : MonoBehaviour {
 			mainSington = GameObject.FindObjectOfType<Main>();
 			if (mainSington == null)
 			{
-				GameObject mainPrefab = new GameObject();
-				mainPrefab.name = "Main";
-				GameObject.DontDestroyOnLoad(mainPrefab);
-				mainSington = mainPrefab.AddComponent<Main>();
+				GameObject mainObject = new GameObject();
+				mainObject.name = "Main";
+				GameObject.DontDestroyOnLoad(mainObject);
+				mainSington = mainObject.AddComponent<Main>();
 
 			}
 			return mainSington;

@@ -63,11 +63,11 @@ public class ShopWacthAd :ZallalinComponent
         if (wait==true)
         {
             // Seconds left until the deadline.
-            float cz = (float)(lastTime- new TimeSpan(DateTime.Now.Ticks).TotalSeconds);
+            float secondsLeft = (float)(lastTime- new TimeSpan(DateTime.Now.Ticks).TotalSeconds);
             // Shown rounded up to whole minutes, so 61 seconds displays as 2.
-            int fen = (int)Mathf.Ceil(cz / 60);
-            text.text = "" + fen;
-            if (cz <= 0)
+            int minutesLeft = (int)Mathf.Ceil(secondsLeft / 60);
+            text.text = "" + minutesLeft;
+            if (secondsLeft <= 0)
             {
                 wait = false;
                 PlayerPrefs.SetInt("CanWatch", 1);

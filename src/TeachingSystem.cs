@@ -93,8 +93,8 @@ public class TeachingSystem : MonoBehaviour {
         return nowTeach;
     }
 
-    public static TeachCompment CreateTeach(GameObject instanOBJ) {
-        GameObject newTeach = GameObject.Instantiate(instanOBJ);
+    public static TeachCompment CreateTeach(GameObject prefab) {
+        GameObject newTeach = GameObject.Instantiate(prefab);
         // Requires a scene object named "FWindow"; tips are created inactive and shown by the
         // caller.
         newTeach.transform.parent = GameObject.Find("FWindow").transform;

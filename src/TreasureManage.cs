@@ -254,8 +254,8 @@ public class TreasureManage : ZallalinComponent
     public void RecoverTreasure(TreasureNode tr)
     {
 
-		// Only money rewards (enum value 0) raise the counter and the payout total.
-		if (tr.rewardType == 0)
+		// Only money rewards raise the counter and the payout total.
+		if (tr.rewardType == TreasureNode.RewardType.money)
 		{
 			NowGetTreasureCount = NowGetTreasureCount + 1;
             GetMoney = GetMoney + GameConfiguration.TreasureRewardMoney;
@@ -518,17 +518,17 @@ public class TreasureManage : ZallalinComponent
     {
         for (int i = 0; i < generateCount; i++)
         {
-            GameObject gameObject = Instantiate(treasureOBJ[UnityEngine.Random.Range(0, treasureOBJ.Length)]);
+            GameObject treasure = Instantiate(treasureOBJ[UnityEngine.Random.Range(0, treasureOBJ.Length)]);
 
             // A random point within ±mapLimit of BasePos on x/z; y comes from the ground probe.
-            Vector3 ray = new Vector3(UnityEngine.Random.Range(BasePos.x - mapLimit.x, BasePos.x + mapLimit.x), 0, UnityEngine.Random.Range(BasePos.y - mapLimit.y, BasePos.y + mapLimit.y));
-            ray = GetGroundPosition(ray);
+            Vector3 pos = new Vector3(UnityEngine.Random.Range(BasePos.x - mapLimit.x, BasePos.x + mapLimit.x), 0, UnityEngine.Random.Range(BasePos.y - mapLimit.y, BasePos.y + mapLimit.y));
+            pos = GetGroundPosition(pos);
 
-            gameObject.transform.position = ray;
-            ChangeRotation(gameObject.transform);
+            treasure.transform.position = pos;
+            ChangeRotation(treasure.transform);
 
-            allTreasure.Add(gameObject.GetComponent<TreasureNode>());
-            gameObject.transform.parent = THead.transform;
+            allTreasure.Add(treasure.GetComponent<TreasureNode>());
+            treasure.transform.parent = THead.transform;
         }
     }
 
@@ -549,15 +549,15 @@ public class TreasureManage : ZallalinComponent
     public IEnumerator CreateOneTreasure(int index, Vector3 pos)
     {
 
-        GameObject gameObject = Instantiate(treasureOBJ[UnityEngine.Random.Range(0, treasureOBJ.Length)]);
-        gameObject.name = gameObject.name + "宝藏[" + index + "]";
+        GameObject treasure = Instantiate(treasureOBJ[UnityEngine.Random.Range(0, treasureOBJ.Length)]);
+        treasure.name = treasure.name + "宝藏[" + index + "]";
 
         pos = GetGroundPosition(pos);
-        gameObject.transform.position = pos;
-        ChangeRotation(gameObject.transform);
+        treasure.transform.position = pos;
+        ChangeRotation(treasure.transform);
 
-        allTreasure.Add(gameObject.GetComponent<TreasureNode>());
-        gameObject.transform.parent = THead.transform;
+        allTreasure.Add(treasure.GetComponent<TreasureNode>());
+        treasure.transform.parent = THead.transform;
         yield return 0;
     }
 
@@ -569,10 +569,9 @@ public class TreasureManage : ZallalinComponent
     {
         Vector3 normal = GetNormal(unit.position.x, unit.position.z);
         Vector3 angle = Vector3.zero;
-        // Tilts the chest to the terrain: 57.29578 turns radians to degrees, e.g. normal (0,1,0)
-        // gives (0,0,360), which is upright.
-        angle.x = 57.29578f * Mathf.Atan2(normal.z, normal.y);
-        angle.z = 360 - 57.29578f * Mathf.Atan2(normal.x, normal.y);
+        // Tilts the chest to the terrain, e.g. normal (0,1,0) gives (0,0,360), which is upright.
+        angle.x = Mathf.Rad2Deg * Mathf.Atan2(normal.z, normal.y);
+        angle.z = 360 - Mathf.Rad2Deg * Mathf.Atan2(normal.x, normal.y);
         unit.transform.localRotation = Quaternion.Euler(angle);
     }
     public Vector3 GetNormal(float x, float z)

@@ -49,18 +49,18 @@ public class UnlockStarShow : MonoBehaviour
     }
     /// <summary>
     /// The ratio is clamped to 0..1, so extra stars stop at maskPos. For example, 15 stars with 20
-    /// needed gives cz 0.75, which places x three quarters of the way from min to max. If
+    /// needed gives progress 0.75, which places x three quarters of the way from min to max. If
     /// NeedUnlockStar were 0, the ratio would be Infinity or NaN.
     /// </summary>
     void CalculateStar()
     {
         int starNum = GameConfiguration.GetNowUnLockStar();
-        float cz = Mathf.Clamp((float)starNum / GameConfiguration.NeedUnlockStar, 0, 1);
+        float progress = Mathf.Clamp((float)starNum / GameConfiguration.NeedUnlockStar, 0, 1);
 
         Vector2 pos = mask.anchoredPosition;
         // Only the x from the mask is used. The mask itself is never moved; the computed x goes to
         // scheduleImage.
-        pos.x = GetRealValue(minMaskPos.x, maskPos.x, cz);
+        pos.x = GetRealValue(minMaskPos.x, maskPos.x, progress);
 
         Vector2 pos2 = scheduleImage.GetComponent<RectTransform>().anchoredPosition;
         pos2.x = pos.x;
@@ -70,9 +70,9 @@ public class UnlockStarShow : MonoBehaviour
         needNum.text = GameConfiguration.NeedUnlockStar.ToString();
 
     }
-    float GetRealValue(float p1, float p2, float cz)
+    float GetRealValue(float p1, float p2, float progress)
     {
-        return p1 + (p2 - p1) * cz;
+        return p1 + (p2 - p1) * progress;
     }
     void Update()
     {
