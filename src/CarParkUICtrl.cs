@@ -115,7 +115,7 @@ public class CarParkUICtrl : MonoBehaviour
         return min.ToString("00") + ":" + sec.ToString("00");
     }
 
-    public void SetWinInfo(int starB, int timeB, string starsinfoB, string timeinfoB, int cpinfoA = 0, string cpinfoB = "")
+    public void SetWinInfo(int starMoney, int timeMoney, string starText, string timeText, int checkPointMoney = 0, string checkPointText = "")
     {
         if(GameConfiguration.GetGameMode() == GameMode.Treasure_hunt)
         {
@@ -129,39 +129,39 @@ public class CarParkUICtrl : MonoBehaviour
             }
         }
 
-        starBonue.text = "" + starB;
-        timeBonus.text = "" + timeB;
-        nowGameGetMoney = timeB;
-        nowGameGetMoney2 = cpinfoA;
+        starBonue.text = "" + starMoney;
+        timeBonus.text = "" + timeMoney;
+        nowGameGetMoney = timeMoney;
+        nowGameGetMoney2 = checkPointMoney;
         totalBonus.text = "0";
         // A checkpoint reward of zero hides the checkpoint row and leaves it out of the animated
         // total.
-        if (cpinfoA == 0)
+        if (checkPointMoney == 0)
         {
             checkPointBonus.transform.parent.gameObject.SetActive(false);
             // The total counts up after two seconds, starting from the "0" set above.
             DOVirtual.DelayedCall(2, () =>
             {
-                totalBonus.GetComponent<TextChangeAnimation>().ChangeNum(starB + timeB);
+                totalBonus.GetComponent<TextChangeAnimation>().ChangeNum(starMoney + timeMoney);
             });
         }
         else
         {
-            checkPointBonus.text = "" + (cpinfoA);
-            checkPointInfo.text = cpinfoB;
+            checkPointBonus.text = "" + checkPointMoney;
+            checkPointInfo.text = checkPointText;
             DOVirtual.DelayedCall(2, () =>
             {
-                totalBonus.GetComponent<TextChangeAnimation>().ChangeNum(starB + timeB + cpinfoA);
+                totalBonus.GetComponent<TextChangeAnimation>().ChangeNum(starMoney + timeMoney + checkPointMoney);
             });
         }
-        starInfo.text = starsinfoB;
-        timeInfo.text = timeinfoB;
+        starInfo.text = starText;
+        timeInfo.text = timeText;
     }
 
-    void ChangeImageSprite(Image iamge,Sprite sp)
+    void ChangeImageSprite(Image image,Sprite sp)
     {
-        iamge.sprite = sp;
-        iamge.SetNativeSize();
+        image.sprite = sp;
+        image.SetNativeSize();
     }
 
     void Update()

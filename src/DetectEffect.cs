@@ -67,7 +67,7 @@ public class DetectEffect : MonoBehaviour {
     }
 
 	//开始显示检测器的效果
-	public void StartEffect(Action endeve =null,bool goBack = false){
+	public void StartEffect(Action endEvent =null,bool goBack = false){
         // Growth always restarts from zero scale; nowSize mirrors it from 0.
         transform.localScale = Vector3.zero;
         isFoward = true;
@@ -83,7 +83,7 @@ public class DetectEffect : MonoBehaviour {
 		// alpha.
 		color.a = 0;
 		ColorState = 0;
-		EndEvent = endeve;
+		EndEvent = endEvent;
 		isBack = goBack;
 		nowSize = 0;
 	}

@@ -6,7 +6,7 @@ public class GasStationScript : MonoBehaviour {
 	public Transform CheckPosition;
 
 	Transform targetCar;
-	float nowTime2;
+	float resetTime;
 	bool isResetPosition;
 
 	float nowTime;
@@ -48,7 +48,7 @@ public class GasStationScript : MonoBehaviour {
 
 	public void ResetCarPosition (Transform target) {
 		targetCar = target;
-		nowTime2 = Time.time;
+		resetTime = Time.time;
 		isResetPosition = true;
 	}
 
@@ -107,7 +107,7 @@ public class GasStationScript : MonoBehaviour {
 		// the spot.
 		if(isResetPosition){
 				FixedPosition();
-				if(isResetPosition && (nowTime2+0.1f < Time.time)){
+				if(isResetPosition && (resetTime+0.1f < Time.time)){
 						isResetPosition = false;
 				}
 		}

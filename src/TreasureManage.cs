@@ -230,7 +230,7 @@ public class TreasureManage : ZallalinComponent
     public Vector2 mapLimit;
     public LayerMask layer;
     public GameObject[] treasureOBJ;
-    GameObject THead;
+    GameObject treasureParent;
     public int generateCount = 10;
     public Terrain nowTerrain;
     List<TreasureNode> allTreasure = new List<TreasureNode>();
@@ -498,9 +498,9 @@ public class TreasureManage : ZallalinComponent
         // Widens generateCount by 0 to 4 and keeps it, so each call can raise the count further.
         generateCount = UnityEngine.Random.Range(generateCount, generateCount + 5);
 
-        if (THead == null)
+        if (treasureParent == null)
         {
-            THead = new GameObject("所有宝藏");
+            treasureParent = new GameObject("所有宝藏");
         }
         // Coroutines only run in play mode; the editor menu path spawns synchronously instead.
         if (Application.isPlaying)
@@ -528,7 +528,7 @@ public class TreasureManage : ZallalinComponent
             ChangeRotation(treasure.transform);
 
             allTreasure.Add(treasure.GetComponent<TreasureNode>());
-            treasure.transform.parent = THead.transform;
+            treasure.transform.parent = treasureParent.transform;
         }
     }
 
@@ -557,7 +557,7 @@ public class TreasureManage : ZallalinComponent
         ChangeRotation(treasure.transform);
 
         allTreasure.Add(treasure.GetComponent<TreasureNode>());
-        treasure.transform.parent = THead.transform;
+        treasure.transform.parent = treasureParent.transform;
         yield return 0;
     }
 
