@@ -18,7 +18,7 @@ public class FreeModHit : MonoBehaviour
     UITween showanim;
     bool isShowing = false;
 
-    UnityEngine.UI.Text showtext;
+    Text showtext;
 
     public static void ShowHit(string info,float duration=2)
     {

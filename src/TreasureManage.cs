@@ -563,7 +563,7 @@ public class TreasureManage : ZallalinComponent
 
     public Vector3 GetGroundPosition(Vector3 sourcePosition)
     {
-        return SetGroundPosition.GetGroundPosition(sourcePosition, 100, (int)layer);
+        return SetGroundPosition.GetGroundPosition(sourcePosition, 100, layer);
     }
     void ChangeRotation(Transform unit)
     {

@@ -16,7 +16,7 @@ public class TruckUi : MonoBehaviour
     public Button trumpetButton;               //喇叭
     public TwoStateButton engineButton;       //引擎
 
-    public CnControls.DpadAxis carRunDir;      //方向盘
+    public DpadAxis carRunDir;      //方向盘
 
     public Transform speedArrow;                    //速度表指针
     public Transform rpmArrow;                      //r/min指针
